@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace ZWaveZnifferUI
+{
+    public partial class App : Application
+    {
+    }
+}
