@@ -94,12 +94,12 @@ namespace Pridevex.Framework.UI.Views
                 //Remove selected rows
                 foreach (DataGridViewRow selectedRow in LogGridView.SelectedRows)
                 {
-                    // The row is removed from the grid and then its bound item from the binding
-                    // source. The row object stays valid for DataBoundItem after removal.
-                    LogGridView.Rows.Remove(selectedRow);
+                    // The bound item is taken first, because a row removed from the grid has no
+                    // DataBoundItem; removing it from the binding source removes the grid row too.
+                    object boundItem = selectedRow.DataBoundItem;
                     if (LogBindingSource != null)
                     {
-                        LogBindingSource.Remove(selectedRow.DataBoundItem);
+                        LogBindingSource.Remove(boundItem);
                     }
                 }
             }

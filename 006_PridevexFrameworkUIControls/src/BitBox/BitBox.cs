@@ -487,6 +487,8 @@ namespace Pridevex.Framework.UI.Controls.BitBox
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Name = "BitBox";
             this.Size = new System.Drawing.Size(264, 80);
+            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.BitBox_MouseDown);
+            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.BitBox_MouseMove);
             this.ResumeLayout(false);
 
         }
