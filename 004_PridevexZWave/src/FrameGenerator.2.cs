@@ -1,4 +1,5 @@
-using Pridevex.ZWave.CommandClasses;
+using CommandClass = Pridevex.ZWave.CommandClasses.CommandClass;
+using Command = Pridevex.ZWave.CommandClasses.Command;
 using System.Collections.Generic;
 
 namespace Pridevex.ZWave
@@ -26,8 +27,8 @@ namespace Pridevex.ZWave
 
             // If either lookup yields null, reading .Key below throws NullReferenceException. The
             // class and command names must therefore exist in the CommandClasses tables.
-            CommandClass cmdClass = CommandClasses.CommandClasses.FindByName(CommandClasses.CommandClasses.Types.COMMAND_CLASS_BASIC_WINDOW_COVERING);
-            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandClasses.CommandTypes.BASIC_WINDOW_COVERING_START_LEVEL_CHANGE);
+            CommandClass cmdClass = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_BASIC_WINDOW_COVERING);
+            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandTypes.BASIC_WINDOW_COVERING_START_LEVEL_CHANGE);
             // The keys go in class-then-command order. Swapping them would put the command key
             // where FillCmd receives the class key.
             return FillCmd(data.ToArray(), new byte[] { cmdClass  .Key, cmd.Key });
@@ -41,8 +42,8 @@ namespace Pridevex.ZWave
         {
             List<byte> data = new List<byte>();
 
-            CommandClass cmdClass = CommandClasses.CommandClasses.FindByName(CommandClasses.CommandClasses.Types.COMMAND_CLASS_BASIC_WINDOW_COVERING);
-            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandClasses.CommandTypes.BASIC_WINDOW_COVERING_STOP_LEVEL_CHANGE);
+            CommandClass cmdClass = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_BASIC_WINDOW_COVERING);
+            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandTypes.BASIC_WINDOW_COVERING_STOP_LEVEL_CHANGE);
             return FillCmd(data.ToArray(), new byte[] { cmdClass  .Key, cmd.Key });
         }
 
@@ -53,8 +54,8 @@ namespace Pridevex.ZWave
         {
             List<byte> data = new List<byte>();
 
-            CommandClass cmdClass = CommandClasses.CommandClasses.FindByName(CommandClasses.CommandClasses.Types.COMMAND_CLASS_BASIC);
-            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandClasses.CommandTypes.BASIC_GET);
+            CommandClass cmdClass = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_BASIC);
+            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandTypes.BASIC_GET);
             return FillCmd(data.ToArray(), new byte[] { cmdClass  .Key, cmd.Key });
         }
 
@@ -73,8 +74,8 @@ namespace Pridevex.ZWave
                 data.Add(Value);
             }
 
-            CommandClass cmdClass = CommandClasses.CommandClasses.FindByName(CommandClasses.CommandClasses.Types.COMMAND_CLASS_BASIC);
-            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandClasses.CommandTypes.BASIC_REPORT);
+            CommandClass cmdClass = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_BASIC);
+            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandTypes.BASIC_REPORT);
             return FillCmd(data.ToArray(), new byte[] { cmdClass  .Key, cmd.Key });
         }
 
@@ -92,8 +93,8 @@ namespace Pridevex.ZWave
             }
 
 
-            CommandClass cmdClass = CommandClasses.CommandClasses.FindByName(CommandClasses.CommandClasses.Types.COMMAND_CLASS_BASIC);
-            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandClasses.CommandTypes.BASIC_SET);
+            CommandClass cmdClass = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_BASIC);
+            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandTypes.BASIC_SET);
             return FillCmd(data.ToArray(), new byte[] { cmdClass  .Key, cmd.Key });
         }
 
@@ -104,8 +105,8 @@ namespace Pridevex.ZWave
         {
             List<byte> data = new List<byte>();
 
-            CommandClass cmdClass = CommandClasses.CommandClasses.FindByName(CommandClasses.CommandClasses.Types.COMMAND_CLASS_BATTERY);
-            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandClasses.CommandTypes.BATTERY_GET);
+            CommandClass cmdClass = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_BATTERY);
+            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandTypes.BATTERY_GET);
             return FillCmd(data.ToArray(), new byte[] { cmdClass  .Key, cmd.Key });
         }
 
@@ -122,8 +123,8 @@ namespace Pridevex.ZWave
             }
 
 
-            CommandClass cmdClass = CommandClasses.CommandClasses.FindByName(CommandClasses.CommandClasses.Types.COMMAND_CLASS_BATTERY);
-            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandClasses.CommandTypes.BATTERY_REPORT);
+            CommandClass cmdClass = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_BATTERY);
+            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandTypes.BATTERY_REPORT);
             return FillCmd(data.ToArray(), new byte[] { cmdClass  .Key, cmd.Key });
         }
 
@@ -134,8 +135,8 @@ namespace Pridevex.ZWave
         {
             List<byte> data = new List<byte>();
 
-            CommandClass cmdClass = CommandClasses.CommandClasses.FindByName(CommandClasses.CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
-            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandClasses.CommandTypes.CHIMNEY_FAN_ALARM_LOG_GET);
+            CommandClass cmdClass = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
+            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandTypes.CHIMNEY_FAN_ALARM_LOG_GET);
             return FillCmd(data.ToArray(), new byte[] { cmdClass  .Key, cmd.Key });
         }
 
@@ -174,8 +175,8 @@ namespace Pridevex.ZWave
             }
 
 
-            CommandClass cmdClass = CommandClasses.CommandClasses.FindByName(CommandClasses.CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
-            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandClasses.CommandTypes.CHIMNEY_FAN_ALARM_LOG_REPORT);
+            CommandClass cmdClass = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
+            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandTypes.CHIMNEY_FAN_ALARM_LOG_REPORT);
             return FillCmd(data.ToArray(), new byte[] { cmdClass  .Key, cmd.Key });
         }
 
@@ -192,8 +193,8 @@ namespace Pridevex.ZWave
             }
 
 
-            CommandClass cmdClass = CommandClasses.CommandClasses.FindByName(CommandClasses.CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
-            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandClasses.CommandTypes.CHIMNEY_FAN_ALARM_LOG_SET);
+            CommandClass cmdClass = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
+            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandTypes.CHIMNEY_FAN_ALARM_LOG_SET);
             return FillCmd(data.ToArray(), new byte[] { cmdClass  .Key, cmd.Key });
         }
 
@@ -204,8 +205,8 @@ namespace Pridevex.ZWave
         {
             List<byte> data = new List<byte>();
 
-            CommandClass cmdClass = CommandClasses.CommandClasses.FindByName(CommandClasses.CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
-            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandClasses.CommandTypes.CHIMNEY_FAN_ALARM_STATUS_GET);
+            CommandClass cmdClass = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
+            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandTypes.CHIMNEY_FAN_ALARM_STATUS_GET);
             return FillCmd(data.ToArray(), new byte[] { cmdClass  .Key, cmd.Key });
         }
 
@@ -222,8 +223,8 @@ namespace Pridevex.ZWave
             }
 
 
-            CommandClass cmdClass = CommandClasses.CommandClasses.FindByName(CommandClasses.CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
-            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandClasses.CommandTypes.CHIMNEY_FAN_ALARM_STATUS_REPORT);
+            CommandClass cmdClass = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
+            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandTypes.CHIMNEY_FAN_ALARM_STATUS_REPORT);
             return FillCmd(data.ToArray(), new byte[] { cmdClass  .Key, cmd.Key });
         }
 
@@ -239,8 +240,8 @@ namespace Pridevex.ZWave
                 data.Add(Message);
             }
 
-            CommandClass cmdClass = CommandClasses.CommandClasses.FindByName(CommandClasses.CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
-            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandClasses.CommandTypes.CHIMNEY_FAN_ALARM_STATUS_SET);
+            CommandClass cmdClass = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
+            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandTypes.CHIMNEY_FAN_ALARM_STATUS_SET);
             return FillCmd(data.ToArray(), new byte[] { cmdClass  .Key, cmd.Key });
         }
 
@@ -248,8 +249,8 @@ namespace Pridevex.ZWave
         {
             List<byte> data = new List<byte>();
 
-            CommandClass cmdClass = CommandClasses.CommandClasses.FindByName(CommandClasses.CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
-            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandClasses.CommandTypes.CHIMNEY_FAN_ALARM_TEMP_GET);
+            CommandClass cmdClass = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
+            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandTypes.CHIMNEY_FAN_ALARM_TEMP_GET);
             return FillCmd(data.ToArray(), new byte[] { cmdClass  .Key, cmd.Key });
         }
 
@@ -275,8 +276,8 @@ namespace Pridevex.ZWave
             }
 
 
-            CommandClass cmdClass = CommandClasses.CommandClasses.FindByName(CommandClasses.CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
-            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandClasses.CommandTypes.CHIMNEY_FAN_ALARM_TEMP_REPORT);
+            CommandClass cmdClass = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
+            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandTypes.CHIMNEY_FAN_ALARM_TEMP_REPORT);
             return FillCmd(data.ToArray(), new byte[] { cmdClass  .Key, cmd.Key });
         }
 
@@ -299,8 +300,8 @@ namespace Pridevex.ZWave
             }
 
 
-            CommandClass cmdClass = CommandClasses.CommandClasses.FindByName(CommandClasses.CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
-            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandClasses.CommandTypes.CHIMNEY_FAN_ALARM_TEMP_SET);
+            CommandClass cmdClass = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
+            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandTypes.CHIMNEY_FAN_ALARM_TEMP_SET);
             return FillCmd(data.ToArray(), new byte[] { cmdClass  .Key, cmd.Key });
         }
 
@@ -311,8 +312,8 @@ namespace Pridevex.ZWave
         {
             List<byte> data = new List<byte>();
 
-            CommandClass cmdClass = CommandClasses.CommandClasses.FindByName(CommandClasses.CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
-            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandClasses.CommandTypes.CHIMNEY_FAN_BOOST_TIME_GET);
+            CommandClass cmdClass = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
+            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandTypes.CHIMNEY_FAN_BOOST_TIME_GET);
             return FillCmd(data.ToArray(), new byte[] { cmdClass  .Key, cmd.Key });
         }
 
@@ -329,8 +330,8 @@ namespace Pridevex.ZWave
             }
 
 
-            CommandClass cmdClass = CommandClasses.CommandClasses.FindByName(CommandClasses.CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
-            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandClasses.CommandTypes.CHIMNEY_FAN_BOOST_TIME_REPORT);
+            CommandClass cmdClass = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
+            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandTypes.CHIMNEY_FAN_BOOST_TIME_REPORT);
             return FillCmd(data.ToArray(), new byte[] { cmdClass  .Key, cmd.Key });
         }
 
@@ -348,8 +349,8 @@ namespace Pridevex.ZWave
             }
 
 
-            CommandClass cmdClass = CommandClasses.CommandClasses.FindByName(CommandClasses.CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
-            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandClasses.CommandTypes.CHIMNEY_FAN_BOOST_TIME_SET);
+            CommandClass cmdClass = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
+            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandTypes.CHIMNEY_FAN_BOOST_TIME_SET);
             return FillCmd(data.ToArray(), new byte[] { cmdClass  .Key, cmd.Key });
         }
 
@@ -360,8 +361,8 @@ namespace Pridevex.ZWave
         {
             List<byte> data = new List<byte>();
 
-            CommandClass cmdClass = CommandClasses.CommandClasses.FindByName(CommandClasses.CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
-            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandClasses.CommandTypes.CHIMNEY_FAN_DEFAULT_SET);
+            CommandClass cmdClass = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
+            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandTypes.CHIMNEY_FAN_DEFAULT_SET);
             return FillCmd(data.ToArray(), new byte[] { cmdClass  .Key, cmd.Key });
         }
 
@@ -372,8 +373,8 @@ namespace Pridevex.ZWave
         {
             List<byte> data = new List<byte>();
 
-            CommandClass cmdClass = CommandClasses.CommandClasses.FindByName(CommandClasses.CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
-            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandClasses.CommandTypes.CHIMNEY_FAN_MIN_SPEED_GET);
+            CommandClass cmdClass = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
+            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandTypes.CHIMNEY_FAN_MIN_SPEED_GET);
             return FillCmd(data.ToArray(), new byte[] { cmdClass  .Key, cmd.Key });
         }
 
@@ -390,8 +391,8 @@ namespace Pridevex.ZWave
             }
 
 
-            CommandClass cmdClass = CommandClasses.CommandClasses.FindByName(CommandClasses.CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
-            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandClasses.CommandTypes.CHIMNEY_FAN_MIN_SPEED_REPORT);
+            CommandClass cmdClass = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
+            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandTypes.CHIMNEY_FAN_MIN_SPEED_REPORT);
             return FillCmd(data.ToArray(), new byte[] { cmdClass  .Key, cmd.Key });
         }
 
@@ -408,8 +409,8 @@ namespace Pridevex.ZWave
             }
 
 
-            CommandClass cmdClass = CommandClasses.CommandClasses.FindByName(CommandClasses.CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
-            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandClasses.CommandTypes.CHIMNEY_FAN_MIN_SPEED_SET);
+            CommandClass cmdClass = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
+            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandTypes.CHIMNEY_FAN_MIN_SPEED_SET);
             return FillCmd(data.ToArray(), new byte[] { cmdClass  .Key, cmd.Key });
         }
 
@@ -420,8 +421,8 @@ namespace Pridevex.ZWave
         {
             List<byte> data = new List<byte>();
 
-            CommandClass cmdClass = CommandClasses.CommandClasses.FindByName(CommandClasses.CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
-            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandClasses.CommandTypes.CHIMNEY_FAN_MODE_GET);
+            CommandClass cmdClass = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
+            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandTypes.CHIMNEY_FAN_MODE_GET);
             return FillCmd(data.ToArray(), new byte[] { cmdClass  .Key, cmd.Key });
         }
 
@@ -438,8 +439,8 @@ namespace Pridevex.ZWave
             }
 
 
-            CommandClass cmdClass = CommandClasses.CommandClasses.FindByName(CommandClasses.CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
-            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandClasses.CommandTypes.CHIMNEY_FAN_MODE_REPORT);
+            CommandClass cmdClass = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
+            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandTypes.CHIMNEY_FAN_MODE_REPORT);
             return FillCmd(data.ToArray(), new byte[] { cmdClass  .Key, cmd.Key });
         }
 
@@ -456,8 +457,8 @@ namespace Pridevex.ZWave
             }
 
 
-            CommandClass cmdClass = CommandClasses.CommandClasses.FindByName(CommandClasses.CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
-            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandClasses.CommandTypes.CHIMNEY_FAN_MODE_SET);
+            CommandClass cmdClass = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
+            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandTypes.CHIMNEY_FAN_MODE_SET);
             return FillCmd(data.ToArray(), new byte[] { cmdClass  .Key, cmd.Key });
         }
 
@@ -468,8 +469,8 @@ namespace Pridevex.ZWave
         {
             List<byte> data = new List<byte>();
 
-            CommandClass cmdClass = CommandClasses.CommandClasses.FindByName(CommandClasses.CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
-            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandClasses.CommandTypes.CHIMNEY_FAN_SETUP_GET);
+            CommandClass cmdClass = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
+            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandTypes.CHIMNEY_FAN_SETUP_GET);
             return FillCmd(data.ToArray(), new byte[] { cmdClass  .Key, cmd.Key });
         }
 
@@ -539,8 +540,8 @@ namespace Pridevex.ZWave
             }
 
 
-            CommandClass cmdClass = CommandClasses.CommandClasses.FindByName(CommandClasses.CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
-            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandClasses.CommandTypes.CHIMNEY_FAN_SETUP_REPORT);
+            CommandClass cmdClass = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
+            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandTypes.CHIMNEY_FAN_SETUP_REPORT);
             return FillCmd(data.ToArray(), new byte[] { cmdClass  .Key, cmd.Key });
         }
 
@@ -605,8 +606,8 @@ namespace Pridevex.ZWave
             }
 
 
-            CommandClass cmdClass = CommandClasses.CommandClasses.FindByName(CommandClasses.CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
-            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandClasses.CommandTypes.CHIMNEY_FAN_SETUP_SET);
+            CommandClass cmdClass = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
+            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandTypes.CHIMNEY_FAN_SETUP_SET);
             return FillCmd(data.ToArray(), new byte[] { cmdClass  .Key, cmd.Key });
         }
 
@@ -617,8 +618,8 @@ namespace Pridevex.ZWave
         {
             List<byte> data = new List<byte>();
 
-            CommandClass cmdClass = CommandClasses.CommandClasses.FindByName(CommandClasses.CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
-            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandClasses.CommandTypes.CHIMNEY_FAN_SPEED_GET);
+            CommandClass cmdClass = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
+            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandTypes.CHIMNEY_FAN_SPEED_GET);
             return FillCmd(data.ToArray(), new byte[] { cmdClass  .Key, cmd.Key });
         }
 
@@ -635,8 +636,8 @@ namespace Pridevex.ZWave
             }
 
 
-            CommandClass cmdClass = CommandClasses.CommandClasses.FindByName(CommandClasses.CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
-            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandClasses.CommandTypes.CHIMNEY_FAN_SPEED_REPORT);
+            CommandClass cmdClass = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
+            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandTypes.CHIMNEY_FAN_SPEED_REPORT);
             return FillCmd(data.ToArray(), new byte[] { cmdClass  .Key, cmd.Key });
         }
 
@@ -653,8 +654,8 @@ namespace Pridevex.ZWave
             }
 
 
-            CommandClass cmdClass = CommandClasses.CommandClasses.FindByName(CommandClasses.CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
-            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandClasses.CommandTypes.CHIMNEY_FAN_SPEED_SET);
+            CommandClass cmdClass = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
+            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandTypes.CHIMNEY_FAN_SPEED_SET);
             return FillCmd(data.ToArray(), new byte[] { cmdClass  .Key, cmd.Key });
         }
 
@@ -665,8 +666,8 @@ namespace Pridevex.ZWave
         {
             List<byte> data = new List<byte>();
 
-            CommandClass cmdClass = CommandClasses.CommandClasses.FindByName(CommandClasses.CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
-            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandClasses.CommandTypes.CHIMNEY_FAN_START_TEMP_GET);
+            CommandClass cmdClass = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
+            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandTypes.CHIMNEY_FAN_START_TEMP_GET);
             return FillCmd(data.ToArray(), new byte[] { cmdClass  .Key, cmd.Key });
         }
 
@@ -690,8 +691,8 @@ namespace Pridevex.ZWave
             }
 
 
-            CommandClass cmdClass = CommandClasses.CommandClasses.FindByName(CommandClasses.CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
-            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandClasses.CommandTypes.CHIMNEY_FAN_START_TEMP_REPORT);
+            CommandClass cmdClass = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
+            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandTypes.CHIMNEY_FAN_START_TEMP_REPORT);
             return FillCmd(data.ToArray(), new byte[] { cmdClass  .Key, cmd.Key });
         }
 
@@ -713,8 +714,8 @@ namespace Pridevex.ZWave
             }
 
 
-            CommandClass cmdClass = CommandClasses.CommandClasses.FindByName(CommandClasses.CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
-            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandClasses.CommandTypes.CHIMNEY_FAN_START_TEMP_SET);
+            CommandClass cmdClass = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
+            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandTypes.CHIMNEY_FAN_START_TEMP_SET);
             return FillCmd(data.ToArray(), new byte[] { cmdClass  .Key, cmd.Key });
         }
 
@@ -725,8 +726,8 @@ namespace Pridevex.ZWave
         {
             List<byte> data = new List<byte>();
 
-            CommandClass cmdClass = CommandClasses.CommandClasses.FindByName(CommandClasses.CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
-            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandClasses.CommandTypes.CHIMNEY_FAN_STATE_GET);
+            CommandClass cmdClass = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
+            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandTypes.CHIMNEY_FAN_STATE_GET);
             return FillCmd(data.ToArray(), new byte[] { cmdClass  .Key, cmd.Key });
             
         }
@@ -744,8 +745,8 @@ namespace Pridevex.ZWave
             }
 
 
-            CommandClass cmdClass = CommandClasses.CommandClasses.FindByName(CommandClasses.CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
-            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandClasses.CommandTypes.CHIMNEY_FAN_STATE_REPORT);
+            CommandClass cmdClass = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
+            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandTypes.CHIMNEY_FAN_STATE_REPORT);
             return FillCmd(data.ToArray(), new byte[] { cmdClass  .Key, cmd.Key });
         }
 
@@ -762,8 +763,8 @@ namespace Pridevex.ZWave
             }
 
 
-            CommandClass cmdClass = CommandClasses.CommandClasses.FindByName(CommandClasses.CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
-            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandClasses.CommandTypes.CHIMNEY_FAN_STATE_SET);
+            CommandClass cmdClass = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
+            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandTypes.CHIMNEY_FAN_STATE_SET);
             return FillCmd(data.ToArray(), new byte[] { cmdClass  .Key, cmd.Key });
         }
 
@@ -774,8 +775,8 @@ namespace Pridevex.ZWave
         {
             List<byte> data = new List<byte>();
 
-            CommandClass cmdClass = CommandClasses.CommandClasses.FindByName(CommandClasses.CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
-            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandClasses.CommandTypes.CHIMNEY_FAN_STATUS_GET);
+            CommandClass cmdClass = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_CHIMNEY_FAN);
+            Command cmd = cmdClass.FindCommandByName(CommandClasses.CommandTypes.CHIMNEY_FAN_STATUS_GET);
             return FillCmd(data.ToArray(), new byte[] { cmdClass  .Key, cmd.Key });
         }
     }
