@@ -369,6 +369,7 @@ namespace Pridevex.ZWave.Devices
                 }
             }
             byte[] classTable = new byte[EEP_MAX_CLASSES];
+            Array.Clear(storedClasses, 0, storedClasses.Length);
 
             if (!UsingExternalStorage)
             {
