@@ -18,6 +18,7 @@ namespace Pridevex.ZWave.Actions
     public class ActionBase
     {
         public const int DEFAULT_TIMEOUT_MS = 15000;
+        private const int EXPIRY_MARGIN_MS = 500;
 
         private readonly List<ActionHandler> mHandlers = new List<ActionHandler>();
         private readonly ActionResult mResult = new ActionResult();
@@ -26,6 +27,7 @@ namespace Pridevex.ZWave.Actions
         private bool mIsCompletedSignalClosed;
         private Timer mTimeoutTimer;
         private int mTimeoutMs = DEFAULT_TIMEOUT_MS;
+        private System.DateTime mStartedAt;
 
         public IList<ActionHandler> Handlers
         {
@@ -70,6 +72,7 @@ namespace Pridevex.ZWave.Actions
                 if (!IsCompleted)
                 {
                     mResult.State = ActionStates.Running;
+                    mStartedAt = System.DateTime.UtcNow;
                     if (mTimeoutTimer != null)
                     {
                         mTimeoutTimer.Dispose();
@@ -157,11 +160,29 @@ namespace Pridevex.ZWave.Actions
         }
 
         /// <summary>
-        /// Waits up to TimeoutMs for the action to be done; false when it is not.
+        /// Waits up to TimeoutMs for the action to be done; when it was started meanwhile (it may
+        /// wait in a queue first), also until its own timeout has passed. False when it is not done.
         /// </summary>
         public bool WaitForCompletedSignal()
         {
-            return mCompletedSignal.WaitOne(mTimeoutMs);
+            if (mCompletedSignal.WaitOne(mTimeoutMs))
+            {
+                return true;
+            }
+            System.DateTime startedAt;
+            lock (mLocker)
+            {
+                startedAt = mStartedAt;
+            }
+            if (startedAt != default(System.DateTime))
+            {
+                double remainingMs = (startedAt.AddMilliseconds(mTimeoutMs + EXPIRY_MARGIN_MS) - System.DateTime.UtcNow).TotalMilliseconds;
+                if (remainingMs > 0)
+                {
+                    return mCompletedSignal.WaitOne((int)remainingMs);
+                }
+            }
+            return IsCompleted;
         }
 
         public void CloseCompletedSignal()
