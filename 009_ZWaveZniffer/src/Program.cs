@@ -41,7 +41,7 @@ namespace ZWaveZniffer
         {
             // With no format arguments the message is written verbatim, so braces in it need no
             // escaping.
-            if (args != null)
+            if (args != null && args.Length > 0)
             {
                 Console.WriteLine(string.Format(message, args));
             }
