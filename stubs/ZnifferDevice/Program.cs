@@ -20,7 +20,7 @@ internal static class Program
     static readonly byte[] HomeId = { 0xE1, 0x2A, 0x7B, 0x3C };
     const byte Controller = 1, Switch = 2, Sensor = 3, Repeater = 4, Dimmer = 5;
 
-    static Stream port;
+    static Stream input, output;
     static readonly object writeLock = new object();
     static byte frequency;
     static byte networkFrequency = 1;
@@ -42,7 +42,9 @@ internal static class Program
         if (args.Length > 1) networkFrequency = byte.Parse(args[1]);
         if (args.Length > 2) interval = int.Parse(args[2]);
         frequency = 0;
-        port = new FileStream(args[0], FileMode.Open, FileAccess.ReadWrite);
+        // Two unbuffered streams: one FileStream for both ways would send read bytes back with the next write.
+        input = new FileStream(args[0], FileMode.Open, FileAccess.Read, FileShare.ReadWrite, 1);
+        output = new FileStream(args[0], FileMode.Open, FileAccess.Write, FileShare.ReadWrite, 1);
         Console.Error.WriteLine("ZnifferDevice on {0}, network on frequency {1} ({2})", args[0], networkFrequency, Frequencies[networkFrequency]);
         Thread traffic = new Thread(Traffic) { IsBackground = true };
         traffic.Start();
@@ -54,7 +56,7 @@ internal static class Program
         List<byte> pending = new List<byte>();
         byte[] buffer = new byte[256];
         int n;
-        while ((n = port.Read(buffer, 0, buffer.Length)) > 0)
+        while ((n = input.Read(buffer, 0, buffer.Length)) > 0)
         {
             for (int i = 0; i < n; i++) pending.Add(buffer[i]);
             while (pending.Count > 0)
@@ -129,8 +131,8 @@ internal static class Program
         frame[frame.Length - 1] = chk;
         lock (writeLock)
         {
-            port.Write(frame, 0, frame.Length);
-            port.Flush();
+            output.Write(frame, 0, frame.Length);
+            output.Flush();
         }
     }
 
