@@ -8,6 +8,7 @@ namespace ZWaveZniffer
     using System.IO.Ports;
     using System.Linq;
     using System.Threading;
+    using Pridevex.ZWave;
     using Utils;
     using ZWave;
     using ZWave.Enums;
@@ -26,6 +27,7 @@ namespace ZWaveZniffer
         private const long MinFreeSpace = 10 * 1024 * 1024;
         private const int FreeSpaceCheckInterval = 100;
         private const int TransactionLookAround = 20;
+        private const string CustomDefinitionFile = "ZWave_custom_cmd_classes.xml";
 
         private readonly FormattedStringDelegate mLog;
         private readonly AsyncOperation mAsyncOp;
@@ -331,10 +333,21 @@ namespace ZWaveZniffer
             return ports;
         }
 
-        /// <summary>Reloads the command-class data the application text is decoded with.</summary>
+        /// <summary>
+        /// Reloads the command-class data the application text is decoded with: the shipped data, with the command
+        /// classes of ZWave_custom_cmd_classes.xml in the working directory added when that file is there.
+        /// </summary>
         public void CommandClassesXmlReload()
         {
-            ZnifferFrame.ApplicationDecoder = null;
+            XmlDataManager data = new XmlDataManager();
+            if (File.Exists(CustomDefinitionFile))
+            {
+                DefinitionConverter converter = new DefinitionConverter(CustomDefinitionFile, null);
+                converter.UpgradeConvert(false);
+                data.ZWaveDefinition = converter.ZWaveDefinition;
+                mLog("Command classes of {0} loaded", CustomDefinitionFile);
+            }
+            ZnifferFrame.XmlDataManager = data;
         }
 
         public ZnifferFrame GetFilledContent(long position, int length)

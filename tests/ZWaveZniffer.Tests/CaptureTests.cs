@@ -65,6 +65,7 @@ namespace ZWaveZniffer.Tests
 
                 ZnifferFrame set = read.Select(i => i.Content).First(f => f.Destination.SequenceEqual(new byte[] { 2 }) && f.Payload != null && f.Payload.Length == 3 && f.Payload[1] == 0x01);
                 Assert.Equal("Singlecast", set.HeaderText);
+                Assert.StartsWith("COMMAND_CLASS_SWITCH_BINARY SWITCH_BINARY_SET [", set.ApplicationText);
                 Assert.Equal(new byte[] { 0xE1, 0x2A, 0x7B, 0x3C }, set.HomeId);
                 Assert.Equal(1, set.Source);
                 ZnifferFrame beam = read.Select(i => i.Content).First(f => f.HeaderText == "Wake Up Beam");

@@ -57,8 +57,14 @@ namespace ZWave.ZnifferApplication.Data
         public string HeaderText { get; set; }
         public string ApplicationText { get; set; }
 
-        /// <summary>Turns the payload into text; set by the application to decode with the command-class data.</summary>
-        public static Func<byte[], string> ApplicationDecoder { get; set; }
+        private static Pridevex.ZWave.XmlDataManager mXmlDataManager = new Pridevex.ZWave.XmlDataManager();
+
+        /// <summary>The command-class data the application text is decoded with (the shipped data unless replaced).</summary>
+        public static Pridevex.ZWave.XmlDataManager XmlDataManager
+        {
+            get { return mXmlDataManager; }
+            set { mXmlDataManager = value; }
+        }
 
         /// <summary>Decodes a stored Zniffer report (see ZnifferPort: command byte, then its payload).</summary>
         public static ZnifferFrame Parse(byte[] report)
@@ -135,7 +141,7 @@ namespace ZWave.ZnifferApplication.Data
             Payload = new byte[Math.Max(0, end - pos)];
             Array.Copy(mpdu, Math.Min(pos, end), Payload, 0, Payload.Length);
             if (Payload.Length > 0)
-                ApplicationText = ApplicationDecoder != null ? ApplicationDecoder(Payload) : Utils.Tools.GetHex(Payload, " ", false);
+                ApplicationText = XmlDataManager.ToString(Payload);
         }
 
         /// <summary>
