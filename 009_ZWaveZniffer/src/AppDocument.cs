@@ -106,7 +106,16 @@ namespace ZWaveZniffer
         {
             mFrequency = frequency;
             if (mZniffer != null && frequency != null)
-                TuneZniffer();
+            {
+                try
+                {
+                    TuneZniffer();
+                }
+                catch (Exception ex)
+                {
+                    mLog("Frequency not set: {0}", ex.Message);
+                }
+            }
         }
 
         public void SetTraceComment(string comment)
