@@ -130,6 +130,47 @@ namespace ZWaveZniffer.Tests
             Assert.Equal(0, cancelled.FrameCount);
         }
 
+        /// <summary>A diagnostic file holds the bytes the Zniffer sent; responses and noise between frames are passed over.</summary>
+        [Fact]
+        public void DiagnosticFileGivesItsReports()
+        {
+            string path = TempFile();
+            List<byte> line = new List<byte> { 0x55, 0x01 };
+            line.AddRange(ZnifferPort.CreateFrame(ZnifferPort.TypeResponse, ZnifferPort.CmdStart, new byte[] { 0 }));
+            line.AddRange(ZnifferPort.CreateFrame(ZnifferPort.TypeReport, ZnifferPort.ReportFrame, Report(1, 2, 0x03, 4, new byte[] { 1 }).Skip(1).ToArray()));
+            line.AddRange(ZnifferPort.CreateFrame(ZnifferPort.TypeReport, ZnifferPort.ReportBeam, new byte[] { 1, 0xC0, 3, 9 }));
+            File.WriteAllBytes(path, line.ToArray());
+            ManualResetEvent done = new ManualResetEvent(false);
+            AppController controller = new AppController((message, args) => { if (message.StartsWith("Diagnostic read")) done.Set(); });
+            controller.Init(false, null);
+            List<DataItem> items = new List<DataItem>();
+            controller.AppDocument.FramesReceived += items.Add;
+            controller.AppDocument.OpenDiagnostic(path, new CommunicationPort("COM3"), ZWave.Enums.BaudRates.Baud115200);
+            Assert.True(done.WaitOne(5000));
+            Assert.Equal(new[] { "Ack", "Wake Up Beam" }, items.Select(i => i.Content.HeaderText));
+            Assert.Equal(9, items[1].Content.WakeUpCount);
+            controller.Finalize();
+        }
+
+        [Fact]
+        public void DoubleClickHighlightsTheFrameWithItsAck()
+        {
+            string path = TempFile();
+            using (TraceStorage storage = TraceStorage.Create(path, new StorageHeader()))
+            {
+                storage.Append(new DataChunk(Start, Report(1, 1, 0x41, 5, new byte[] { 2 }, 0x20, 0x02)));
+                storage.Append(new DataChunk(Start, Report(1, 1, 0x41, 6, new byte[] { 3 }, 0x20, 0x02)));
+                storage.Append(new DataChunk(Start, Report(1, 2, 0x03, 5, new byte[] { 1 })));
+                storage.Append(new DataChunk(Start, Report(1, 1, 0x41, 6, new byte[] { 2 }, 0x20, 0x02)));
+            }
+            AppDocument document = NewDocument();
+            Open(document, path, null);
+            long[] lines = null;
+            document.HighLightedLinesChanged += l => lines = l;
+            document.DoubleClickLine(3);
+            Assert.Equal(new long[] { 3, 1 }, lines);
+        }
+
         [Fact]
         public void AFileThatIsNoTraceIsRefused()
         {
