@@ -361,7 +361,7 @@ namespace ZWaveZniffer
 
         public ZnifferFrame GetFilledContent(long position, int length)
         {
-            return DataItem.GetFilledContent(position, length);
+            return DataItem.GetFilledContent(mStoragePath, position, length);
         }
 
         /// <summary>One line selected shows that frame; more show how many and the time they span.</summary>

@@ -32,7 +32,12 @@ namespace ZWave.ZnifferApplication.Data
         /// <summary>Reads and decodes the record at position of the current trace file.</summary>
         public static ZnifferFrame GetFilledContent(long position, int length)
         {
-            DataChunk chunk = ReadChunk(StoragePath, position);
+            return GetFilledContent(StoragePath, position, length);
+        }
+
+        public static ZnifferFrame GetFilledContent(string path, long position, int length)
+        {
+            DataChunk chunk = ReadChunk(path, position);
             if (chunk == null || chunk.Length != length)
                 throw new InvalidDataException(string.Format("No record of {0} bytes at {1} in the trace file.", length, position));
             return ZnifferFrame.Parse(chunk.Data);
