@@ -128,7 +128,7 @@ namespace ZWaveControllerDevice
                 case 0x02: // GET_INIT_DATA
                     {
                         byte caps = (byte)((opt.Slave ? 0x01 : 0) | (secondary ? 0x04 : 0) | (sucId != 0 && sucId == OwnId ? 0x08 : 0));
-                        Response(func, new byte[] { 0x05, caps, 29 }.Concat(NodeMask(opt.Slave ? new byte[0] : Nodes.Keys.Concat(virtualNodes))).Concat(new byte[] { 0x05, 0x00 }).ToArray());
+                        Response(func, new byte[] { 0x05, caps, 29 }.Concat(NodeMask(opt.Slave ? new byte[0] : Nodes.Keys.Concat(virtualNodes).Concat(new[] { OwnId }))).Concat(new byte[] { 0x05, 0x00 }).ToArray());
                         break;
                     }
                 case 0x03: // APPL_NODE_INFORMATION [deviceOptions, generic, specific, len, ccs]

@@ -106,8 +106,8 @@ namespace ZWaveControllerDevice
                         else Receive(src, inner, inside, true);
                         bool waiting = secure.Outgoing.Count > 0;
                         foreach (byte[] r in inside) secure.Outgoing.Enqueue(Tuple.Create(r, DateTime.Now));
-                        if (!waiting && secure.Outgoing.Count > 0) replies.Add(new byte[] { 0x98, 0x40 });
                         if (cmd[1] == 0xC1) replies.Add(new byte[] { 0x98, 0x80 }.Concat(NewNonce()).ToArray());
+                        if (!waiting && secure.Outgoing.Count > 0) replies.Add(new byte[] { 0x98, 0x40 });
                         break;
                     }
             }
@@ -132,8 +132,8 @@ namespace ZWaveControllerDevice
             }
         }
 
-        /// <summary>98 81|C1, senderNonce(8), ciphertext, receiverNonceId, MAC(8). Tries the network key, then the
-        /// all-zero temporary key of the inclusion (for NETWORK_KEY_SET).</summary>
+        /// <summary>98 81|C1, senderNonce(8), ciphertext, receiverNonceId, MAC(8). Uses the network key; a NETWORK_KEY_SET
+        /// may also come with the all-zero temporary key of the inclusion.</summary>
         byte[] Decapsulate(byte[] cmd, byte src)
         {
             if (cmd.Length < 2 + 8 + 1 + 1 + 8) { Log("encapsulated frame too short"); return null; }
@@ -144,9 +144,12 @@ namespace ZWaveControllerDevice
             if (!secure.Nonces.TryGetValue(nonceId, out var mine)) { Log("unknown or expired receiver nonce " + nonceId.ToString("X2") + ", dropped"); return null; }
             secure.Nonces.Remove(nonceId);
             byte[] iv = senderNonce.Concat(mine.Item1).ToArray();
-            foreach (byte[] key in new[] { secure.NetworkKey, new byte[16] })
-                if (Mac(key, iv, cmd[1], src, Id, cipher).SequenceEqual(mac))
-                    return Ofb(key, iv, cipher);
+            if (Mac(secure.NetworkKey, iv, cmd[1], src, Id, cipher).SequenceEqual(mac))
+                return Ofb(secure.NetworkKey, iv, cipher);
+            byte[] temp = new byte[16];
+            byte[] plain = Ofb(temp, iv, cipher);
+            if (Mac(temp, iv, cmd[1], src, Id, cipher).SequenceEqual(mac) && plain.Length > 2 && plain[1] == 0x98 && plain[2] == 0x06)
+                return plain;
             Log("MAC does not match, dropped");
             return null;
         }
