@@ -91,7 +91,9 @@ stdin: nodes | press | wake N | sleep N | fail N | ok N | trigger N [value] | ta
                 return 2;
             }
 
-            var link = new Link(o.Path) { NakFirst = o.NakFirst };
+            Link link;
+            try { link = new Link(o.Path) { NakFirst = o.NakFirst }; }
+            catch (Exception e) { Console.Error.WriteLine("cannot open " + o.Path + ": " + e.Message); return 1; }
             var chip = new Chip(o, link);
             link.FrameReceived = chip.OnFrame;
             link.Start();
