@@ -14,17 +14,10 @@ using Pridevex.ZWave.UPnPBridge.Interfaces;
 using Pridevex.ZWave.UPnPBridge.Models;
 using Pridevex.ZWave.UPnPBridge.Properties;
 using Pridevex.ZWave.UPnPBridge.UI;
-using Pridevex.ZWave.Association;
-using Pridevex.ZWave.Battery;
-using Pridevex.ZWave.BinaryDimmer;
-using Pridevex.ZWave.BinarySwitch;
 using Pridevex.ZWave.Devices;
 using Pridevex.ZWave.Enums;
 using Pridevex.ZWave.Exceptions;
 using Pridevex.ZWave.ZWaveHAL;
-using Pridevex.ZWave.CommandClasses;
-using Pridevex.ZWave.Multilevelsensor;
-using Pridevex.ZWave.SwitchMultilevel;
 
 namespace Pridevex.ZWave.UPnPBridge.Controllers
 {

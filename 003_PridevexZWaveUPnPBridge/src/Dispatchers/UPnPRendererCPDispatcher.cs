@@ -2,7 +2,6 @@ using System;
 using Pridevex.ZWave.Logging;
 using Pridevex.ZWave.UPnPBridge.Classes;
 using Pridevex.ZWave.UPnPBridge.Interfaces;
-using Pridevex.ZWave.UI.Controls;
 using Pridevex.ZWave.UPnPBridge.UI;
 
 namespace Pridevex.ZWave.UPnPBridge.Dispatchers

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using Pridevex.ZWave.Logging;
-using Pridevex.ZWave.Dispatchers;
 using Pridevex.ZWave.Devices;
 using Pridevex.ZWave.UPnPBridge.Interfaces;
 using Pridevex.ZWave.UPnPBridge.UTools;

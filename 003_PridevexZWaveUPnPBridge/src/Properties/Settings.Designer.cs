@@ -39,8 +39,8 @@ namespace Pridevex.ZWave.UPnPBridge.Properties {
             "\" />\r\n    <Content ID=\"3\" PersistString=\"Pridevex.ZWave.UPnPBridge.UI.UPnPBinaryLigh" +
             "tCPForm\" AutoHidePortion=\"0.25\" IsHidden=\"False\" IsFloat=\"False\" />\r\n    <Content ID" +
             "=\"4\" PersistString=\"Pridevex.ZWave.UPnPBridge.UI.UPnPDeviceScannerForm\" AutoHidePortio" +
-            "n=\"0.25\" IsHidden=\"False\" IsFloat=\"False\" />\r\n    <Content ID=\"5\" PersistString=\"Zen" +
-            "sys.ZWave.UPnPBridge.UI.NodeForm\" AutoHidePortion=\"0.25\" IsHidden=\"False\" IsFloat=\"F" +
+            "n=\"0.25\" IsHidden=\"False\" IsFloat=\"False\" />\r\n    <Content ID=\"5\" PersistString=\"Pri" +
+            "devex.ZWave.UPnPBridge.UI.NodeForm\" AutoHidePortion=\"0.25\" IsHidden=\"False\" IsFloat=\"F" +
             "alse\" />\r\n    <Content ID=\"6\" PersistString=\"Pridevex.ZWave.UPnPBridge.UI.BridgedUPn" +
             "PDevicesForm\" AutoHidePortion=\"0.25\" IsHidden=\"False\" IsFloat=\"False\" />\r\n    <Con" +
             "tent ID=\"7\" PersistString=\"Pridevex.ZWave.UPnPBridge.UI.AssociationsForm\" AutoHidePorti" +

@@ -1,0 +1,17 @@
+using System;
+using System.Windows.Forms;
+using Pridevex.ZWave.UPnPBridge.Controllers;
+
+namespace Pridevex.ZWave.UPnPBridge.Actions
+{
+    // Placeholder until issue 8 writes these actions: the handlers its dispatcher binds, doing nothing yet.
+    public class BridgedUPnPDevicesActions
+    {
+        public BridgedUPnPDevicesActions(ControllerManager controllerManager) { }
+        public void OnFormLoad(object sender, EventArgs e) { }
+        public void OnFormClosing(object sender, FormClosingEventArgs e) { }
+        public void OnBindDeviceClick(object sender, EventArgs e) { }
+        public void OnBindMediaDeviceClick(object sender, EventArgs e) { }
+        public void OnUnBindDeviceClick(object sender, EventArgs e) { }
+    }
+}

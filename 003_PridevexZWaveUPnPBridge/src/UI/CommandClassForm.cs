@@ -1,0 +1,7 @@
+namespace Pridevex.ZWave.UPnPBridge.UI
+{
+    // Placeholder until issue 7 writes this window; only what ControllerManager and its dispatcher use.
+    public class CommandClassForm : Pridevex.ZWave.UPnPBridge.Classes.DockableView
+    {
+    }
+}
