@@ -2,7 +2,6 @@ using System;
 using Pridevex.ZWave.NetworkManagement;
 using Pridevex.ZWave.Devices;
 using Pridevex.ZWave.Enums;
-using Pridevex.ZWave.Security;
 using Pridevex.ZWave.Events;
 using Pridevex.ZWave.Logging;
 

@@ -1,7 +1,6 @@
 using Pridevex.ZWave.NetworkManagement;
 using Pridevex.ZWave.Devices;
 using Pridevex.ZWave.Enums;
-using Pridevex.ZWave.Security;
 
 namespace Pridevex.ZWave.SerialPortApplication.Devices
 {
