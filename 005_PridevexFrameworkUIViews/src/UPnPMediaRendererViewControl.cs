@@ -3,18 +3,139 @@ using Pridevex.Framework.UI.Controls;
 
 namespace Pridevex.Framework.UI.Views
 {
-    // Placeholder until issue 8 writes this view; only the controls the bridge's renderer window passes on.
+    /// <summary>
+    /// Media renderer control point view: the renderers found, the transport state, status and
+    /// title of the selected one, a re-scan button and the transport buttons.
+    /// </summary>
     public class UPnPMediaRendererViewControl : UserControl
     {
-        public Label LabelStateText = new Label();
-        public Label LabelStatusText = new Label();
-        public Label LabelTitleText = new Label();
-        public Button ButtonReScan = new Button();
-        public Button ButtonPlay = new Button();
-        public Button ButtonPause = new Button();
-        public Button ButtonStop = new Button();
-        public Button ButtonPrev = new Button();
-        public Button ButtonNext = new Button();
-        public ListDataView ListViewUPnPMediaRenderer = new ListDataView();
+        private ListDataView listViewUPnPMediaRenderer;
+        private Label labelState;
+        private Label labelStateText;
+        private Label labelStatus;
+        private Label labelStatusText;
+        private Label labelTitle;
+        private Label labelTitleText;
+        private Button buttonReScan;
+        private Button buttonPlay;
+        private Button buttonPause;
+        private Button buttonStop;
+        private Button buttonPrev;
+        private Button buttonNext;
+
+        public UPnPMediaRendererViewControl()
+        {
+            InitializeComponent();
+        }
+
+        public ListDataView ListViewUPnPMediaRenderer
+        {
+            get { return listViewUPnPMediaRenderer; }
+        }
+
+        public Label LabelStateText
+        {
+            get { return labelStateText; }
+        }
+
+        public Label LabelStatusText
+        {
+            get { return labelStatusText; }
+        }
+
+        public Label LabelTitleText
+        {
+            get { return labelTitleText; }
+        }
+
+        public Button ButtonReScan
+        {
+            get { return buttonReScan; }
+        }
+
+        public Button ButtonPlay
+        {
+            get { return buttonPlay; }
+        }
+
+        public Button ButtonPause
+        {
+            get { return buttonPause; }
+        }
+
+        public Button ButtonStop
+        {
+            get { return buttonStop; }
+        }
+
+        public Button ButtonPrev
+        {
+            get { return buttonPrev; }
+        }
+
+        public Button ButtonNext
+        {
+            get { return buttonNext; }
+        }
+
+        private static Label NewLabel(string text, int x, int y, int width)
+        {
+            Label label = new Label();
+            label.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            label.Location = new System.Drawing.Point(x, y);
+            label.Size = new System.Drawing.Size(width, 15);
+            label.Text = text;
+            return label;
+        }
+
+        private static Button NewButton(string text, int x, int y)
+        {
+            Button button = new Button();
+            button.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            button.Location = new System.Drawing.Point(x, y);
+            button.Size = new System.Drawing.Size(48, 23);
+            button.Text = text;
+            return button;
+        }
+
+        private void InitializeComponent()
+        {
+            this.listViewUPnPMediaRenderer = new ListDataView();
+            this.labelState = NewLabel("State:", 3, 150, 45);
+            this.labelStateText = NewLabel("", 50, 150, 260);
+            this.labelStatus = NewLabel("Status:", 3, 168, 45);
+            this.labelStatusText = NewLabel("", 50, 168, 260);
+            this.labelTitle = NewLabel("Title:", 3, 186, 45);
+            this.labelTitleText = NewLabel("", 50, 186, 260);
+            this.buttonReScan = NewButton("Rescan", 3, 207);
+            this.buttonReScan.Size = new System.Drawing.Size(60, 23);
+            this.buttonPlay = NewButton("Play", 3, 234);
+            this.buttonPause = NewButton("Pause", 54, 234);
+            this.buttonStop = NewButton("Stop", 105, 234);
+            this.buttonPrev = NewButton("Prev", 156, 234);
+            this.buttonNext = NewButton("Next", 207, 234);
+            this.SuspendLayout();
+            // 
+            // listViewUPnPMediaRenderer
+            // 
+            this.listViewUPnPMediaRenderer.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+            this.listViewUPnPMediaRenderer.Location = new System.Drawing.Point(3, 3);
+            this.listViewUPnPMediaRenderer.Size = new System.Drawing.Size(307, 142);
+            this.listViewUPnPMediaRenderer.View = View.Details;
+            this.listViewUPnPMediaRenderer.FullRowSelect = true;
+            this.listViewUPnPMediaRenderer.MultiSelect = false;
+            this.listViewUPnPMediaRenderer.HideSelection = false;
+            this.listViewUPnPMediaRenderer.Name = "listViewUPnPMediaRenderer";
+            // 
+            // UPnPMediaRendererViewControl
+            // 
+            this.Controls.Add(this.listViewUPnPMediaRenderer);
+            this.Controls.AddRange(new Control[] { this.labelState, this.labelStateText, this.labelStatus, this.labelStatusText,
+                this.labelTitle, this.labelTitleText, this.buttonReScan, this.buttonPlay, this.buttonPause, this.buttonStop,
+                this.buttonPrev, this.buttonNext });
+            this.Name = "UPnPMediaRendererViewControl";
+            this.Size = new System.Drawing.Size(313, 262);
+            this.ResumeLayout(false);
+        }
     }
 }

@@ -1,17 +1,132 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
+using Pridevex.ZWave.Devices;
+using Pridevex.ZWave.Enums;
 using Pridevex.ZWave.UPnPBridge.Controllers;
+using Pridevex.ZWave.UPnPBridge.UI;
+using Pridevex.ZWave.UPnPBridge.UPnPClasses;
+using Pridevex.ZWave.UPnPBridge.UTools;
 
 namespace Pridevex.ZWave.UPnPBridge.Actions
 {
-    // Placeholder until issue 8 writes these actions: the handlers its dispatcher binds, doing nothing yet.
+    /// <summary>
+    /// Handlers of the bridged devices window. Binding hosts the selected Z-Wave node as a UPnP
+    /// BinaryLight or MediaRenderer whose actions switch the node with Basic Set through the
+    /// controller; unbinding stops hosting it (byebye) and drops it from DocumentModel.BridgedDevices.
+    /// </summary>
     public class BridgedUPnPDevicesActions
     {
-        public BridgedUPnPDevicesActions(ControllerManager controllerManager) { }
-        public void OnFormLoad(object sender, EventArgs e) { }
-        public void OnFormClosing(object sender, FormClosingEventArgs e) { }
-        public void OnBindDeviceClick(object sender, EventArgs e) { }
-        public void OnBindMediaDeviceClick(object sender, EventArgs e) { }
-        public void OnUnBindDeviceClick(object sender, EventArgs e) { }
+        private const byte COMMAND_CLASS_BASIC = 0x20;
+        private const byte BASIC_SET = 0x01;
+
+        private ControllerManager mControllerManager;
+        private UPnPDeviceHost mHost = new UPnPDeviceHost();
+
+        public BridgedUPnPDevicesActions(ControllerManager controllerManager)
+        {
+            mControllerManager = controllerManager;
+            Application.ApplicationExit += delegate { mHost.Dispose(); };
+        }
+
+        public void OnFormLoad(object sender, EventArgs e)
+        {
+            BridgedUPnPDeviceView view = ((BridgedUPnPDevicesForm)sender).BridgedUPnPDeviceView;
+            view.ListViewNodes.ItemColumns.Add(new Pridevex.Framework.UI.Controls.ItemColumn("Node", new string[] { "Id" },
+                delegate(List<object> dataObjects) { return ((byte)dataObjects[0]).ToString("000"); }, null, 50));
+            UPnPDeviceScannerActions.AddColumns(view.ListViewNodes, "Type", "Type");
+            view.ListViewNodes.DataSource = mControllerManager.DocumentModel.Devices;
+            UPnPDeviceScannerActions.AddColumns(view.ListViewBridgedDevices, "Node", "NodeId", "Name", "FriendlyName", "Device type", "DeviceType",
+                "UDN", "UDN", "Location", "Location");
+            view.ListViewBridgedDevices.DataSource = mControllerManager.DocumentModel.BridgedDevices;
+        }
+
+        public void OnFormClosing(object sender, FormClosingEventArgs e)
+        {
+            if (e.CloseReason == CloseReason.UserClosing)
+            {
+                e.Cancel = true;
+                ((Form)sender).Hide();
+            }
+        }
+
+        /// <summary>
+        /// Sends Basic Set on (0xFF) or off (0x00) to the node; true when the node acknowledged it.
+        /// </summary>
+        public bool SwitchNode(byte nodeId, bool on)
+        {
+            IController controller = mControllerManager.DocumentModel.Controller;
+            if (controller == null || mControllerManager.CustomLoader == null)
+            {
+                return false;
+            }
+            TransmitStatuses status = mControllerManager.CustomLoader.NodesViewActions.SendCommand(controller, nodeId,
+                new byte[] { COMMAND_CLASS_BASIC, BASIC_SET, on ? (byte)0xFF : (byte)0x00 }, SubstituteModes.Undefined);
+            return status == TransmitStatuses.CompleteOk;
+        }
+
+        /// <summary>
+        /// Hosts the node as the given device and lists it; returns null when no node is given or
+        /// it is bridged already.
+        /// </summary>
+        public BridgedDevice Bind(IDeviceInfo node, bool media)
+        {
+            if (node == null)
+            {
+                mControllerManager.ShowMessage("Select a Z-Wave node first.", false);
+                return null;
+            }
+            foreach (BridgedDevice bridged in mControllerManager.DocumentModel.BridgedDevices)
+            {
+                if (bridged.NodeId == node.Id)
+                {
+                    mControllerManager.ShowMessage(string.Format("Node {0} is bound already.", node.Id), false);
+                    return null;
+                }
+            }
+
+            byte nodeId = node.Id;
+            Func<bool, bool> switchNode = delegate(bool on) { return SwitchNode(nodeId, on); };
+            ZWaveUPnPDevice device = media ?
+                (ZWaveUPnPDevice)new ZWaveUPnPMediaRendererDevice(string.Format("Z-Wave node {0:000} renderer", nodeId), switchNode) :
+                new ZWaveUPnPBinaryLightDevice(string.Format("Z-Wave node {0:000} light", nodeId), switchNode);
+            mHost.Add(device);
+            BridgedDevice bridgedDevice = new BridgedDevice(nodeId, device);
+            mControllerManager.DocumentModel.BridgedDevices.Add(bridgedDevice);
+            mControllerManager.LogManager.LogMessage(string.Format("Node {0:000} bound as {1} at {2}", nodeId, device.DeviceType, device.Location));
+            return bridgedDevice;
+        }
+
+        /// <summary>
+        /// Stops hosting the device (byebye) and drops it from the list.
+        /// </summary>
+        public void Unbind(BridgedDevice bridgedDevice)
+        {
+            mHost.Remove(bridgedDevice.Device);
+            mControllerManager.DocumentModel.BridgedDevices.Remove(bridgedDevice);
+            mControllerManager.DocumentModel.BridgedDevices.ResetBindings();
+            mControllerManager.LogManager.LogMessage(string.Format("Node {0:000} unbound ({1})", bridgedDevice.NodeId, bridgedDevice.UDN));
+        }
+
+        public void OnBindDeviceClick(object sender, EventArgs e)
+        {
+            Bind(mControllerManager.DocumentModel.CurrentDevice, false);
+        }
+
+        public void OnBindMediaDeviceClick(object sender, EventArgs e)
+        {
+            Bind(mControllerManager.DocumentModel.CurrentDevice, true);
+        }
+
+        public void OnUnBindDeviceClick(object sender, EventArgs e)
+        {
+            BridgedDevice bridgedDevice = mControllerManager.DocumentModel.CurrentBridgedDevice;
+            if (bridgedDevice == null)
+            {
+                mControllerManager.ShowMessage("Select a bridged device first.", false);
+                return;
+            }
+            Unbind(bridgedDevice);
+        }
     }
 }

@@ -16,6 +16,7 @@ namespace Pridevex.ZWave.UPnPBridge.Classes
         private BridgedUPnPDevicesActions mBridgedUPnPDevicesActions;
         private UPnPBinaryLightCPActions mUPnPBinaryLightCPActions;
         private UPnPRendererCPActions mUPnPRendererCPActions;
+        private UPnPDeviceScannerActions mUPnPDeviceScannerActions;
 
         public ActionCollection(ControllerManager controllerManager)
         {
@@ -50,6 +51,11 @@ namespace Pridevex.ZWave.UPnPBridge.Classes
         public UPnPRendererCPActions UPnPRendererCPActions
         {
             get { return mUPnPRendererCPActions ?? (mUPnPRendererCPActions = new UPnPRendererCPActions(mControllerManager)); }
+        }
+
+        public UPnPDeviceScannerActions UPnPDeviceScannerActions
+        {
+            get { return mUPnPDeviceScannerActions ?? (mUPnPDeviceScannerActions = new UPnPDeviceScannerActions(mControllerManager)); }
         }
     }
 }
