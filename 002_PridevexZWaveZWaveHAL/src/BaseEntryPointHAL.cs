@@ -15,6 +15,8 @@ namespace Pridevex.ZWave.ZWaveHAL {
     using Pridevex.ZWave.ZWaveXml;
     using Pridevex.ZWave.ZWaveXml.Generated;
 
+    public delegate System.Collections.Generic.IList<IDeviceInfo> GetSelectedNodes();
+
     /// <summary>
     /// Default entry point, which a plugin may subclass to override the virtual members. It
     /// receives controller frames, logs them, and forwards them to every view.

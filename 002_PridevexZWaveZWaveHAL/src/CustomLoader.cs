@@ -20,7 +20,17 @@ namespace Pridevex.ZWave.ZWaveHAL {
         AssociationsViewActions mAssociationsViewActions = null;
         PollViewActions mPollViewActions = null;
 
+        static CustomLoader mLastLoader;
+
+        /// <summary>
+        /// The entry point of the loader created last, or of a new one when none exists yet.
+        /// </summary>
+        public static BaseEntryPointHAL GetEntryPoint() {
+            return (mLastLoader ?? new CustomLoader()).Instance;
+        }
+
         public CustomLoader() {
+            mLastLoader = this;
             // Loading eagerly makes a plugin error, such as several matching files, surface at
             // construction.
             LoadEntryPoint();

@@ -21,9 +21,21 @@ namespace Pridevex.ZWave.ZWaveHAL {
 
         private DateTime lastGC = DateTime.Now;
 
+        private Action<string> mMessageCallback;
+        private Action<string> mOperationFailureCallback;
+
         public LogManager() {
             InnerWorker = new StringBuilder();
             InnerStore = new StringBuilder();
+        }
+
+        /// <summary>
+        /// Also hands each logged line to messageCallback, and each failure's message to
+        /// operationFailureCallback; a null callback is skipped.
+        /// </summary>
+        public LogManager(Action<string> messageCallback, Action<string> operationFailureCallback) : this() {
+            mMessageCallback = messageCallback;
+            mOperationFailureCallback = operationFailureCallback;
         }
 
         public void CreateLogFile(String prefix, string appDataPath, string userDataPath) {
@@ -39,8 +51,8 @@ namespace Pridevex.ZWave.ZWaveHAL {
                 String path = "";
                 // userDataPath takes precedence over appDataPath. With neither set, the file goes
                 // to the current directory.
-                if (!String.IsNullOrEmpty(userDataPath)) { path = userDataPath + "\\"; }
-                else if (!String.IsNullOrEmpty(appDataPath)) { path = appDataPath + "\\"; }
+                if (!String.IsNullOrEmpty(userDataPath)) { path = userDataPath + Path.DirectorySeparatorChar; }
+                else if (!String.IsNullOrEmpty(appDataPath)) { path = appDataPath + Path.DirectorySeparatorChar; }
                 if (File.Exists(path + curFileName)) {
                     if (File.Exists(path + prevFileName)) {
                         File.Delete(path + prevFileName);
@@ -96,11 +108,14 @@ namespace Pridevex.ZWave.ZWaveHAL {
 
         public void LogMessage(String message) {
             // "hh" is a 12-hour clock with no AM/PM marker.
-            Add(String.Format("{0}: {1}", Framework.Tools.CurrentDateTime.ToString("hh:mm:ss.fff"), message));
+            String line = String.Format("{0}: {1}", Framework.Tools.CurrentDateTime.ToString("hh:mm:ss.fff"), message);
+            Add(line);
+            if (mMessageCallback != null) mMessageCallback(line);
         }
 
         public void LogOperationFailure(String message) {
             Add(String.Format("{0}: {1}", Framework.Tools.CurrentDateTime.ToString("hh:mm:ss.fff"), "Request failed: " + message));
+            if (mOperationFailureCallback != null) mOperationFailureCallback(message);
         }
     }
 }

@@ -212,10 +212,10 @@ namespace Pridevex.ZWave.ZWaveHAL.Actions
             COMMAND_CLASS_CRC_16_ENCAP.CRC_16_ENCAP commandClass = new COMMAND_CLASS_CRC_16_ENCAP.CRC_16_ENCAP();
 
             // Needs at least two bytes, otherwise indexing throws. The payload list holds the
-            // whole input again, including class and command.
+            // input after class and command.
             commandClass.commandClass = data[0];
             commandClass.command = data[1];
-            commandClass.data = new List<byte>(data);
+            commandClass.data = new List<byte>(data.Skip(2));
 
             // Placeholder checksum, so that the buffer's length already includes the two trailing
             // bytes excluded from the CRC.

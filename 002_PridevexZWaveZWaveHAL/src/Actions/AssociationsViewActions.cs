@@ -73,6 +73,11 @@ namespace Pridevex.ZWave.ZWaveHAL.Actions
                 }
             }
 
+            CreateAssociationInternal(controller, device, groupId, destDevices);
+        }
+
+        protected virtual void CreateAssociationInternal(IController controller, IDeviceInfo device, byte groupId, byte[] destDevices)
+        {
             COMMAND_CLASS_ASSOCIATION.ASSOCIATION_SET cmd = new COMMAND_CLASS_ASSOCIATION.ASSOCIATION_SET();
             cmd.groupingIdentifier = groupId;
             cmd.nodeId = new List<byte>(destDevices);
@@ -115,6 +120,11 @@ namespace Pridevex.ZWave.ZWaveHAL.Actions
                 controller.DeleteReturnRoute(device.Id);
             }
 
+            RemoveAssociationInternal(controller, device, groupId, selectedDeviceIdInGroup);
+        }
+
+        protected virtual void RemoveAssociationInternal(IController controller, IDeviceInfo device, byte groupId, byte[] selectedDeviceIdInGroup)
+        {
             COMMAND_CLASS_ASSOCIATION.ASSOCIATION_REMOVE cmd = new COMMAND_CLASS_ASSOCIATION.ASSOCIATION_REMOVE();
             cmd.groupingIdentifier = groupId;
             cmd.nodeId = new List<byte>(selectedDeviceIdInGroup);
@@ -149,8 +159,7 @@ namespace Pridevex.ZWave.ZWaveHAL.Actions
             // Clearing before sending means that only reports to this request are counted.
             ACHReceived.Reset();
 
-            COMMAND_CLASS_ASSOCIATION.ASSOCIATION_GROUPINGS_GET cmd = new COMMAND_CLASS_ASSOCIATION.ASSOCIATION_GROUPINGS_GET();
-            SendCommand(controller, device.Id, cmd, SubstituteModes.Undefined);
+            GetGroupingsInternal(controller, device);
 
             //waiting 3sec if there is no event received
             if (ACHEvents.Count == 0)
@@ -172,12 +181,23 @@ namespace Pridevex.ZWave.ZWaveHAL.Actions
                     // bound is reached.
                     for (byte i = 1; i < ACHEvents[0].CommandBuffer[0] + 1; i++)
                     {
-                        COMMAND_CLASS_ASSOCIATION.ASSOCIATION_GET cmdAssociationGet = new COMMAND_CLASS_ASSOCIATION.ASSOCIATION_GET();
-                        cmdAssociationGet.groupingIdentifier = i;
-                        SendCommand(controller, ACHEvents[0].SourceNodeId, cmdAssociationGet, SubstituteModes.Undefined);
+                        GetAssociationsInternal(controller, i, ACHEvents[0].SourceNodeId);
                     }
                 }
             }
+        }
+
+        protected virtual void GetGroupingsInternal(IController controller, IDeviceInfo device)
+        {
+            COMMAND_CLASS_ASSOCIATION.ASSOCIATION_GROUPINGS_GET cmd = new COMMAND_CLASS_ASSOCIATION.ASSOCIATION_GROUPINGS_GET();
+            SendCommand(controller, device.Id, cmd, SubstituteModes.Undefined);
+        }
+
+        protected virtual void GetAssociationsInternal(IController controller, byte groupId, byte nodeId)
+        {
+            COMMAND_CLASS_ASSOCIATION.ASSOCIATION_GET cmdAssociationGet = new COMMAND_CLASS_ASSOCIATION.ASSOCIATION_GET();
+            cmdAssociationGet.groupingIdentifier = groupId;
+            SendCommand(controller, nodeId, cmdAssociationGet, SubstituteModes.Undefined);
         }
         #endregion
 

@@ -425,7 +425,7 @@ namespace Pridevex.ZWave.ZWaveHAL.Actions
                         else if (fwUpdateStatusReport.status == 0xFE)
                         {
                             message = "Received status: New image was succesfully stored to temporary NVM. The device does not restart itself";
-                            mLogManager.LogOperationFailure(message);
+                            mLogManager.LogMessage(message);
                         }
 
                         // The wait time is a big-endian 16-bit value. For example, bytes 0x01 and

@@ -200,7 +200,7 @@ namespace Pridevex.ZWave.ZWaveHAL.Actions
                 includedNode = controller.ControllerChange(ControllerChangeMode.Start);
 
                 // Close last operation if necessary
-                controller.StopRequest(0x4C);
+                controller.StopRequest(0x4D);
 
                 if (includedNode != null)
                 {
@@ -750,7 +750,7 @@ namespace Pridevex.ZWave.ZWaveHAL.Actions
                     // Configure interval (controller as target)
                     if (!selectedDevice.IsCommandQueueOverrided)
                     {
-                        qAction = new QueueAction(new SetWakeUpIntervalDelegate(SetWakeUpInterval), new object[] { wakeUpInterval, controller, selectedDevice }, msgSetWakeUpInterval, true, 19, "Set Wake Up Interval");
+                        qAction = new QueueAction(new SetWakeUpIntervalDelegate(SetWakeUpInterval), new object[] { wakeUpInterval, controller, selectedDevice }, msgSetWakeUpInterval, true, 19, "Set Wake Up Interval", 0);
                     }
                     else
                     {
@@ -883,11 +883,11 @@ namespace Pridevex.ZWave.ZWaveHAL.Actions
 
             if (includedNode != null)
             {
-                mLogManager.LogMessage("Failed Node removed from the network...");
+                mLogManager.LogMessage("Failed Node replaced in the network...");
             }
             else
             {
-                mLogManager.LogMessage("Remove Failed Node from the network failed...");
+                mLogManager.LogMessage("Replace Failed Node in the network failed...");
             }
 
             return includedNode;

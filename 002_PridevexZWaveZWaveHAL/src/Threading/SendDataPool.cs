@@ -45,6 +45,11 @@ namespace Pridevex.ZWave.ZWaveHAL.Threading
             if (IsOpen) mWorkerThread.Join();
         }
 
+        public void Start(IController controller, LogManager logManager, XmlDataManager xmlDataManager)
+        {
+            Start(controller, logManager, xmlDataManager, mDelay, mTimeoutBeforeAbort, mTimeoutAfterAbort);
+        }
+
         public void Start(IController controller, LogManager logManager, XmlDataManager xmlDataManager, int delay, int timeoutBeforeAbort, int timeoutAfterAbort)
         {
             mController = controller;

@@ -93,8 +93,8 @@ namespace Pridevex.ZWave.ZWaveHAL.UI
         {
             if (listBox1.SelectedIndex > -1)
             {
-                // Only the list shown in the UI is changed here; Obj.ParamValues still holds the
-                // removed group.
+                // The group leaves both the data and the list shown in the UI.
+                Obj.ParamValues.RemoveAt(listBox1.SelectedIndex);
                 vglist.RemoveAt(listBox1.SelectedIndex);
             }
             
