@@ -337,12 +337,6 @@ namespace Pridevex.ZWave.SerialPortApplication.Devices
             return command;
         }
 
-        /// <summary>ZW_SEND_DATA: returns the transmit status of the callback.</summary>
-        public TransmitStatuses SendData(byte nodeId, byte[] data, TransmitOptions txOptions)
-        {
-            return SendData((byte)CommandTypes.CmdZWaveSendData, new byte[] { nodeId }, data, txOptions, null);
-        }
-
         public TransmitStatuses SendDataMeta(byte nodeId, byte[] data, TransmitOptions txOptions)
         {
             return SendData((byte)CommandTypes.CmdZWaveSendDataMeta, new byte[] { nodeId }, data, txOptions, null);

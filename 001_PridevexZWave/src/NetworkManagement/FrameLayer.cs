@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
+using Pridevex.ZWave.Enums;
 using Pridevex.ZWave.Events;
 using Pridevex.ZWave.Exceptions;
+using Pridevex.ZWave.Logging;
 
 namespace Pridevex.ZWave.NetworkManagement
 {
@@ -33,6 +35,9 @@ namespace Pridevex.ZWave.NetworkManagement
         /// <summary>Good frames: Data = payload after the function id, CommandType = function id,
         /// FrameBuffer = the whole frame (type at index 2).</summary>
         public event EventHandler<FrameReceivedEventArgs> FrameReceived;
+
+        /// <summary>Every frame and ACK/NAK/CAN byte sent or received, for the Serial API log.</summary>
+        public event Action<LogPacket> PacketLogged;
 
         public FrameLayer(TransportLayer transport)
         {
@@ -105,6 +110,7 @@ namespace Pridevex.ZWave.NetworkManagement
                     }
                     mHeaderSignal.Reset();
                     mTransport.Write(frame);
+                    LogFrame(true, frameType == REQUEST, funcId, payload);
                     if (mHeaderSignal.WaitOne(mAckTimeoutMs) && mLastHeader == ACK)
                     {
                         return;
@@ -135,6 +141,7 @@ namespace Pridevex.ZWave.NetworkManagement
                     {
                         mLastHeader = b;
                         mHeaderSignal.Set();
+                        LogHeader(false, b);
                     }
                     continue;
                 }
@@ -167,9 +174,28 @@ namespace Pridevex.ZWave.NetworkManagement
 
             byte[] payload = new byte[frame.Length - 5];
             Array.Copy(frame, 4, payload, 0, payload.Length);
+            LogFrame(false, frame[2] == REQUEST, frame[3], payload);
             if (FrameReceived != null)
             {
                 FrameReceived(this, new FrameReceivedEventArgs(payload, false, frame[3], frame));
+            }
+        }
+
+        private void LogFrame(bool isPut, bool isRequest, byte funcId, byte[] payload)
+        {
+            Action<LogPacket> handler = PacketLogged;
+            if (handler != null)
+            {
+                handler(new LogPacket(isPut, isRequest, funcId, payload));
+            }
+        }
+
+        private void LogHeader(bool isPut, byte header)
+        {
+            Action<LogPacket> handler = PacketLogged;
+            if (handler != null)
+            {
+                handler(new LogPacket(isPut, (HeaderTypes)header));
             }
         }
 
@@ -178,6 +204,7 @@ namespace Pridevex.ZWave.NetworkManagement
             try
             {
                 mTransport.Write(new byte[] { header });
+                LogHeader(true, header);
             }
             catch (TransportLayerException)
             {
