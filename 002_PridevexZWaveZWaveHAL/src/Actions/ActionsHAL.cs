@@ -6,7 +6,6 @@ using Pridevex.ZWave.ZWaveXml;
 using Pridevex.ZWave.ZWaveXml.Generated;
 using Pridevex.ZWave.Actions;
 using Pridevex.ZWave.ZWaveHAL.Operations;
-using Pridevex.ZWave.ZWaveHAL.ZWaveXml;
 
 namespace Pridevex.ZWave.ZWaveHAL.Actions
 {

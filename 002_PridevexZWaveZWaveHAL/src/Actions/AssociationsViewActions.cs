@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Pridevex.ZWave.ZWaveHAL.ZWaveXml;
+using Pridevex.ZWave.Application;
 using Pridevex.ZWave.Parsers;
 using Pridevex.ZWave.Enums;
 using Pridevex.ZWave.Devices;
@@ -201,7 +201,27 @@ namespace Pridevex.ZWave.ZWaveHAL.Actions
         }
         #endregion
 
+        /// <summary>
+        /// Parses the frame and hands it on as command class values, the form a plugin overrides.
+        /// </summary>
         public override void ProcessApplicationCommandHandler(IController controller, DeviceAppCommandHandlerEventArgs args)
+        {
+            CommandClassValue[] commandClassValues;
+            mXmlDataManager.ParseApplicationObject(args.Command, out commandClassValues);
+            ProcessApplicationCommandHandler(controller, args.SourceNodeId, args.IsBroadcast, commandClassValues);
+        }
+
+        public virtual void ProcessApplicationCommandHandler(IController controller, byte sourceNodeId, bool isBroadcast, CommandClassValue[] commandClassValues)
+        {
+            foreach (CommandClassValue value in commandClassValues)
+            {
+                List<byte> command = new List<byte> { value.CommandClassDefinition.KeyId, value.CommandValue.CommandDefinition.KeyId };
+                command.AddRange(value.Data);
+                ProcessAssociationCommand(new DeviceAppCommandHandlerEventArgs(sourceNodeId, 0, command.ToArray(), 0, isBroadcast, false));
+            }
+        }
+
+        private void ProcessAssociationCommand(DeviceAppCommandHandlerEventArgs args)
         {
             if (args.CommandClassKey == COMMAND_CLASS_ASSOCIATION.ID)
             {

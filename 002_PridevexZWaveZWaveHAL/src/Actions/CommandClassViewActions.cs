@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using Pridevex.ZWave.Application;
 using Pridevex.ZWave.Devices;
 using Pridevex.ZWave.Enums;
 using Pridevex.ZWave.ZWaveXml.Generated;
@@ -36,5 +38,13 @@ namespace Pridevex.ZWave.ZWaveHAL.Actions
         {
             return false;
         }        
+
+        /// <summary>
+        /// Builds the command from its definitions and the data bytes and sends it to the device.
+        /// </summary>
+        public virtual void SendCommand(CommandClass cmdClass, Command cmd, byte deviceId, IController controller, List<byte> data)
+        {
+            SendCommand(controller, deviceId, mXmlDataManager.FillCommand(cmdClass.Name, cmd.Name, data.ToArray()), SubstituteModes.Undefined);
+        }
     }
 }

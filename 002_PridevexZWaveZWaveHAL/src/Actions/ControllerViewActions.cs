@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Pridevex.ZWave.Devices;
 using Pridevex.ZWave.Enums;
 using Pridevex.ZWave.Exceptions;
-using Pridevex.ZWave.CommandClasses;
 using Pridevex.ZWave.ZWaveXml.Generated;
 using Pridevex.ZWave.Events;
 
