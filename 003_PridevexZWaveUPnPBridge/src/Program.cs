@@ -15,8 +15,8 @@ namespace Pridevex.ZWave.UPnPBridge
         [STAThread]
         static void Main(string[] args)
         {
-            Application.EnableVisualStyles();
-            Application.SetCompatibleTextRenderingDefault(false);
+            System.Windows.Forms.Application.EnableVisualStyles();
+            System.Windows.Forms.Application.SetCompatibleTextRenderingDefault(false);
 
             using (ControllerManager controllerManager = new ControllerManager())
             {
@@ -28,7 +28,7 @@ namespace Pridevex.ZWave.UPnPBridge
                 }
 
                 controllerManager.OpenController();
-                Application.Run(controllerManager.MainForm);
+                System.Windows.Forms.Application.Run(controllerManager.MainForm);
             }
         }
     }

@@ -74,17 +74,24 @@ namespace Pridevex.ZWave.UPnPBridge.Controllers
 
             foreach (string port in ports)
             {
-                IBridgeController controller = ZWaveManager.OpenBridgeController(port);
-                if (controller != null)
+                IBridgeController controller;
+                try
                 {
-                    ApplicationSettings.LastUsedDevice = port;
-                    ApplicationSettings.Save();
-                    StartController(controller);
-                    return true;
+                    controller = ZWaveManager.OpenController(port);
                 }
+                catch (Exception exception)
+                {
+                    LogManager.LogMessage(string.Format("No controller on {0}: {1}", port, exception.Message));
+                    continue;
+                }
+
+                ApplicationSettings.LastUsedDevice = port;
+                ApplicationSettings.Save();
+                StartController(controller);
+                return true;
             }
 
-            LogManager.LogMessage("No Z-Wave controller answered on " + String.Join(", ", ports.ToArray()));
+            LogManager.LogMessage("No Z-Wave controller found");
             return false;
         }
 

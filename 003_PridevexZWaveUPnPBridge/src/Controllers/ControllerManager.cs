@@ -598,7 +598,7 @@ namespace Pridevex.ZWave.UPnPBridge.Controllers
             {
                 // Lets pending UI messages run before the modal dialog opens. Any exception thrown
                 // here is ignored so the action still runs.
-                Application.DoEvents();
+                System.Windows.Forms.Application.DoEvents();
             }
             catch (Exception)
             {
