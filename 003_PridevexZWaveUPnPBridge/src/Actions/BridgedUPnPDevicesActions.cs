@@ -26,7 +26,7 @@ namespace Pridevex.ZWave.UPnPBridge.Actions
         public BridgedUPnPDevicesActions(ControllerManager controllerManager)
         {
             mControllerManager = controllerManager;
-            Application.ApplicationExit += delegate { mHost.Dispose(); };
+            System.Windows.Forms.Application.ApplicationExit += delegate { mHost.Dispose(); };
         }
 
         public void OnFormLoad(object sender, EventArgs e)
