@@ -66,8 +66,8 @@ namespace Pridevex.ZWave.UPnPBridge.Actions
         }
 
         /// <summary>
-        /// Hosts the node as the given device and lists it; returns null when no node is given or
-        /// it is bridged already.
+        /// Hosts the node as a MediaRenderer (media) or a BinaryLight and lists it; returns null
+        /// when no node is selected.
         /// </summary>
         public BridgedDevice Bind(IDeviceInfo node, bool media)
         {
@@ -76,21 +76,21 @@ namespace Pridevex.ZWave.UPnPBridge.Actions
                 mControllerManager.ShowMessage("Select a Z-Wave node first.", false);
                 return null;
             }
-            foreach (BridgedDevice bridged in mControllerManager.DocumentModel.BridgedDevices)
-            {
-                if (bridged.NodeId == node.Id)
-                {
-                    mControllerManager.ShowMessage(string.Format("Node {0} is bound already.", node.Id), false);
-                    return null;
-                }
-            }
-
             byte nodeId = node.Id;
             Func<bool, bool> switchNode = delegate(bool on) { return SwitchNode(nodeId, on); };
             ZWaveUPnPDevice device = media ?
                 (ZWaveUPnPDevice)new ZWaveUPnPMediaRendererDevice(string.Format("Z-Wave node {0:000} renderer", nodeId), switchNode) :
                 new ZWaveUPnPBinaryLightDevice(string.Format("Z-Wave node {0:000} light", nodeId), switchNode);
-            mHost.Add(device);
+            try
+            {
+                mHost.Add(device);
+            }
+            catch (Exception exception)
+            {
+                // No multicast route or no free port: nothing is hosted.
+                mControllerManager.ShowMessage("UPnP hosting failed: " + exception.Message, true);
+                return null;
+            }
             BridgedDevice bridgedDevice = new BridgedDevice(nodeId, device);
             mControllerManager.DocumentModel.BridgedDevices.Add(bridgedDevice);
             mControllerManager.LogManager.LogMessage(string.Format("Node {0:000} bound as {1} at {2}", nodeId, device.DeviceType, device.Location));

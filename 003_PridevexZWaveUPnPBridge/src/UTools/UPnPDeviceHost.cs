@@ -77,6 +77,10 @@ namespace Pridevex.ZWave.UPnPBridge.UTools
             Notify(device, "ssdp:byebye");
         }
 
+        /// <summary>
+        /// Opens the SSDP socket on the multicast group and the HTTP server on a free port; when
+        /// either fails, neither stays open.
+        /// </summary>
         private void Start()
         {
             TcpListener probe = new TcpListener(IPAddress.Any, 0);
@@ -84,16 +88,27 @@ namespace Pridevex.ZWave.UPnPBridge.UTools
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
 
-            mBaseUrl = string.Format("http://{0}:{1}/", Ssdp.LocalAddress, port);
-            mListener = new HttpListener();
-            mListener.Prefixes.Add(string.Format("http://*:{0}/", port));
-            mListener.Start();
-            mListener.BeginGetContext(OnContext, mListener);
+            UdpClient ssdpClient = new UdpClient();
+            HttpListener listener = new HttpListener();
+            try
+            {
+                ssdpClient.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
+                ssdpClient.Client.Bind(new IPEndPoint(IPAddress.Any, Ssdp.Port));
+                ssdpClient.JoinMulticastGroup(IPAddress.Parse(Ssdp.MulticastAddress));
+                listener.Prefixes.Add(string.Format("http://*:{0}/", port));
+                listener.Start();
+            }
+            catch (Exception)
+            {
+                ssdpClient.Close();
+                listener.Close();
+                throw;
+            }
 
-            mSsdpClient = new UdpClient();
-            mSsdpClient.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
-            mSsdpClient.Client.Bind(new IPEndPoint(IPAddress.Any, Ssdp.Port));
-            mSsdpClient.JoinMulticastGroup(IPAddress.Parse(Ssdp.MulticastAddress));
+            mBaseUrl = string.Format("http://{0}:{1}/", Ssdp.LocalAddress, port);
+            mSsdpClient = ssdpClient;
+            mListener = listener;
+            mListener.BeginGetContext(OnContext, mListener);
             Thread receiver = new Thread(ReceiveSsdp);
             receiver.IsBackground = true;
             receiver.Start(mSsdpClient);
