@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using Pridevex.Framework.UI.Controls;
 using Pridevex.ZWave.Devices;
 using Pridevex.ZWave.Enums;
 using Pridevex.ZWave.UPnPBridge.Controllers;
@@ -32,13 +33,20 @@ namespace Pridevex.ZWave.UPnPBridge.Actions
         public void OnFormLoad(object sender, EventArgs e)
         {
             BridgedUPnPDeviceView view = ((BridgedUPnPDevicesForm)sender).BridgedUPnPDeviceView;
-            view.ListViewNodes.ItemColumns.Add(new Pridevex.Framework.UI.Controls.ItemColumn("Node", new string[] { "Id" },
-                delegate(List<object> dataObjects) { return ((byte)dataObjects[0]).ToString("000"); }, null, 50));
-            UPnPDeviceScannerActions.AddColumns(view.ListViewNodes, "Type", "Type");
+            view.ListViewNodes.ItemColumns.Add(NodeColumn("Id"));
+            view.ListViewNodes.ItemColumns.Add(new ItemColumn("Generic", new string[] { "Generic" },
+                delegate(List<object> dataObjects) { return string.Format("0x{0:X2}", dataObjects[0]); }, null, 60));
             view.ListViewNodes.DataSource = mControllerManager.DocumentModel.Devices;
-            UPnPDeviceScannerActions.AddColumns(view.ListViewBridgedDevices, "Node", "NodeId", "Name", "FriendlyName", "Device type", "DeviceType",
+            view.ListViewBridgedDevices.ItemColumns.Add(NodeColumn("NodeId"));
+            UPnPDeviceScannerActions.AddColumns(view.ListViewBridgedDevices, "Name", "FriendlyName", "Device type", "DeviceType",
                 "UDN", "UDN", "Location", "Location");
             view.ListViewBridgedDevices.DataSource = mControllerManager.DocumentModel.BridgedDevices;
+        }
+
+        private static ItemColumn NodeColumn(string property)
+        {
+            return new ItemColumn("Node", new string[] { property },
+                delegate(List<object> dataObjects) { return ((byte)dataObjects[0]).ToString("000"); }, null, 50);
         }
 
         public void OnFormClosing(object sender, FormClosingEventArgs e)
