@@ -46,11 +46,8 @@ namespace Pridevex.ZWave.UPnPBridge.UPnP.Tests
                         {
                             controllerManager.MainForm = new MainForm();
                             controllerManager.Initialize(ApplicationMode.Gui);
-                            string lastUsedDevice = controllerManager.ApplicationSettings.LastUsedDevice;
                             controllerManager.ApplicationSettings.LastUsedDevice = pty + "-host";
                             Assert.True(controllerManager.OpenController());
-                            controllerManager.ApplicationSettings.LastUsedDevice = lastUsedDevice;
-                            controllerManager.ApplicationSettings.Save();
 
                             BridgedDevice bridged = controllerManager.Actions.BridgedUPnPDevicesActions.Bind(
                                 controllerManager.DocumentModel.Devices.Single(d => d.Id == 2), false);
