@@ -36,7 +36,8 @@ namespace Pridevex.ZWave.SerialPortApplication.Devices
         {
             LogTopSession();
             IDeviceInfo node = RunNodeFunction((byte)CommandTypes.CmdZWaveRemoveNodeFromNetwork, ModeNodeAny | OptionHighPower);
-            StopNodeFunction((byte)CommandTypes.CmdZWaveRemoveNodeFromNetwork);
+            // Remove node mode ends with a stop that wants no callback.
+            SessionLayer.ExecuteNonRequest((byte)CommandTypes.CmdZWaveRemoveNodeFromNetwork, new byte[] { ModeStop, 0 });
             return node;
         }
 
@@ -86,7 +87,8 @@ namespace Pridevex.ZWave.SerialPortApplication.Devices
         }
 
         /// <summary>
-        /// Sends the stop mode of a node function and waits briefly for the module to confirm.
+        /// Sends the stop mode of a node function and waits briefly for the module to confirm
+        /// that the new node is done.
         /// </summary>
         private void StopNodeFunction(byte funcId)
         {
