@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 using Pridevex.ZWave.UPnPBridge.Properties;
 
@@ -14,9 +15,17 @@ namespace Pridevex.ZWave.UPnPBridge
             set { Settings.Default.UserLayout = value; }
         }
 
+        /// <summary>
+        /// The default dock layout. Mono's settings store can write it back blank, so a blank value
+        /// gives the declared default.
+        /// </summary>
         public string DefaultLayout
         {
-            get { return Settings.Default.DefaultLayout; }
+            get
+            {
+                string layout = Settings.Default.DefaultLayout;
+                return String.IsNullOrWhiteSpace(layout) ? (string)Settings.Default.Properties["DefaultLayout"].DefaultValue : layout;
+            }
         }
 
         public string LastUsedDevice

@@ -31,7 +31,7 @@ namespace Pridevex.ZWave.UPnPBridge.Actions
             form.WindowState = settings.FormState == FormWindowState.Minimized ? FormWindowState.Normal : settings.FormState;
 
             // The layouts are UTF-16 documents, so they are read as UTF-16 with its byte order mark.
-            string layout = String.IsNullOrEmpty(settings.UserLayout) ? settings.DefaultLayout : settings.UserLayout;
+            string layout = String.IsNullOrWhiteSpace(settings.UserLayout) ? settings.DefaultLayout : settings.UserLayout;
             byte[] bytes = Encoding.Unicode.GetPreamble().Concat(Encoding.Unicode.GetBytes(layout)).ToArray();
             using (MemoryStream stream = new MemoryStream(bytes))
             {
