@@ -14,17 +14,10 @@ using Pridevex.ZWave.UPnPBridge.Interfaces;
 using Pridevex.ZWave.UPnPBridge.Models;
 using Pridevex.ZWave.UPnPBridge.Properties;
 using Pridevex.ZWave.UPnPBridge.UI;
-using Pridevex.ZWave.Association;
-using Pridevex.ZWave.Battery;
-using Pridevex.ZWave.BinaryDimmer;
-using Pridevex.ZWave.BinarySwitch;
 using Pridevex.ZWave.Devices;
 using Pridevex.ZWave.Enums;
 using Pridevex.ZWave.Exceptions;
 using Pridevex.ZWave.ZWaveHAL;
-using Pridevex.ZWave.CommandClasses;
-using Pridevex.ZWave.Multilevelsensor;
-using Pridevex.ZWave.SwitchMultilevel;
 
 namespace Pridevex.ZWave.UPnPBridge.Controllers
 {
@@ -605,7 +598,7 @@ namespace Pridevex.ZWave.UPnPBridge.Controllers
             {
                 // Lets pending UI messages run before the modal dialog opens. Any exception thrown
                 // here is ignored so the action still runs.
-                Application.DoEvents();
+                System.Windows.Forms.Application.DoEvents();
             }
             catch (Exception)
             {
