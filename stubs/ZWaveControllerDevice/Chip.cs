@@ -407,6 +407,7 @@ namespace ZWaveControllerDevice
                     {
                         bool controller = what != Pending.Add;
                         Node n = controller ? Node.NewController(this, NextFreeId()) : Node.NewSwitch(this, NextFreeId(), opt.AddSecure);
+                        if (!controller) { n.Nif.Add(0x5E); n.Versions[0x5E] = 2; } // included nodes are Z-Wave Plus
                         Nodes[n.Id] = n;
                         lastAdded = n.Id;
                         pendingNode = n.Id;
@@ -480,6 +481,7 @@ namespace ZWaveControllerDevice
                     case "fail": n.Failed = true; Log("node " + n.Id + " marked failed"); break;
                     case "ok": n.Failed = false; Log("node " + n.Id + " working again"); break;
                     case "trigger": n.Trigger(w.Length > 2 && byte.TryParse(w[2], out var v) ? v : (byte)0xFF); break;
+                    case "send": Emit(n, OwnId, w.Skip(2).Select(x => Convert.ToByte(x, 16)).ToArray()); break; // node N sends HEX bytes to the controller
                     default: Log("unknown command: " + line); break;
                 }
             }

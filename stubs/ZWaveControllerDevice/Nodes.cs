@@ -122,6 +122,9 @@ namespace ZWaveControllerDevice
                 case 0x72: // MANUFACTURER_SPECIFIC GET -> REPORT
                     if (c == 0x04) replies.Add(new byte[] { 0x72, 0x05, 0x7F, 0xFF, 0x00, Generic, 0x00, Id });
                     break;
+                case 0x5E: // ZWAVEPLUS_INFO GET -> REPORT v2: version 1, role type always-on slave, node type, icons
+                    if (c == 0x01) replies.Add(new byte[] { 0x5E, 0x02, 0x01, 0x05, 0x00, 0x07, 0x00, 0x07, 0x00 });
+                    break;
                 case 0x84: WakeUpCommand(c, cmd, replies); break;
                 case 0x85: AssociationCommand(c, cmd, replies); break;
                 case 0x7A: FirmwareCommand(c, cmd, replies); break;

@@ -45,7 +45,7 @@ namespace ZWaveControllerDevice
   --awake-time S      seconds a woken node stays awake without commands (default 10)
   --press-delay MS    automatic node button press after learn-ready (default 500; -1 = only on stdin 'press')
   --add-secure        nodes added by inclusion support S0
-stdin: nodes | press | wake N | sleep N | fail N | ok N | trigger N [value] | target N | quit";
+stdin: nodes | press | wake N | sleep N | fail N | ok N | trigger N [value] | target N | send N HEX... | quit";
 
         static byte ParseByte(string s) =>
             s.StartsWith("0x", StringComparison.OrdinalIgnoreCase) ? byte.Parse(s.Substring(2), NumberStyles.HexNumber) : byte.Parse(s);
