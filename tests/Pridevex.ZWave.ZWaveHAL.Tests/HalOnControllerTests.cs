@@ -164,7 +164,7 @@ namespace Pridevex.ZWave.ZWaveHAL.Tests
                 host.Controller.CommandClassesStore.Store(2, 0x25);
                 nodes.ResetControllerAction(host.Controller);
                 host.WaitForDevice("network cleared");
-                Assert.DoesNotContain((byte)2, host.Controller.GetNodeIds());
+                Assert.Equal(new List<byte> { host.Controller.Id }, host.Controller.GetNodeIds());
                 Assert.False(host.Controller.CommandClassesStore.IsSupported(2, 0x25));
 
                 controller.EnableSucSisAction(host.Controller, ControllerRoles.SIS);
