@@ -42,7 +42,7 @@ namespace Pridevex.ZWave.ZWaveHAL.Tests
             Manager.Init(LibraryModes.Bridge, externalStorage);
             Controller = Manager.OpenController(host);
             XmlDataManager xml = new XmlDataManager();
-            Log = new LogManager(line => { lock (mLogLines) mLogLines.Add(line); }, null);
+            Log = new LogManager(line => { lock (mLogLines) mLogLines.Add(line); }, message => { lock (mLogLines) mLogLines.Add("Request failed: " + message); });
             ExceptionManager exceptionManager = new ExceptionManager(e => { lock (Exceptions) Exceptions.Add(e); });
             Loader = new CustomLoader();
             Loader.Instance.Initialize(Controller, host, Log, exceptionManager, xml, Loader);

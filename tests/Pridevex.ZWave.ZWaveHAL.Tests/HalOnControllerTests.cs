@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using Pridevex.ZWave.Application;
 using Pridevex.ZWave.Devices;
 using Pridevex.ZWave.Enums;
 using Pridevex.ZWave.Events;
@@ -171,6 +172,64 @@ namespace Pridevex.ZWave.ZWaveHAL.Tests
                 controller.AssignNetworkRoleOptionAction(host.Controller, true, 1);
                 host.WaitForDevice("SUC node id " + host.Controller.Id);
                 Assert.Empty(host.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void FirmwareV3StatusStored_LoggedAsMessageNotFailure()
+        {
+            using (HalHost host = new HalHost())
+            {
+                ControllerViewActions controller = host.Loader.ControllerViewActions;
+                FirmwareMDUpdateCompletedEventArgs completed = null;
+                controller.FirmwareMetaDataUpdateCompleted += (s, e) => completed = e;
+                // The node refuses an unknown firmware id; the session stays on V3.
+                controller.FirmwareMetaDataUpdateV3Action(host.Controller, host.Controller.GetProtocolInfo(6, false), new byte[10],
+                    0x7F, 0xFF, 0x09, 0x09, 0, 0, 0, 0x00, 0x28);
+                host.WaitForLog("Received status: Invalid combination");
+
+                host.Send("send 6 7A 07 FE 00 00");
+
+                HalHost.WaitFor(() => completed, "status report");
+                Assert.Equal(0xFE, completed.Status);
+                Assert.DoesNotContain("Request failed", host.WaitForLog("The device does not restart itself"));
+            }
+        }
+
+        [Fact]
+        public void Crc16Encapsulation_CarriesTheCommandOnce()
+        {
+            using (HalHost host = new HalHost())
+            {
+                host.Loader.NodesViewActions.SendDataCRC16Wrapper(host.Controller, host.Controller.GetProtocolInfo(2, false), new byte[] { 0x20, 0x01, 0xFF });
+
+                short crc = host.Loader.ControllerViewActions.CalcCrc16(new List<byte> { 0x56, 0x01, 0x20, 0x01, 0xFF });
+                host.WaitForDevice(string.Format("13 02 07 56 01 20 01 FF {0:X2} {1:X2}", (byte)(crc >> 8), (byte)crc));
+            }
+        }
+
+        [Fact]
+        public void CommandClassView_SendsCommandBuiltFromDefinitions()
+        {
+            using (HalHost host = new HalHost())
+            {
+                CommandClass basic = new XmlDataManager().ZWaveDefinition.FindCommandClass("COMMAND_CLASS_BASIC");
+                host.Loader.CommandClassViewActions.SendCommand(basic, basic.FindCommand("BASIC_SET"), 2, host.Controller, new List<byte> { 0xFF });
+                host.WaitForDevice("node 2: switch ON");
+            }
+        }
+
+        [Fact]
+        public void FailedNode_Replaced()
+        {
+            using (HalHost host = new HalHost(options: "--fail 2"))
+            {
+                NodesViewActions nodes = host.Loader.NodesViewActions;
+                Assert.True(nodes.IsFailedNodeAction(host.Controller, 2));
+
+                Assert.NotNull(nodes.ReplaceFailedNodeAction(host.Controller, 2));
+                host.WaitForLog("Failed Node replaced in the network...");
+                host.WaitForDevice("failed node 2 replaced");
             }
         }
     }

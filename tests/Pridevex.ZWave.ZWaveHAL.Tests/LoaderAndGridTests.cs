@@ -69,6 +69,27 @@ namespace Pridevex.ZWave.ZWaveHAL.Tests
             Assert.Equal(new byte[] { 0x20 }, group.ParamValues[0].ParamValues[1].ByteValueList);
         }
 
+        [Fact]
+        public void LogFile_CreatedInUserDataFolder()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "hallog" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                LogManager log = new LogManager();
+                log.CreateLogFile("hal", null, dir);
+                log.LogMessage("first line");
+
+                string file = Directory.GetFiles(dir, "HAL_current_output_*.log").Single();
+                using (StreamReader reader = new StreamReader(new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                    Assert.EndsWith(": first line", reader.ReadLine());
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
         class EditorHost : ITypeDescriptorContext, IWindowsFormsEditorService
         {
             readonly object mInstance;
