@@ -63,10 +63,18 @@ namespace Pridevex.ZWave.SerialPortApplication.Tests
             return true;
         }
 
+        /// <summary>A command line on the stand-in's stdin (wake N, trigger N, send N HEX..., see its usage).</summary>
+        public void Send(string line)
+        {
+            mDevice.StandardInput.WriteLine(line);
+            mDevice.StandardInput.Flush();
+        }
+
         private static Process Start(string fileName, string arguments, List<string> output)
         {
             ProcessStartInfo info = new ProcessStartInfo(fileName, arguments);
             info.UseShellExecute = false;
+            info.RedirectStandardInput = true;
             info.RedirectStandardOutput = true;
             info.RedirectStandardError = true;
             Process process = Process.Start(info);

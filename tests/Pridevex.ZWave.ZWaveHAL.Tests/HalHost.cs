@@ -1,27 +1,23 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
-using System.IO;
 using System.Linq;
 using System.Threading;
 using Pridevex.ZWave.Devices;
 using Pridevex.ZWave.Enums;
+using Pridevex.ZWave.SerialPortApplication.Tests;
 using Pridevex.ZWave.ZWaveHAL.Actions;
 
 namespace Pridevex.ZWave.ZWaveHAL.Tests
 {
     /// <summary>
-    /// The stand-in chip (stubs/ZWaveControllerDevice) on a socat pty pair, the controller opened on
+    /// The stand-in chip (stubs/ZWaveControllerDevice) on a socat pty pair (the serial tests' StandIn), the controller opened on
     /// it through ZWaveManager, and the HAL started on it the way the host starts it: CustomLoader,
     /// BaseEntryPointHAL.Initialize, the view actions initialised with the queue callbacks, then
     /// ResumeProcessACH.
     /// </summary>
     public sealed class HalHost : IDisposable
     {
-        static readonly string Root = FindRoot();
-        readonly string mDir = Path.Combine(Path.GetTempPath(), "halhost" + Guid.NewGuid().ToString("N"));
-        readonly Process mSocat, mDevice;
-        readonly List<string> mDeviceLines = new List<string>();
+        readonly StandIn mStandIn;
         readonly List<string> mLogLines = new List<string>();
         readonly Dictionary<byte, Queue<QueueAction>> mQueues = new Dictionary<byte, Queue<QueueAction>>();
         public readonly ZWaveManager Manager = new ZWaveManager();
@@ -32,13 +28,8 @@ namespace Pridevex.ZWave.ZWaveHAL.Tests
 
         public HalHost(bool externalStorage = false, string options = "")
         {
-            Directory.CreateDirectory(mDir);
-            string host = Path.Combine(mDir, "host"), dev = Path.Combine(mDir, "dev");
-            mSocat = Start("socat", string.Format("pty,raw,echo=0,link={0} pty,raw,echo=0,link={1}", host, dev), false);
-            WaitFor(() => File.Exists(host) && File.Exists(dev), "pty pair");
-            mDevice = Start("mono", Path.Combine(Root, "stubs/ZWaveControllerDevice/bin/Debug/ZWaveControllerDevice.exe") + " " + dev + " " + options, true);
-            WaitForDevice("bridge controller on");
-
+            mStandIn = new StandIn(options);
+            string host = mStandIn.HostPort;
             Manager.Init(LibraryModes.Bridge, externalStorage);
             Controller = Manager.OpenController(host);
             XmlDataManager xml = new XmlDataManager();
@@ -92,8 +83,7 @@ namespace Pridevex.ZWave.ZWaveHAL.Tests
 
         public void Send(string line)
         {
-            mDevice.StandardInput.WriteLine(line);
-            mDevice.StandardInput.Flush();
+            mStandIn.Send(line);
         }
 
         public string WaitForLog(string text)
@@ -103,7 +93,7 @@ namespace Pridevex.ZWave.ZWaveHAL.Tests
 
         public string WaitForDevice(string text)
         {
-            return WaitFor(() => { lock (mDeviceLines) return mDeviceLines.FirstOrDefault(l => l.Contains(text)); }, "stand-in line " + text, () => string.Join("\n", mDeviceLines));
+            return WaitFor(() => mStandIn.Output.FirstOrDefault(l => l.Contains(text)), "stand-in line " + text, () => string.Join("\n", mStandIn.Output));
         }
 
         public static T WaitFor<T>(Func<T> found, string what, Func<string> context = null, int timeoutMs = 15000)
@@ -118,35 +108,11 @@ namespace Pridevex.ZWave.ZWaveHAL.Tests
             }
         }
 
-        Process Start(string file, string arguments, bool redirect)
-        {
-            ProcessStartInfo info = new ProcessStartInfo(file, arguments) { UseShellExecute = false, RedirectStandardInput = redirect, RedirectStandardOutput = redirect };
-            info.EnvironmentVariables.Remove("LD_PRELOAD");
-            Process process = Process.Start(info);
-            if (redirect)
-            {
-                process.OutputDataReceived += (s, e) => { if (e.Data != null) lock (mDeviceLines) mDeviceLines.Add(e.Data); };
-                process.BeginOutputReadLine();
-            }
-            return process;
-        }
-
-        static string FindRoot()
-        {
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(dir, "PridevexZWave.slnx"))) dir = Path.GetDirectoryName(dir.TrimEnd('/'));
-            return dir;
-        }
-
         public void Dispose()
         {
             Loader.Instance.Close();
             Manager.Close();
-            foreach (Process p in new[] { mDevice, mSocat })
-            {
-                try { p.Kill(); p.WaitForExit(2000); } catch (InvalidOperationException) { }
-            }
-            Directory.Delete(mDir, true);
+            mStandIn.Dispose();
         }
     }
 }

@@ -11,8 +11,6 @@ using Pridevex.ZWave.ZWaveHAL.Actions;
 using Pridevex.ZWave.ZWaveHAL.UI;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace Pridevex.ZWave.ZWaveHAL.Tests
 {
     public class LoaderAndGridTests
