@@ -55,6 +55,7 @@ namespace Pridevex.ZWave.SerialPortApplication.Tests
             Assert.Equal(LibraryModes.Bridge, mController.Version.Library);
             Assert.StartsWith("Z-Wave ", mController.Version.Version);
             Assert.NotEqual(0, mController.Id);
+            Assert.Contains(mController.Id, mController.GetNodeIds());
             Assert.Contains(mFixture.SwitchNodeId, mController.GetNodeIds());
         }
 

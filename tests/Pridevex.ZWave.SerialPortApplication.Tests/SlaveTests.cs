@@ -1,6 +1,7 @@
 using System;
 using Pridevex.ZWave.Devices;
 using Pridevex.ZWave.Enums;
+using Pridevex.ZWave.Exceptions;
 using Pridevex.ZWave.SerialPortApplication.Devices;
 using Xunit;
 
@@ -39,6 +40,14 @@ namespace Pridevex.ZWave.SerialPortApplication.Tests
             Device device = mManager.OpenDevice(mStandIn.HostPort);
             Assert.IsType<ZensorNetRoutingSlave>(device);
             Assert.Equal(LibraryModes.RoutingSlave, device.Version.Library);
+        }
+    
+        [Fact]
+        public void BridgeApplicationRefusesSlaveModule()
+        {
+            mStandIn = new StandIn("--slave");
+            mManager.Init(LibraryModes.Bridge, false);
+            Assert.Throws<ApplicationLayerException>(() => mManager.OpenController(mStandIn.HostPort));
         }
     }
 }
