@@ -1,7 +1,9 @@
+using System;
 using System.Collections.Generic;
 using Pridevex.ZWave.Devices;
 using Pridevex.ZWave.Enums;
 using Pridevex.ZWave.Exceptions;
+using Pridevex.ZWave.Logging;
 using Pridevex.ZWave.NetworkManagement;
 using Pridevex.ZWave.SerialPortApplication.Devices;
 
@@ -31,6 +33,9 @@ namespace Pridevex.ZWave.SerialPortApplication
             get { return mLibraryMode; }
         }
 
+        /// <summary>Every frame and ACK/NAK/CAN on the ports of the devices created (Serial API log).</summary>
+        public event Action<LogPacket> PacketLogged;
+
         public static bool IsSlaveLibrary(LibraryModes library)
         {
             return library == LibraryModes.Slave || library == LibraryModes.EnhancedSlave || library == LibraryModes.RoutingSlave;
@@ -44,6 +49,10 @@ namespace Pridevex.ZWave.SerialPortApplication
         public Device CreateDevice(string portName)
         {
             SessionLayer sessionLayer = new SessionLayer();
+            sessionLayer.FrameLayer.PacketLogged += delegate(LogPacket packet)
+            {
+                if (PacketLogged != null) PacketLogged(packet);
+            };
             sessionLayer.Open(portName);
             try
             {

@@ -62,9 +62,6 @@ namespace Pridevex.ZWave.NetworkManagement
             set { mMaxRetransmissions = value; }
         }
 
-        /// <summary>Frames that had to be sent more than once since the port was opened.</summary>
-        public int RetransmissionCount { get; private set; }
-
         public static byte CalculateChecksum(byte[] frame, int offset, int count)
         {
             byte checksum = 0xFF;
@@ -104,7 +101,6 @@ namespace Pridevex.ZWave.NetworkManagement
                 {
                     if (attempt > 0)
                     {
-                        RetransmissionCount++;
                         // Back off a little more on each retry so the other side can settle.
                         Thread.Sleep(100 * attempt);
                     }

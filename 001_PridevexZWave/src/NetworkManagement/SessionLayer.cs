@@ -61,11 +61,6 @@ namespace Pridevex.ZWave.NetworkManagement
             get { return mFrameLayer; }
         }
 
-        public TransportLayer TransportLayer
-        {
-            get { return mTransportLayer; }
-        }
-
         public string PortName
         {
             get { return mTransportLayer.PortName; }
@@ -156,21 +151,6 @@ namespace Pridevex.ZWave.NetworkManagement
         /// </summary>
         public byte[] ExecuteRequest(byte funcId, byte[] param)
         {
-            try
-            {
-                return ExecuteRequestOrThrow(funcId, param);
-            }
-            catch (RequestTimeoutException)
-            {
-                return null;
-            }
-        }
-
-        /// <summary>
-        /// As ExecuteRequest, but throws RequestTimeoutException when no answer came in time.
-        /// </summary>
-        public byte[] ExecuteRequestOrThrow(byte funcId, byte[] param)
-        {
             PendingRequest request = new PendingRequest();
             request.FuncId = funcId;
             request.ExpectResponse = true;
@@ -183,7 +163,14 @@ namespace Pridevex.ZWave.NetworkManagement
                     return true;
                 };
             }
-            Execute(request, param, mResponseTimeoutMs);
+            try
+            {
+                Execute(request, param, mResponseTimeoutMs);
+            }
+            catch (RequestTimeoutException)
+            {
+                return null;
+            }
             return request.Response;
         }
 
