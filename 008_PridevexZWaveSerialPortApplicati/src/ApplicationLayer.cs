@@ -18,6 +18,7 @@ namespace Pridevex.ZWave.SerialPortApplication
         private readonly LibraryModes mLibraryMode;
         private readonly bool mUseExternalStorage;
         private readonly List<SessionLayer> mSessionLayers = new List<SessionLayer>();
+        private readonly List<Controller> mControllers = new List<Controller>();
 
         /// <param name="libraryMode">Library the application expects; None takes any module</param>
         /// <param name="useExternalStorage">Controllers keep command classes and role types in
@@ -83,6 +84,10 @@ namespace Pridevex.ZWave.SerialPortApplication
                     Controller controller = new Controller(sessionLayer, mUseExternalStorage);
                     controller.Open(portName);
                     device = controller;
+                    lock (mSessionLayers)
+                    {
+                        mControllers.Add(controller);
+                    }
                 }
                 lock (mSessionLayers)
                 {
@@ -115,6 +120,12 @@ namespace Pridevex.ZWave.SerialPortApplication
         {
             lock (mSessionLayers)
             {
+                // Closed through the controller, its connection status follows.
+                foreach (Controller controller in mControllers)
+                {
+                    controller.Close();
+                }
+                mControllers.Clear();
                 foreach (SessionLayer sessionLayer in mSessionLayers)
                 {
                     sessionLayer.Close();
