@@ -29,10 +29,12 @@ namespace Pridevex.ZWave.UPnPBridge.Tests
         {
             string repo = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../.."));
             Directory.CreateDirectory(dir);
-            socat = Start("socat", string.Format("pty,raw,echo=0,link={0}/host pty,raw,echo=0,link={0}/dev", dir));
+            socat = Start("socat", string.Format("pty,raw,echo=0,link={0}/host pty,raw,echo=0,link={0}/dev", dir), null);
             for (int i = 0; i < 50 && !(File.Exists(dir + "/host") && File.Exists(dir + "/dev")); i++) Thread.Sleep(100);
-            device = Start("mono", repo + "/stubs/ZWaveControllerDevice/bin/Debug/ZWaveControllerDevice.exe " + dir + "/dev");
-            Thread.Sleep(500);
+            ManualResetEvent serving = new ManualResetEvent(false);
+            device = Start("mono", repo + "/stubs/ZWaveControllerDevice/bin/Debug/ZWaveControllerDevice.exe " + dir + "/dev",
+                line => { if (line != null && line.Contains("home id")) serving.Set(); });
+            if (!serving.WaitOne(30000)) throw new TimeoutException("the controller stand-in did not start");
 
             ManualResetEvent shown = new ManualResetEvent(false);
             uiThread = new Thread(() =>
@@ -50,7 +52,7 @@ namespace Pridevex.ZWave.UPnPBridge.Tests
             if (!shown.WaitOne(60000)) throw new TimeoutException("the bridge window did not show");
         }
 
-        private static Process Start(string file, string arguments)
+        private static Process Start(string file, string arguments, Action<string> onOutput)
         {
             ProcessStartInfo info = new ProcessStartInfo(file, arguments);
             info.UseShellExecute = false;
@@ -58,7 +60,7 @@ namespace Pridevex.ZWave.UPnPBridge.Tests
             info.RedirectStandardOutput = true;
             info.EnvironmentVariables.Remove("LD_PRELOAD");
             Process process = Process.Start(info);
-            process.OutputDataReceived += delegate { };
+            process.OutputDataReceived += (sender, e) => { if (onOutput != null) onOutput(e.Data); };
             process.BeginOutputReadLine();
             return process;
         }

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Windows.Forms;
 using Pridevex.ZWave.Devices;
 using Pridevex.ZWave.Enums;
 using Pridevex.ZWave.UPnPBridge.UI;
@@ -48,6 +49,18 @@ namespace Pridevex.ZWave.UPnPBridge.Tests
             Assert.Contains("BASIC_GET", sent[1]);
             Assert.Contains("WAKE_UP_NO_MORE", sent[2]);
             Assert.Empty(bridge.Manager.FramesToSend[3]);
+        }
+
+        [Fact]
+        public void AControllerWindowCommandRunsFromItsControlIntoTheLogAndTheModel()
+        {
+            int nodes = bridge.Manager.DocumentModel.Devices.Count;
+            bridge.Manager.MainForm.Invoke(new MethodInvoker(() => bridge.Manager.ShowView(typeof(ControllerForm), true)));
+
+            bridge.Manager.MainForm.BeginInvoke(new MethodInvoker(bridge.Manager.ControllerForm.vcCreateNewPrimaryToolStripButton.PerformClick));
+
+            Assert.Contains(bridge.WaitForLog(l => l.Contains("Create new primary done")), l => l.Contains("Create new primary done: node "));
+            Assert.Equal(nodes + 1, bridge.Manager.DocumentModel.Devices.Count);
         }
     }
 }

@@ -49,8 +49,8 @@ namespace Pridevex.ZWave.UPnPBridge.Actions
         }
 
         /// <summary>
-        /// Runs a view action with the controller as first parameter, logs what it returned and
-        /// reads the nodes again.
+        /// Runs a view action with the controller as first parameter, reads the nodes again and
+        /// logs what the action returned.
         /// </summary>
         private void Run(Delegate action, string title, bool canCancel, byte commandType, params object[] parameters)
         {
@@ -62,10 +62,10 @@ namespace Pridevex.ZWave.UPnPBridge.Actions
             }
 
             object result = mControllerManager.DoAction(action, new object[] { controller }.Concat(parameters).ToArray(), title + "...", canCancel, commandType);
+            mControllerManager.FillDevices();
             IDeviceInfo node = result as IDeviceInfo;
             mControllerManager.LogManager.LogMessage(string.Format("{0} done{1}", title,
                 node != null ? ": node " + node.Id : result != null ? ": " + result : ""));
-            mControllerManager.FillDevices();
         }
 
         public void OnFormLoad(object sender, EventArgs e)
