@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Pridevex.ZWave.ZWaveHAL.ZWaveXml;
+using Pridevex.ZWave.Application;
 using Pridevex.ZWave.Parsers;
 using Pridevex.ZWave.Enums;
 using Pridevex.ZWave.Devices;
@@ -73,6 +73,11 @@ namespace Pridevex.ZWave.ZWaveHAL.Actions
                 }
             }
 
+            CreateAssociationInternal(controller, device, groupId, destDevices);
+        }
+
+        protected virtual void CreateAssociationInternal(IController controller, IDeviceInfo device, byte groupId, byte[] destDevices)
+        {
             COMMAND_CLASS_ASSOCIATION.ASSOCIATION_SET cmd = new COMMAND_CLASS_ASSOCIATION.ASSOCIATION_SET();
             cmd.groupingIdentifier = groupId;
             cmd.nodeId = new List<byte>(destDevices);
@@ -115,6 +120,11 @@ namespace Pridevex.ZWave.ZWaveHAL.Actions
                 controller.DeleteReturnRoute(device.Id);
             }
 
+            RemoveAssociationInternal(controller, device, groupId, selectedDeviceIdInGroup);
+        }
+
+        protected virtual void RemoveAssociationInternal(IController controller, IDeviceInfo device, byte groupId, byte[] selectedDeviceIdInGroup)
+        {
             COMMAND_CLASS_ASSOCIATION.ASSOCIATION_REMOVE cmd = new COMMAND_CLASS_ASSOCIATION.ASSOCIATION_REMOVE();
             cmd.groupingIdentifier = groupId;
             cmd.nodeId = new List<byte>(selectedDeviceIdInGroup);
@@ -149,8 +159,7 @@ namespace Pridevex.ZWave.ZWaveHAL.Actions
             // Clearing before sending means that only reports to this request are counted.
             ACHReceived.Reset();
 
-            COMMAND_CLASS_ASSOCIATION.ASSOCIATION_GROUPINGS_GET cmd = new COMMAND_CLASS_ASSOCIATION.ASSOCIATION_GROUPINGS_GET();
-            SendCommand(controller, device.Id, cmd, SubstituteModes.Undefined);
+            GetGroupingsInternal(controller, device);
 
             //waiting 3sec if there is no event received
             if (ACHEvents.Count == 0)
@@ -172,16 +181,47 @@ namespace Pridevex.ZWave.ZWaveHAL.Actions
                     // bound is reached.
                     for (byte i = 1; i < ACHEvents[0].CommandBuffer[0] + 1; i++)
                     {
-                        COMMAND_CLASS_ASSOCIATION.ASSOCIATION_GET cmdAssociationGet = new COMMAND_CLASS_ASSOCIATION.ASSOCIATION_GET();
-                        cmdAssociationGet.groupingIdentifier = i;
-                        SendCommand(controller, ACHEvents[0].SourceNodeId, cmdAssociationGet, SubstituteModes.Undefined);
+                        GetAssociationsInternal(controller, i, ACHEvents[0].SourceNodeId);
                     }
                 }
             }
         }
+
+        protected virtual void GetGroupingsInternal(IController controller, IDeviceInfo device)
+        {
+            COMMAND_CLASS_ASSOCIATION.ASSOCIATION_GROUPINGS_GET cmd = new COMMAND_CLASS_ASSOCIATION.ASSOCIATION_GROUPINGS_GET();
+            SendCommand(controller, device.Id, cmd, SubstituteModes.Undefined);
+        }
+
+        protected virtual void GetAssociationsInternal(IController controller, byte groupId, byte nodeId)
+        {
+            COMMAND_CLASS_ASSOCIATION.ASSOCIATION_GET cmdAssociationGet = new COMMAND_CLASS_ASSOCIATION.ASSOCIATION_GET();
+            cmdAssociationGet.groupingIdentifier = groupId;
+            SendCommand(controller, nodeId, cmdAssociationGet, SubstituteModes.Undefined);
+        }
         #endregion
 
+        /// <summary>
+        /// Parses the frame and hands it on as command class values, the form a plugin overrides.
+        /// </summary>
         public override void ProcessApplicationCommandHandler(IController controller, DeviceAppCommandHandlerEventArgs args)
+        {
+            CommandClassValue[] commandClassValues;
+            mXmlDataManager.ParseApplicationObject(args.Command, out commandClassValues);
+            ProcessApplicationCommandHandler(controller, args.SourceNodeId, args.IsBroadcast, commandClassValues);
+        }
+
+        public virtual void ProcessApplicationCommandHandler(IController controller, byte sourceNodeId, bool isBroadcast, CommandClassValue[] commandClassValues)
+        {
+            foreach (CommandClassValue value in commandClassValues)
+            {
+                List<byte> command = new List<byte> { value.CommandClassDefinition.KeyId, value.CommandValue.CommandDefinition.KeyId };
+                command.AddRange(value.Data);
+                ProcessAssociationCommand(new DeviceAppCommandHandlerEventArgs(sourceNodeId, 0, command.ToArray(), 0, isBroadcast, false));
+            }
+        }
+
+        private void ProcessAssociationCommand(DeviceAppCommandHandlerEventArgs args)
         {
             if (args.CommandClassKey == COMMAND_CLASS_ASSOCIATION.ID)
             {

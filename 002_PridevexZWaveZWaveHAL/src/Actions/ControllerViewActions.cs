@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Pridevex.ZWave.Devices;
 using Pridevex.ZWave.Enums;
 using Pridevex.ZWave.Exceptions;
-using Pridevex.ZWave.CommandClasses;
 using Pridevex.ZWave.ZWaveXml.Generated;
 using Pridevex.ZWave.Events;
 
@@ -425,7 +424,7 @@ namespace Pridevex.ZWave.ZWaveHAL.Actions
                         else if (fwUpdateStatusReport.status == 0xFE)
                         {
                             message = "Received status: New image was succesfully stored to temporary NVM. The device does not restart itself";
-                            mLogManager.LogOperationFailure(message);
+                            mLogManager.LogMessage(message);
                         }
 
                         // The wait time is a big-endian 16-bit value. For example, bytes 0x01 and
