@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Pridevex.ZWave.Application;
-using Pridevex.ZWave.CommandClasses;
 using Pridevex.ZWave.Devices;
 using Pridevex.ZWave.Enums;
 using Pridevex.ZWave.ZWaveHAL;

@@ -4,7 +4,6 @@ using Pridevex.ZWave;
 using Pridevex.ZWave.Application;
 using Pridevex.ZWave.Devices;
 using Pridevex.ZWave.Enums;
-using Pridevex.ZWave.CommandClasses;
 
 using Pridevex.ZWave.ZWaveHAL.Actions;
 using Pridevex.ZWave.ZWaveHAL;

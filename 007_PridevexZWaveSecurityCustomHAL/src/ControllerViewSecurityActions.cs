@@ -1,10 +1,8 @@
 using System.Windows.Forms;
 using Pridevex.ZWave.ZWaveHAL;
 using Pridevex.ZWave.ZWaveHAL.Actions;
-using Pridevex.ZWave.Log;
 using Pridevex.ZWave;
 using Pridevex.ZWave.Devices;
-using Pridevex.ZWave.CommandClasses;
 
 namespace Pridevex.ZWave.SecurityCustomHAL
 {

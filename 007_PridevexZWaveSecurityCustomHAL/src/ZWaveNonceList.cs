@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Pridevex.HAL;
 using Pridevex.ZWave;
 
 namespace Pridevex.ZWave.SecurityCustomHAL
