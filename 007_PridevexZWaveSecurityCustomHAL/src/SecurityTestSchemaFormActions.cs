@@ -38,6 +38,7 @@ namespace Pridevex.ZWave.SecurityCustomHAL
             form.DelayKeyVerifyUpDown.Value = Pridevex.ZWave.SecurityCustomHAL.Properties.Settings.Default.DelayKeyVerifyValue;
             form.DelayNonceGetINUpDown.Value = Pridevex.ZWave.SecurityCustomHAL.Properties.Settings.Default.DelayNonceGetINValue;
             form.DelayNonceReportINUpDown.Value = Pridevex.ZWave.SecurityCustomHAL.Properties.Settings.Default.DelayNonceReportINValue;
+            form.DelaySchemeReportUpDown.Value = Pridevex.ZWave.SecurityCustomHAL.Properties.Settings.Default.DelaySchemeReportValue;
             form.DelayNonceReportICUpDown.Value = Pridevex.ZWave.SecurityCustomHAL.Properties.Settings.Default.DelayNonceReportICValue;
             form.DelayKeySetUpDown.Value = Pridevex.ZWave.SecurityCustomHAL.Properties.Settings.Default.DelayKeySetValue;
             form.DelayNonceGetICUpDown.Value = Pridevex.ZWave.SecurityCustomHAL.Properties.Settings.Default.DelayNonceGetICValue;
@@ -124,6 +125,7 @@ namespace Pridevex.ZWave.SecurityCustomHAL
 
         public void OnDelaySchemeReportValueChanged(object sender, EventArgs e)
         {
+            Pridevex.ZWave.SecurityCustomHAL.Properties.Settings.Default.DelaySchemeReportValue = (int)(sender as NumericUpDown).Value;
         }
 
         public void OnDelayNonceReportICValueChanged(object sender, EventArgs e)
