@@ -18,7 +18,7 @@ namespace ZWaveControllerDevice
 
         public static byte[] DefaultNetworkKey = new byte[16];
         static readonly RandomNumberGenerator rng = RandomNumberGenerator.Create();
-        static readonly byte[] SecureCcs = { 0x25 };
+        static readonly byte[] SecureCcs = { 0x25, 0x85 };
         const int NonceLifetime = 20;
         S0State secure;
 
@@ -26,6 +26,7 @@ namespace ZWaveControllerDevice
         {
             secure = new S0State { NetworkKey = (byte[])DefaultNetworkKey.Clone() };
             foreach (byte cc in SecureCcs) Versions[cc] = 1;
+            groups = new[] { new List<byte>(), new List<byte>() };
         }
 
         static byte[] Aes(byte[] key, byte[] block)
