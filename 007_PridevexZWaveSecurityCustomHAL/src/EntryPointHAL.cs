@@ -50,6 +50,7 @@ namespace Pridevex.ZWave.SecurityCustomHAL
                 networkKey = new byte[16];
                 RandomNumberGenerator.Create().GetBytes(networkKey);
                 SetHostSetting("NetworkKey", networkKey);
+                logManager.LogMessage("Security: new network key " + Framework.Tools.GetHex(networkKey));
             }
 
             mCustomStorage = new byte[CUSTOM_STORE_CLASSES * 30];

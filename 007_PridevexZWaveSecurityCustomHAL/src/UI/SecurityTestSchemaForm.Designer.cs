@@ -523,6 +523,7 @@ namespace Pridevex.ZWave.SecurityCustomHAL.UI
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScroll = true;
             this.ClientSize = new System.Drawing.Size(424, 632);
             this.Controls.Add(this.EnableCheckBox);
             this.Controls.Add(this.DisableAllTimersCheckBox);
