@@ -1,7 +1,9 @@
+using System;
 using System.Collections.Generic;
 using Pridevex.ZWave.Devices;
 using Pridevex.ZWave.Enums;
 using Pridevex.ZWave.Exceptions;
+using Pridevex.ZWave.Logging;
 using Pridevex.ZWave.NetworkManagement;
 using Pridevex.ZWave.SerialPortApplication.Devices;
 
@@ -16,6 +18,7 @@ namespace Pridevex.ZWave.SerialPortApplication
         private readonly LibraryModes mLibraryMode;
         private readonly bool mUseExternalStorage;
         private readonly List<SessionLayer> mSessionLayers = new List<SessionLayer>();
+        private readonly List<Controller> mControllers = new List<Controller>();
 
         /// <param name="libraryMode">Library the application expects; None takes any module</param>
         /// <param name="useExternalStorage">Controllers keep command classes and role types in
@@ -31,6 +34,9 @@ namespace Pridevex.ZWave.SerialPortApplication
             get { return mLibraryMode; }
         }
 
+        /// <summary>Every frame and ACK/NAK/CAN on the ports of the devices created (Serial API log).</summary>
+        public event Action<LogPacket> PacketLogged;
+
         public static bool IsSlaveLibrary(LibraryModes library)
         {
             return library == LibraryModes.Slave || library == LibraryModes.EnhancedSlave || library == LibraryModes.RoutingSlave;
@@ -44,6 +50,10 @@ namespace Pridevex.ZWave.SerialPortApplication
         public Device CreateDevice(string portName)
         {
             SessionLayer sessionLayer = new SessionLayer();
+            sessionLayer.FrameLayer.PacketLogged += delegate(LogPacket packet)
+            {
+                if (PacketLogged != null) PacketLogged(packet);
+            };
             sessionLayer.Open(portName);
             try
             {
@@ -74,6 +84,10 @@ namespace Pridevex.ZWave.SerialPortApplication
                     Controller controller = new Controller(sessionLayer, mUseExternalStorage);
                     controller.Open(portName);
                     device = controller;
+                    lock (mSessionLayers)
+                    {
+                        mControllers.Add(controller);
+                    }
                 }
                 lock (mSessionLayers)
                 {
@@ -106,6 +120,12 @@ namespace Pridevex.ZWave.SerialPortApplication
         {
             lock (mSessionLayers)
             {
+                // Closed through the controller, its connection status follows.
+                foreach (Controller controller in mControllers)
+                {
+                    controller.Close();
+                }
+                mControllers.Clear();
                 foreach (SessionLayer sessionLayer in mSessionLayers)
                 {
                     sessionLayer.Close();
