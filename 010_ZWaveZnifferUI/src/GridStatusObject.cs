@@ -2,7 +2,7 @@ namespace ZWaveZnifferUI
 {
     using System.ComponentModel;
     using System.Windows;
-    using Microsoft.Windows.Controls;
+    using System.Windows.Controls;
     using System.Xml.Serialization;
 
     /// <summary>

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using ZWave.ZnifferApplication.Data;
-using Microsoft.Windows.Controls;
+using System.Windows.Controls;
 
 namespace ZWaveZnifferUI
 {

@@ -16,8 +16,7 @@ namespace ZWaveZnifferUI.Controls
     using Windows = System.Windows.Media;
     using System.Diagnostics;
     using ZWaveZniffer;
-    using Microsoft.Windows.Controls;
-    using SortingEventArgs = Microsoft.Windows.Controls.DataGridSortingEventArgs;
+    using SortingEventArgs = System.Windows.Controls.DataGridSortingEventArgs;
 
 
     /// <summary>
@@ -141,6 +140,21 @@ namespace ZWaveZnifferUI.Controls
         }
 
         /// <summary>
+        /// Edits this trace's FilterObject in a filter dialog; OK applies it.
+        /// </summary>
+        internal void FilterDialog()
+        {
+            FilterDialogWindow dialog = new FilterDialogWindow();
+            dialog.fDialog.dataText.ItemsSource = AppDocument.HeaderFilters;
+            dialog.fDialog.DataContext = this.FilterObject;
+            if (dialog.ShowDialog() == true)
+            {
+                this.AppStatusObject.IsFiltered = false;
+                this.ToggleFilter();
+            }
+        }
+
+        /// <summary>
         /// Clears the view filter and also empties the criteria held by FilterObject.
         /// </summary>
         public void ResetFilter()
@@ -226,7 +240,7 @@ namespace ZWaveZnifferUI.Controls
         /// steps take priority: colour rules first, then source or destination highlight, then
         /// highlighted line numbers.
         /// </summary>
-        private void dataGrid1_LoadingRow(object sender,  Microsoft.Windows.Controls.DataGridRowEventArgs e)
+        private void dataGrid1_LoadingRow(object sender,  DataGridRowEventArgs e)
         {
             DataItem item = e.Row.DataContext as DataItem;
             var frame = item.Content;
@@ -334,7 +348,7 @@ namespace ZWaveZnifferUI.Controls
         /// the view. A column with no direction or a descending one becomes ascending, and an
         /// ascending one becomes descending.
         /// </summary>
-        private void dataGrid1_Sorting(object sender, Microsoft.Windows.Controls.DataGridSortingEventArgs e)
+        private void dataGrid1_Sorting(object sender, DataGridSortingEventArgs e)
         {
             e.Handled = true;
             ListSortDirection direction = (e.Column.SortDirection != ListSortDirection.Ascending) ? ListSortDirection.Ascending : ListSortDirection.Descending;
@@ -670,7 +684,7 @@ namespace ZWaveZnifferUI.Controls
             }
             catch (InvalidOperationException)
             {
-                Microsoft.Windows.Controls.MessageBox.Show(String.Format("There is no element with Line Number = {0} in the trace", lineNumber));
+                MessageBox.Show(String.Format("There is no element with Line Number = {0} in the trace", lineNumber));
             }
         }
 
