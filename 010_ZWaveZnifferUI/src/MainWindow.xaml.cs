@@ -42,7 +42,7 @@ namespace ZWaveZnifferUI
 		ObservableCollection<RadioFrequency> frequencies;
 		CollectionViewSource frequenciesDS;
 
-		private ZWave.FormattedStringDelegate logger;
+		private ZWave.FormattedStringDelegate logger = delegate(string e, object[] p) { Trace.WriteLine(p != null && p.Length > 0 ? string.Format(e, p) : e); };
 		
 		private IAddinManager lowPanAddin;
 		private IAddinManager transportSvcAddin;
@@ -648,7 +648,7 @@ namespace ZWaveZnifferUI
 			DataGrid dg = sender as DataGrid;
 			if (dg.SelectedItems != null
 				&& dg.SelectedItems.Count > 0
-				&& dg.SelectedItem is ZnifferFrame)
+				&& dg.SelectedItem is DataItem)
 			{
 				// Line numbers at or below zero are not navigated to.
 				selectedFrame = (dg.SelectedItem as DataItem).LineNo;
@@ -688,6 +688,7 @@ namespace ZWaveZnifferUI
 
             FindDialogWindow findDlg = new FindDialogWindow();
             findDlg.fDialog.dataText.ItemsSource = AppDocument.HeaderFilters;
+            findDlg.DataContext = FindFilterObject;
 			findDlg.Title = "Find frame";
 			findDlg.Owner = this;
 

@@ -407,13 +407,12 @@ namespace ZWaveZnifferUI.Controls
                 if (name != null)
                 {
                     // Each column shows only its own rows of the dialog grid and collapses the
-                    // rest to height 0. Row 9 is never changed here, so it keeps the size set in
-                    // markup.
+                    // rest to height 0.
                     switch (name)
                     {
                         case "Date":
                             dialog.filterGrid.RowDefinitions[0].Height = GridLength.Auto;
-                            dialog.filterGrid.RowDefinitions[1].Height = new GridLength(0);
+                            dialog.filterGrid.RowDefinitions[1].Height = GridLength.Auto;
                             dialog.filterGrid.RowDefinitions[2].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[3].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[4].Height = new GridLength(0);
@@ -421,13 +420,12 @@ namespace ZWaveZnifferUI.Controls
                             dialog.filterGrid.RowDefinitions[6].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[7].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[8].Height = new GridLength(0);
-                            dialog.filterGrid.RowDefinitions[10].Height = new GridLength(0);
-                            dialog.filterGrid.RowDefinitions[11].Height = new GridLength(0);
+                            dialog.filterGrid.RowDefinitions[9].Height = new GridLength(0);
                             break;
                         case "Speed":
                             dialog.filterGrid.RowDefinitions[0].Height = new GridLength(0);
-                            dialog.filterGrid.RowDefinitions[1].Height = GridLength.Auto;
-                            dialog.filterGrid.RowDefinitions[2].Height = new GridLength(0);
+                            dialog.filterGrid.RowDefinitions[1].Height = new GridLength(0);
+                            dialog.filterGrid.RowDefinitions[2].Height = GridLength.Auto;
                             dialog.speedText.Focus();
                             dialog.filterGrid.RowDefinitions[3].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[4].Height = new GridLength(0);
@@ -435,33 +433,33 @@ namespace ZWaveZnifferUI.Controls
                             dialog.filterGrid.RowDefinitions[6].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[7].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[8].Height = new GridLength(0);
-                            dialog.filterGrid.RowDefinitions[10].Height = new GridLength(0);
+                            dialog.filterGrid.RowDefinitions[9].Height = new GridLength(0);
                             break;
                         case "Source":
                             dialog.filterGrid.RowDefinitions[0].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[1].Height = new GridLength(0);
-                            dialog.filterGrid.RowDefinitions[2].Height = GridLength.Auto;
-                            dialog.srcText.Focus();
+                            dialog.filterGrid.RowDefinitions[2].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[3].Height = GridLength.Auto;
-                            dialog.filterGrid.RowDefinitions[4].Height = new GridLength(0);
+                            dialog.srcText.Focus();
+                            dialog.filterGrid.RowDefinitions[4].Height = GridLength.Auto;
                             dialog.filterGrid.RowDefinitions[5].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[6].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[7].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[8].Height = new GridLength(0);
-                            dialog.filterGrid.RowDefinitions[10].Height = new GridLength(0);
+                            dialog.filterGrid.RowDefinitions[9].Height = new GridLength(0);
                             break;
                         case "Destination":
                             dialog.filterGrid.RowDefinitions[0].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[1].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[2].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[3].Height = new GridLength(0);
-                            dialog.filterGrid.RowDefinitions[4].Height = GridLength.Auto;
-                            dialog.destText.Focus();
+                            dialog.filterGrid.RowDefinitions[4].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[5].Height = GridLength.Auto;
-                            dialog.filterGrid.RowDefinitions[6].Height = new GridLength(0);
+                            dialog.destText.Focus();
+                            dialog.filterGrid.RowDefinitions[6].Height = GridLength.Auto;
                             dialog.filterGrid.RowDefinitions[7].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[8].Height = new GridLength(0);
-                            dialog.filterGrid.RowDefinitions[10].Height = new GridLength(0);
+                            dialog.filterGrid.RowDefinitions[9].Height = new GridLength(0);
                             break;
                         case "Home Id":
                             dialog.filterGrid.RowDefinitions[0].Height = new GridLength(0);
@@ -470,10 +468,11 @@ namespace ZWaveZnifferUI.Controls
                             dialog.filterGrid.RowDefinitions[3].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[4].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[5].Height = new GridLength(0);
-                            dialog.filterGrid.RowDefinitions[6].Height = GridLength.Auto;
+                            dialog.filterGrid.RowDefinitions[6].Height = new GridLength(0);
+                            dialog.filterGrid.RowDefinitions[7].Height = GridLength.Auto;
                             dialog.homeIdText.Focus();
-                            dialog.filterGrid.RowDefinitions[7].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[8].Height = new GridLength(0);
+                            dialog.filterGrid.RowDefinitions[9].Height = new GridLength(0);
                             break;
                         case "Data":
                             dialog.filterGrid.RowDefinitions[0].Height = new GridLength(0);
@@ -483,9 +482,10 @@ namespace ZWaveZnifferUI.Controls
                             dialog.filterGrid.RowDefinitions[4].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[5].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[6].Height = new GridLength(0);
-                            dialog.filterGrid.RowDefinitions[7].Height = GridLength.Auto;
+                            dialog.filterGrid.RowDefinitions[7].Height = new GridLength(0);
+                            dialog.filterGrid.RowDefinitions[8].Height = GridLength.Auto;
                             dialog.dataText.Focus();
-                            dialog.filterGrid.RowDefinitions[8].Height = new GridLength(0);
+                            dialog.filterGrid.RowDefinitions[9].Height = new GridLength(0);
                             break;
                         case "Application":
                             dialog.filterGrid.RowDefinitions[0].Height = new GridLength(0);
@@ -496,7 +496,8 @@ namespace ZWaveZnifferUI.Controls
                             dialog.filterGrid.RowDefinitions[5].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[6].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[7].Height = new GridLength(0);
-                            dialog.filterGrid.RowDefinitions[8].Height = GridLength.Auto;
+                            dialog.filterGrid.RowDefinitions[8].Height = new GridLength(0);
+                            dialog.filterGrid.RowDefinitions[9].Height = GridLength.Auto;
                             dialog.appText.Focus();
                             break;
                     }
@@ -741,8 +742,8 @@ namespace ZWaveZnifferUI.Controls
         /// </summary>
         private void OnCommandHClearExecute(object sender, ExecutedRoutedEventArgs e)
         {
-            this.HighlightFrame(null, -1);
             this.linesForHighLight = null;
+            this.HighlightFrame(null, -1);
         }
 
         #endregion
