@@ -838,7 +838,9 @@ namespace ZWaveZnifferUI
 				openCsvDialog.Filter = "Zniffer files (*.zbf)|*.zbf|All Files|*.*";
 				if (openCsvDialog.ShowDialog() == true)
 				{
+					mTraceWindow.PauseListener();
 					mTraceWindow.ClearZnifferFrames();
+					mTraceWindow.ResumeListener();
 					AppDocument.OpenDiagnostic(openCsvDialog.FileName, (CommunicationPort)valuesDataSource.View.CurrentItem, (BaudRates)baudsDataSource.View.CurrentItem);
 				}
 			}

@@ -82,6 +82,42 @@ namespace ZWaveZniffer.Tests
             }
         }
 
+        /// <summary>As the UI does: capture starts on the Zniffer's frequency, then the user picks the network's one from the list it got.</summary>
+        [Fact]
+        public void ChangingTheFrequencyWhileCapturingRetunesTheZniffer()
+        {
+            string path = Path.GetTempFileName();
+            try
+            {
+                AppController controller = CreateController();
+                AppDocument document = controller.AppDocument;
+                RadioFrequency[] frequencies = null;
+                RadioFrequency current = null;
+                document.RadioFrequenciesReceived = (list, selected) => { frequencies = list; current = selected; };
+                document.SetRadioFrequency(new RadioFrequency(0));
+                document.CreateNew(path);
+                Assert.Equal(AppDocumentStates.Started, document.State);
+                Assert.Equal("EU", current.Name);
+                Thread.Sleep(500);
+                Assert.Equal(0, document.FrameCount);
+
+                document.SetRadioFrequency(frequencies.Single(f => f.Name == "US"));
+                for (int i = 0; i < 50 && document.FrameCount < 5; i++)
+                    Thread.Sleep(100);
+                Assert.True(document.FrameCount >= 5);
+                Assert.Equal(1, current.Code);
+                Assert.Equal("US", document.StatusObject.Frequency);
+                document.Stop();
+                using (FileStream fs = ZWave.Layers.TraceStorage.OpenRead(path))
+                    Assert.Equal(1, ZWave.Layers.TraceStorage.ReadHeader(fs).Frequency);
+                controller.Finalize();
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
         [Fact]
         public void AFrequencyTheZnifferDoesNotKnowLeavesCaptureStopped()
         {

@@ -171,6 +171,80 @@ namespace ZWaveZniffer.Tests
             Assert.Equal(new long[] { 3, 1 }, lines);
         }
 
+        /// <summary>As the trace grid's selection does: one line shows its frame, several a summary.</summary>
+        [Fact]
+        public void SelectionShowsTheFrameOrASummary()
+        {
+            string path = NewTrace(5, null);
+            AppDocument document = NewDocument();
+            List<DataItem> items = Open(document, path, null);
+            DataItem frame = null;
+            List<ZWave.ZnifferApplication.DetailsItem> details = null;
+            document.CurrentFrameChanged += item => frame = item;
+            document.CurrentDetailsChanged += list => details = list;
+
+            items[2].Content = null;
+            document.SelectionChange(new List<DataItem> { items[2] });
+            Assert.Same(items[2], frame);
+            Assert.Equal(new byte[] { 0x25, 0x01, 2 }, frame.Content.Payload);
+            Assert.Equal(3, document.StatusObject.LineNo);
+            Assert.Equal(Tools.GetHex(Report(1, 1, 0x41, 2, new byte[] { 2 }, 0x25, 0x01, 2), " ", false), document.StatusObject.TextHex);
+            Assert.Null(details);
+
+            document.SelectionChange(items.GetRange(1, 3));
+            Assert.Equal("3 frames selected", details.Single().Text);
+            Assert.Equal("Lines 2 to 4", details[0].Children[0].Text);
+            Assert.Equal(2000, document.StatusObject.SelectedTimespan);
+        }
+
+        /// <summary>
+        /// As the trace window does: lines go through the listener thread in batches to the main trace and to a
+        /// watch that keeps what its filter lets through; Save Filtered then writes the lines the filter passes.
+        /// </summary>
+        [Fact]
+        public void WatchKeepsAndSaveFilteredWritesTheFilteredLines()
+        {
+            string path = TempFile();
+            using (TraceStorage storage = TraceStorage.Create(path, new StorageHeader()))
+            {
+                for (int i = 0; i < 6; i++)
+                    storage.Append(new DataChunk(Start.AddSeconds(i), Report(1, (byte)(1 + i % 2), 0x41, (byte)i, new byte[] { 3 }, 0x20, 0x01, (byte)i)));
+            }
+            FilterObject watchFilter = new FilterObject { FilterSource = new List<byte> { 2 } };
+            List<DataItem> main = new List<DataItem>(), watch = new List<DataItem>();
+            Thread listener = new Thread(() => WorkerThreads.ListenerWorkerThread.ListenerWorkerAction(frames =>
+            {
+                lock (main)
+                {
+                    main.AddRange(frames);
+                    watch.AddRange(frames.Where(watchFilter.FilterIt));
+                }
+            }));
+            listener.IsBackground = true;
+            listener.Start();
+            AppDocument document = NewDocument();
+            document.FramesReceived += WorkerThreads.ListenerWorkerThread.Add;
+            WorkerThreads.ListenerWorkerThread.Pause();
+            WorkerThreads.ListenerWorkerThread.Resume();
+            Open(document, path, null);
+            for (int i = 0; i < 50 && main.Count < 6; i++)
+                Thread.Sleep(100);
+            lock (main)
+            {
+                Assert.Equal(new long[] { 1, 2, 3, 4, 5, 6 }, main.Select(i => i.LineNo));
+                Assert.Equal(new long[] { 2, 4, 6 }, watch.Select(i => i.LineNo));
+            }
+
+            string filtered = TempFile();
+            document.SaveDataItemsBegin(filtered);
+            foreach (DataItem item in main.Where(watchFilter.FilterIt))
+                document.SaveDataItem(item);
+            document.SaveDataItemsEnd();
+            List<DataItem> back = Open(NewDocument(), filtered, null);
+            Assert.Equal(new byte[] { 2, 2, 2 }, back.Select(i => i.Content.Source));
+            Assert.Equal(new[] { Start.AddSeconds(1), Start.AddSeconds(3), Start.AddSeconds(5) }, back.Select(i => i.TimeStamp));
+        }
+
         [Fact]
         public void AFileThatIsNoTraceIsRefused()
         {
