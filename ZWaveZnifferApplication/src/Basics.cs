@@ -84,6 +84,40 @@ namespace ZWave.Xml.FrameHeader
     }
 }
 
+namespace ZWave.Xml.FrameHeader
+{
+    using ZWave.ZnifferApplication.Data;
+
+    /// <summary>The MAC header of a frame: kind, route and hop.</summary>
+    public class HeaderValue
+    {
+        private readonly ZnifferFrame mFrame;
+
+        public HeaderValue(ZnifferFrame frame)
+        {
+            mFrame = frame;
+            HeaderDefinition = new HeaderDefinition { Text = frame.HeaderText };
+        }
+
+        public HeaderDefinition HeaderDefinition { get; private set; }
+
+        public bool _GetIsLTX() { return mFrame.IsLowPower; }
+        public bool _GetIsRouted() { return mFrame.HeaderType == ZnifferFrame.HeaderRouted; }
+        public bool _GetIsRoutedAck() { return (mFrame.RouteFlags & ZnifferFrame.RoutedAckFlag) != 0; }
+        public bool _GetIsRoutedError() { return (mFrame.RouteFlags & ZnifferFrame.RoutedErrorFlag) != 0; }
+        public byte[] _GetDestNodeIds() { return mFrame.Destination; }
+        public byte _GetSrcNodeId() { return mFrame.Source; }
+        public int _GetHops() { return mFrame.Hop; }
+        public byte[] _GetRepeaters() { return mFrame.Repeaters; }
+    }
+
+    /// <summary>The kind of a header, by its text.</summary>
+    public class HeaderDefinition
+    {
+        public string Text { get; set; }
+    }
+}
+
 namespace ZWave.ZnifferApplication.Enums
 {
     /// <summary>How a filter's bytes must sit in a value: all of it, anywhere, at its start or at its end.</summary>

@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Text;
 using Utils;
 using ZWave.Xml;
+using FrameHeader = ZWave.Xml.FrameHeader;
 using System.Windows;
 
 namespace ZWaveZnifferUI.Converters

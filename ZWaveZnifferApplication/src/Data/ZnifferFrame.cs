@@ -56,6 +56,18 @@ namespace ZWave.ZnifferApplication.Data
         public byte[] Payload { get; set; }
         public string HeaderText { get; set; }
         public string ApplicationText { get; set; }
+        /// <summary>Sent at low power (bit 5 of the first frame-control byte).</summary>
+        public bool IsLowPower { get; set; }
+        /// <summary>Flags of the routing header (RoutedAckFlag, RoutedErrorFlag, RoutedInboundFlag).</summary>
+        public byte RouteFlags { get; set; }
+        /// <summary>Hop index of the routing header.</summary>
+        public int Hop { get; set; }
+
+        /// <summary>The MAC header as the trace's header column shows it.</summary>
+        public ZWave.Xml.FrameHeader.HeaderValue Header
+        {
+            get { return new ZWave.Xml.FrameHeader.HeaderValue(this); }
+        }
 
         private static Pridevex.ZWave.XmlDataManager mXmlDataManager = new Pridevex.ZWave.XmlDataManager();
 
@@ -103,6 +115,7 @@ namespace ZWave.ZnifferApplication.Data
             HomeId = new byte[] { mpdu[0], mpdu[1], mpdu[2], mpdu[3] };
             Source = mpdu[4];
             HeaderType = (byte)(mpdu[5] & 0x0F);
+            IsLowPower = (mpdu[5] & 0x20) != 0;
             SequenceNumber = (byte)(mpdu[6] & 0x0F);
             CrcOk = mpdu[7] == mpdu.Length && IsChecksumValid(mpdu, crcLength);
             int end = mpdu.Length - crcLength;
@@ -159,6 +172,8 @@ namespace ZWave.ZnifferApplication.Data
             byte flags = mpdu[pos];
             int count = Math.Min(mpdu[pos + 1] >> 4, end - pos - 2);
             int hop = mpdu[pos + 1] & 0x0F;
+            RouteFlags = flags;
+            Hop = hop;
             Repeaters = new byte[count];
             Array.Copy(mpdu, pos + 2, Repeaters, 0, count);
             HeaderText = (flags & RoutedErrorFlag) != 0 ? "Routed Error" : (flags & RoutedAckFlag) != 0 ? "Routed Ack" : "Routed Singlecast";
