@@ -241,11 +241,14 @@ internal static class Program
     static void Air(byte kind, byte speed, byte[] body)
     {
         Thread.Sleep(interval);
-        if (!started || frequency != networkFrequency)
-            return;
-        List<byte> report = new List<byte> { speed, (byte)(sbyte)(-40 - (body[0] % 20)) };
-        report.AddRange(body);
-        Send(TypeReport, kind, report.ToArray());
-        framesSent++;
+        lock (writeLock)                                                      // no report after the answer to Stop
+        {
+            if (!started || frequency != networkFrequency)
+                return;
+            List<byte> report = new List<byte> { speed, (byte)(sbyte)(-40 - (body[0] % 20)) };
+            report.AddRange(body);
+            Send(TypeReport, kind, report.ToArray());
+            framesSent++;
+        }
     }
 }

@@ -27,6 +27,7 @@ namespace ZWaveZniffer.WorkerThreads
 		
 		public static void ListenerWorkerAction(Action<Queue<DataItem>> frameReceivedCallback)
 		{
+		    lock (SyncLocker)
 		    if (FramesQueue == null)
 		    {
 		        FramesQueue = new Queue<DataItem>();

@@ -74,6 +74,8 @@ namespace ZWave.Layers
             serialPort.ReadTimeout = 200;
             serialPort.WriteTimeout = ResponseTimeout;
             serialPort.Open();
+            // Bytes left on the line by an earlier session (the tail of a frame) would be taken for a frame start.
+            serialPort.DiscardInBuffer();
             ZnifferPort port = new ZnifferPort(serialPort.BaseStream, serialPort);
             port.StartReading();
             return port;
