@@ -13,29 +13,16 @@ using System.Windows.Data;
 using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Threading;
-using Microsoft.Windows.Controls;
 using ZWave;
-using ZWave.CommandClasses;
 using ZWave.Enums;
-using ZWave.Layers.Frames;
-using ZWave.Layers.Manager;
-using ZWave.Layers.Protocol;
-using ZWave.Layers.Transport;
-using ZWave.Layers.Zpl;
-using ZWave.Security;
-using ZWave.Xml.Application;
 using ZWave.Xml.FrameHeader;
 using ZWaveZniffer;
-using CommandSetInfo = ZWave.Xml.Application.CommandSetInfo;
-using PropertyValue = ZWave.Xml.Application.PropertyValue;
-using Trace = ZWave.Xml.Application.Trace;
-using MessageBox = Microsoft.Windows.Controls.MessageBox;
-using DataGrid = Microsoft.Windows.Controls.DataGrid;
+using MessageBox = System.Windows.MessageBox;
+using DataGrid = System.Windows.Controls.DataGrid;
 using ZWave.ZnifferApplication.Data;
 using System.Windows.Interop;
 using System.Xml.Serialization;
 using Utils;
-using ZWave.Configuration;
 using ZWaveZnifferUI.Controls;
 using ZWaveZnifferUI.DatagramView;
 using System.Xml;
@@ -55,7 +42,7 @@ namespace ZWaveZnifferUI
 		ObservableCollection<RadioFrequency> frequencies;
 		CollectionViewSource frequenciesDS;
 
-		private ZWave.FormattedStringDelegate logger;
+		private ZWave.FormattedStringDelegate logger = delegate(string e, object[] p) { Trace.WriteLine(p != null && p.Length > 0 ? string.Format(e, p) : e); };
 		
 		private IAddinManager lowPanAddin;
 		private IAddinManager transportSvcAddin;
@@ -661,7 +648,7 @@ namespace ZWaveZnifferUI
 			DataGrid dg = sender as DataGrid;
 			if (dg.SelectedItems != null
 				&& dg.SelectedItems.Count > 0
-				&& dg.SelectedItem is ZnifferFrame)
+				&& dg.SelectedItem is DataItem)
 			{
 				// Line numbers at or below zero are not navigated to.
 				selectedFrame = (dg.SelectedItem as DataItem).LineNo;
@@ -701,6 +688,7 @@ namespace ZWaveZnifferUI
 
             FindDialogWindow findDlg = new FindDialogWindow();
             findDlg.fDialog.dataText.ItemsSource = AppDocument.HeaderFilters;
+            findDlg.DataContext = FindFilterObject;
 			findDlg.Title = "Find frame";
 			findDlg.Owner = this;
 
@@ -850,7 +838,9 @@ namespace ZWaveZnifferUI
 				openCsvDialog.Filter = "Zniffer files (*.zbf)|*.zbf|All Files|*.*";
 				if (openCsvDialog.ShowDialog() == true)
 				{
+					mTraceWindow.PauseListener();
 					mTraceWindow.ClearZnifferFrames();
+					mTraceWindow.ResumeListener();
 					AppDocument.OpenDiagnostic(openCsvDialog.FileName, (CommunicationPort)valuesDataSource.View.CurrentItem, (BaudRates)baudsDataSource.View.CurrentItem);
 				}
 			}

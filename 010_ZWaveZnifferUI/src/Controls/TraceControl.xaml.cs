@@ -16,8 +16,7 @@ namespace ZWaveZnifferUI.Controls
     using Windows = System.Windows.Media;
     using System.Diagnostics;
     using ZWaveZniffer;
-    using Microsoft.Windows.Controls;
-    using SortingEventArgs = Microsoft.Windows.Controls.DataGridSortingEventArgs;
+    using SortingEventArgs = System.Windows.Controls.DataGridSortingEventArgs;
 
 
     /// <summary>
@@ -141,6 +140,21 @@ namespace ZWaveZnifferUI.Controls
         }
 
         /// <summary>
+        /// Edits this trace's FilterObject in a filter dialog; OK applies it.
+        /// </summary>
+        internal void FilterDialog()
+        {
+            FilterDialogWindow dialog = new FilterDialogWindow();
+            dialog.fDialog.dataText.ItemsSource = AppDocument.HeaderFilters;
+            dialog.fDialog.DataContext = this.FilterObject;
+            if (dialog.ShowDialog() == true)
+            {
+                this.AppStatusObject.IsFiltered = false;
+                this.ToggleFilter();
+            }
+        }
+
+        /// <summary>
         /// Clears the view filter and also empties the criteria held by FilterObject.
         /// </summary>
         public void ResetFilter()
@@ -226,7 +240,7 @@ namespace ZWaveZnifferUI.Controls
         /// steps take priority: colour rules first, then source or destination highlight, then
         /// highlighted line numbers.
         /// </summary>
-        private void dataGrid1_LoadingRow(object sender,  Microsoft.Windows.Controls.DataGridRowEventArgs e)
+        private void dataGrid1_LoadingRow(object sender,  DataGridRowEventArgs e)
         {
             DataItem item = e.Row.DataContext as DataItem;
             var frame = item.Content;
@@ -334,7 +348,7 @@ namespace ZWaveZnifferUI.Controls
         /// the view. A column with no direction or a descending one becomes ascending, and an
         /// ascending one becomes descending.
         /// </summary>
-        private void dataGrid1_Sorting(object sender, Microsoft.Windows.Controls.DataGridSortingEventArgs e)
+        private void dataGrid1_Sorting(object sender, DataGridSortingEventArgs e)
         {
             e.Handled = true;
             ListSortDirection direction = (e.Column.SortDirection != ListSortDirection.Ascending) ? ListSortDirection.Ascending : ListSortDirection.Descending;
@@ -393,13 +407,12 @@ namespace ZWaveZnifferUI.Controls
                 if (name != null)
                 {
                     // Each column shows only its own rows of the dialog grid and collapses the
-                    // rest to height 0. Row 9 is never changed here, so it keeps the size set in
-                    // markup.
+                    // rest to height 0.
                     switch (name)
                     {
                         case "Date":
                             dialog.filterGrid.RowDefinitions[0].Height = GridLength.Auto;
-                            dialog.filterGrid.RowDefinitions[1].Height = new GridLength(0);
+                            dialog.filterGrid.RowDefinitions[1].Height = GridLength.Auto;
                             dialog.filterGrid.RowDefinitions[2].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[3].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[4].Height = new GridLength(0);
@@ -407,13 +420,12 @@ namespace ZWaveZnifferUI.Controls
                             dialog.filterGrid.RowDefinitions[6].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[7].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[8].Height = new GridLength(0);
-                            dialog.filterGrid.RowDefinitions[10].Height = new GridLength(0);
-                            dialog.filterGrid.RowDefinitions[11].Height = new GridLength(0);
+                            dialog.filterGrid.RowDefinitions[9].Height = new GridLength(0);
                             break;
                         case "Speed":
                             dialog.filterGrid.RowDefinitions[0].Height = new GridLength(0);
-                            dialog.filterGrid.RowDefinitions[1].Height = GridLength.Auto;
-                            dialog.filterGrid.RowDefinitions[2].Height = new GridLength(0);
+                            dialog.filterGrid.RowDefinitions[1].Height = new GridLength(0);
+                            dialog.filterGrid.RowDefinitions[2].Height = GridLength.Auto;
                             dialog.speedText.Focus();
                             dialog.filterGrid.RowDefinitions[3].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[4].Height = new GridLength(0);
@@ -421,33 +433,33 @@ namespace ZWaveZnifferUI.Controls
                             dialog.filterGrid.RowDefinitions[6].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[7].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[8].Height = new GridLength(0);
-                            dialog.filterGrid.RowDefinitions[10].Height = new GridLength(0);
+                            dialog.filterGrid.RowDefinitions[9].Height = new GridLength(0);
                             break;
                         case "Source":
                             dialog.filterGrid.RowDefinitions[0].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[1].Height = new GridLength(0);
-                            dialog.filterGrid.RowDefinitions[2].Height = GridLength.Auto;
-                            dialog.srcText.Focus();
+                            dialog.filterGrid.RowDefinitions[2].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[3].Height = GridLength.Auto;
-                            dialog.filterGrid.RowDefinitions[4].Height = new GridLength(0);
+                            dialog.srcText.Focus();
+                            dialog.filterGrid.RowDefinitions[4].Height = GridLength.Auto;
                             dialog.filterGrid.RowDefinitions[5].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[6].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[7].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[8].Height = new GridLength(0);
-                            dialog.filterGrid.RowDefinitions[10].Height = new GridLength(0);
+                            dialog.filterGrid.RowDefinitions[9].Height = new GridLength(0);
                             break;
                         case "Destination":
                             dialog.filterGrid.RowDefinitions[0].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[1].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[2].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[3].Height = new GridLength(0);
-                            dialog.filterGrid.RowDefinitions[4].Height = GridLength.Auto;
-                            dialog.destText.Focus();
+                            dialog.filterGrid.RowDefinitions[4].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[5].Height = GridLength.Auto;
-                            dialog.filterGrid.RowDefinitions[6].Height = new GridLength(0);
+                            dialog.destText.Focus();
+                            dialog.filterGrid.RowDefinitions[6].Height = GridLength.Auto;
                             dialog.filterGrid.RowDefinitions[7].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[8].Height = new GridLength(0);
-                            dialog.filterGrid.RowDefinitions[10].Height = new GridLength(0);
+                            dialog.filterGrid.RowDefinitions[9].Height = new GridLength(0);
                             break;
                         case "Home Id":
                             dialog.filterGrid.RowDefinitions[0].Height = new GridLength(0);
@@ -456,10 +468,11 @@ namespace ZWaveZnifferUI.Controls
                             dialog.filterGrid.RowDefinitions[3].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[4].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[5].Height = new GridLength(0);
-                            dialog.filterGrid.RowDefinitions[6].Height = GridLength.Auto;
+                            dialog.filterGrid.RowDefinitions[6].Height = new GridLength(0);
+                            dialog.filterGrid.RowDefinitions[7].Height = GridLength.Auto;
                             dialog.homeIdText.Focus();
-                            dialog.filterGrid.RowDefinitions[7].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[8].Height = new GridLength(0);
+                            dialog.filterGrid.RowDefinitions[9].Height = new GridLength(0);
                             break;
                         case "Data":
                             dialog.filterGrid.RowDefinitions[0].Height = new GridLength(0);
@@ -469,9 +482,10 @@ namespace ZWaveZnifferUI.Controls
                             dialog.filterGrid.RowDefinitions[4].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[5].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[6].Height = new GridLength(0);
-                            dialog.filterGrid.RowDefinitions[7].Height = GridLength.Auto;
+                            dialog.filterGrid.RowDefinitions[7].Height = new GridLength(0);
+                            dialog.filterGrid.RowDefinitions[8].Height = GridLength.Auto;
                             dialog.dataText.Focus();
-                            dialog.filterGrid.RowDefinitions[8].Height = new GridLength(0);
+                            dialog.filterGrid.RowDefinitions[9].Height = new GridLength(0);
                             break;
                         case "Application":
                             dialog.filterGrid.RowDefinitions[0].Height = new GridLength(0);
@@ -482,7 +496,8 @@ namespace ZWaveZnifferUI.Controls
                             dialog.filterGrid.RowDefinitions[5].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[6].Height = new GridLength(0);
                             dialog.filterGrid.RowDefinitions[7].Height = new GridLength(0);
-                            dialog.filterGrid.RowDefinitions[8].Height = GridLength.Auto;
+                            dialog.filterGrid.RowDefinitions[8].Height = new GridLength(0);
+                            dialog.filterGrid.RowDefinitions[9].Height = GridLength.Auto;
                             dialog.appText.Focus();
                             break;
                     }
@@ -670,7 +685,7 @@ namespace ZWaveZnifferUI.Controls
             }
             catch (InvalidOperationException)
             {
-                Microsoft.Windows.Controls.MessageBox.Show(String.Format("There is no element with Line Number = {0} in the trace", lineNumber));
+                MessageBox.Show(String.Format("There is no element with Line Number = {0} in the trace", lineNumber));
             }
         }
 
@@ -727,8 +742,8 @@ namespace ZWaveZnifferUI.Controls
         /// </summary>
         private void OnCommandHClearExecute(object sender, ExecutedRoutedEventArgs e)
         {
-            this.HighlightFrame(null, -1);
             this.linesForHighLight = null;
+            this.HighlightFrame(null, -1);
         }
 
         #endregion
