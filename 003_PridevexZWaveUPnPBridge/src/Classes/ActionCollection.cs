@@ -17,6 +17,9 @@ namespace Pridevex.ZWave.UPnPBridge.Classes
         private UPnPBinaryLightCPActions mUPnPBinaryLightCPActions;
         private UPnPRendererCPActions mUPnPRendererCPActions;
         private UPnPDeviceScannerActions mUPnPDeviceScannerActions;
+        private NodeFormActions mNodeFormActions;
+        private AssociationsFormActions mAssociationsFormActions;
+        private CommandClassFormActions mCommandClassFormActions;
 
         public ActionCollection(ControllerManager controllerManager)
         {
@@ -56,6 +59,21 @@ namespace Pridevex.ZWave.UPnPBridge.Classes
         public UPnPDeviceScannerActions UPnPDeviceScannerActions
         {
             get { return mUPnPDeviceScannerActions ?? (mUPnPDeviceScannerActions = new UPnPDeviceScannerActions(mControllerManager)); }
+        }
+
+        public NodeFormActions NodeFormActions
+        {
+            get { return mNodeFormActions ?? (mNodeFormActions = new NodeFormActions(mControllerManager)); }
+        }
+
+        public AssociationsFormActions AssociationsFormActions
+        {
+            get { return mAssociationsFormActions ?? (mAssociationsFormActions = new AssociationsFormActions(mControllerManager)); }
+        }
+
+        public CommandClassFormActions CommandClassFormActions
+        {
+            get { return mCommandClassFormActions ?? (mCommandClassFormActions = new CommandClassFormActions(mControllerManager)); }
         }
     }
 }
