@@ -63,6 +63,7 @@ namespace Pridevex.Framework.UI.Controls
         private void InitBgWorker() 
         {
             afterAddItemWorker.DoWork += new DoWorkEventHandler(worker_DoWork);
+            afterAddItemWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(afterAddItemWorker_RunWorkerCompleted);
         }
 
         private void mDataSource_ListChanged(object sender, ListChangedEventArgs e)
@@ -144,7 +145,6 @@ namespace Pridevex.Framework.UI.Controls
                             if (!afterAddItemWorker.IsBusy)
                             {
                                 afterAddItemWorker.RunWorkerAsync(lvi);
-                                afterAddItemWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(afterAddItemWorker_RunWorkerCompleted);
                             }
                         }
                     }

@@ -52,6 +52,11 @@ namespace Pridevex.ZWave.UPnPBridge.Actions
         public void OnFormLoad(object sender, EventArgs e)
         {
             AssociationsForm form = (AssociationsForm)sender;
+            if (form.vcNodesListView.DataSource != null)
+            {
+                // Load comes again when the window is moved to a floating pane; it is filled once.
+                return;
+            }
             form.vcNodesListView.ItemColumns.Add(NodeColumn());
             form.vcNodesListView.DataSource = DocumentModel.Devices;
             form.vcGroupsListView.ItemColumns.Add(new ItemColumn("Group", new string[] { "GroupId" },

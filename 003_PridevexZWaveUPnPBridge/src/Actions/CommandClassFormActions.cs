@@ -36,6 +36,11 @@ namespace Pridevex.ZWave.UPnPBridge.Actions
         public void OnFormLoad(object sender, EventArgs e)
         {
             CommandClassForm form = (CommandClassForm)sender;
+            if (form.vcNodesListView.DataSource != null)
+            {
+                // Load comes again when the window is moved to a floating pane; it is filled once.
+                return;
+            }
             form.vcNodesListView.ItemColumns.Add(new ItemColumn("Node", new string[] { "Id" },
                 delegate(List<object> dataObjects) { return ((byte)dataObjects[0]).ToString("000"); }, null, 60));
             form.vcNodesListView.DataSource = mControllerManager.DocumentModel.Devices;

@@ -79,10 +79,13 @@ namespace Pridevex.ZWave.UPnPBridge.Actions
         public void OnFormLoad(object sender, EventArgs e)
         {
             NodeForm form = (NodeForm)sender;
+            if (form.vcNodesListView.DataSource != null)
+            {
+                // Load comes again when the window is moved to a floating pane; it is filled once.
+                return;
+            }
             form.vcNodesListView.ItemColumns.Add(new ItemColumn("Node", new string[] { "Id" },
                 delegate(List<object> dataObjects) { return ((byte)dataObjects[0]).ToString("000"); }, null, 50));
-            form.vcNodesListView.ItemColumns.Add(new ItemColumn("Type", new string[] { "Type" },
-                delegate(List<object> dataObjects) { return dataObjects[0].ToString(); }, null, 150));
             form.vcNodesListView.ItemColumns.Add(new ItemColumn("Basic/Generic/Specific", new string[] { "Basic", "Generic", "Specific" },
                 delegate(List<object> dataObjects) { return string.Format("{0:X2}/{1:X2}/{2:X2}", dataObjects[0], dataObjects[1], dataObjects[2]); }, null, 130));
             form.vcNodesListView.ItemColumns.Add(new ItemColumn("Listening", new string[] { "IsListening" },
@@ -121,8 +124,14 @@ namespace Pridevex.ZWave.UPnPBridge.Actions
                 mControllerManager.MainForm.Invoke(new EventHandler<NodeEventArgs>(OnNodeAdded), sender, e);
                 return;
             }
+            bool replaced = mControllerManager.DocumentModel.Devices.Any(d => d.Id == e.Device.Id);
             mControllerManager.DocumentModel.RemoveDevice(e.Device.Id);
             mControllerManager.DocumentModel.Devices.Add(e.Device);
+            if (replaced)
+            {
+                // The list view shows removals only on a reset.
+                mControllerManager.DocumentModel.Devices.ResetBindings();
+            }
             mControllerManager.LogManager.LogMessage(string.Format("Node {0:000} added to the list", e.Device.Id));
             mControllerManager.DocumentModel.SetDocumentModelStateChanged();
         }

@@ -9,6 +9,8 @@ namespace Pridevex.ZWave.UPnPBridge.UI
     /// </summary>
     public class AssociationsForm : Pridevex.ZWave.UPnPBridge.Classes.DockableView
     {
+        public TableLayoutPanel vcListsPanel;
+        public FlowLayoutPanel vcButtonsPanel;
         public Label vcNodesLabel;
         public ListDataView vcNodesListView;
         public Label vcGroupsLabel;
@@ -27,15 +29,9 @@ namespace Pridevex.ZWave.UPnPBridge.UI
             InitializeComponent();
         }
 
-        private static void Place(Control control, int x, int y, int width, int height)
-        {
-            control.Location = new System.Drawing.Point(x, y);
-            control.Size = new System.Drawing.Size(width, height);
-        }
-
         private static void InitList(ListDataView list, string name)
         {
-            list.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left;
+            list.Dock = DockStyle.Fill;
             list.View = View.Details;
             list.FullRowSelect = true;
             list.MultiSelect = false;
@@ -45,6 +41,8 @@ namespace Pridevex.ZWave.UPnPBridge.UI
 
         private void InitializeComponent()
         {
+            this.vcListsPanel = new TableLayoutPanel();
+            this.vcButtonsPanel = new FlowLayoutPanel();
             this.vcNodesLabel = new Label();
             this.vcNodesListView = new ListDataView();
             this.vcGroupsLabel = new Label();
@@ -59,48 +57,62 @@ namespace Pridevex.ZWave.UPnPBridge.UI
             this.vcAssignReturnRouteCheckBox = new CheckBox();
             this.SuspendLayout();
             // 
-            // lists and their labels
+            // vcListsPanel: the lists with their labels above them
             // 
             this.vcNodesLabel.Text = "Node:";
-            Place(this.vcNodesLabel, 3, 3, 110, 15);
             InitList(this.vcNodesListView, "vcNodesListView");
-            Place(this.vcNodesListView, 3, 21, 110, 200);
             this.vcGroupsLabel.Text = "Association groups:";
-            Place(this.vcGroupsLabel, 119, 3, 200, 15);
             InitList(this.vcGroupsListView, "vcGroupsListView");
-            Place(this.vcGroupsListView, 119, 21, 200, 200);
             this.vcGroupNodesLabel.Text = "Nodes in group:";
-            Place(this.vcGroupNodesLabel, 325, 3, 100, 15);
-            this.vcGroupNodesListBox.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left;
+            this.vcGroupNodesListBox.Dock = DockStyle.Fill;
             this.vcGroupNodesListBox.Name = "vcGroupNodesListBox";
-            Place(this.vcGroupNodesListBox, 325, 21, 100, 200);
             this.vcAssociativeDevicesLabel.Text = "Node to add:";
-            Place(this.vcAssociativeDevicesLabel, 431, 3, 110, 15);
             InitList(this.vcAssociativeDevicesListView, "vcAssociativeDevicesListView");
-            Place(this.vcAssociativeDevicesListView, 431, 21, 110, 200);
+            foreach (Label label in new Label[] { this.vcNodesLabel, this.vcGroupsLabel, this.vcGroupNodesLabel, this.vcAssociativeDevicesLabel })
+            {
+                label.Dock = DockStyle.Fill;
+            }
+            this.vcListsPanel.Dock = DockStyle.Fill;
+            this.vcListsPanel.ColumnCount = 4;
+            this.vcListsPanel.RowCount = 2;
+            this.vcListsPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 110));
+            this.vcListsPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100));
+            this.vcListsPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 110));
+            this.vcListsPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 110));
+            this.vcListsPanel.RowStyles.Add(new RowStyle(SizeType.Absolute, 18));
+            this.vcListsPanel.RowStyles.Add(new RowStyle(SizeType.Percent, 100));
+            this.vcListsPanel.Controls.Add(this.vcNodesLabel, 0, 0);
+            this.vcListsPanel.Controls.Add(this.vcGroupsLabel, 1, 0);
+            this.vcListsPanel.Controls.Add(this.vcGroupNodesLabel, 2, 0);
+            this.vcListsPanel.Controls.Add(this.vcAssociativeDevicesLabel, 3, 0);
+            this.vcListsPanel.Controls.Add(this.vcNodesListView, 0, 1);
+            this.vcListsPanel.Controls.Add(this.vcGroupsListView, 1, 1);
+            this.vcListsPanel.Controls.Add(this.vcGroupNodesListBox, 2, 1);
+            this.vcListsPanel.Controls.Add(this.vcAssociativeDevicesListView, 3, 1);
+            this.vcListsPanel.Name = "vcListsPanel";
             // 
-            // buttons
+            // vcButtonsPanel
             // 
             this.vcGetAssociationsButton.Text = "Read Associations";
-            this.vcGetAssociationsButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-            Place(this.vcGetAssociationsButton, 3, 227, 130, 23);
+            this.vcGetAssociationsButton.AutoSize = true;
             this.vcCreateAssociationButton.Text = "Add to Group";
-            this.vcCreateAssociationButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-            Place(this.vcCreateAssociationButton, 139, 227, 110, 23);
+            this.vcCreateAssociationButton.AutoSize = true;
             this.vcRemoveAssociationButton.Text = "Remove from Group";
-            this.vcRemoveAssociationButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-            Place(this.vcRemoveAssociationButton, 255, 227, 130, 23);
+            this.vcRemoveAssociationButton.AutoSize = true;
             this.vcAssignReturnRouteCheckBox.Text = "Assign return route";
-            this.vcAssignReturnRouteCheckBox.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-            Place(this.vcAssignReturnRouteCheckBox, 391, 227, 150, 23);
+            this.vcAssignReturnRouteCheckBox.AutoSize = true;
+            this.vcButtonsPanel.Dock = DockStyle.Bottom;
+            this.vcButtonsPanel.Height = 32;
+            this.vcButtonsPanel.Controls.AddRange(new Control[] { this.vcGetAssociationsButton, this.vcCreateAssociationButton,
+                this.vcRemoveAssociationButton, this.vcAssignReturnRouteCheckBox });
+            this.vcButtonsPanel.Name = "vcButtonsPanel";
             // 
             // AssociationsForm
             // 
-            this.ClientSize = new System.Drawing.Size(550, 253);
+            this.ClientSize = new System.Drawing.Size(560, 253);
             this.MinimumSize = new System.Drawing.Size(560, 200);
-            this.Controls.AddRange(new Control[] { this.vcNodesLabel, this.vcNodesListView, this.vcGroupsLabel, this.vcGroupsListView,
-                this.vcGroupNodesLabel, this.vcGroupNodesListBox, this.vcAssociativeDevicesLabel, this.vcAssociativeDevicesListView,
-                this.vcGetAssociationsButton, this.vcCreateAssociationButton, this.vcRemoveAssociationButton, this.vcAssignReturnRouteCheckBox });
+            this.Controls.Add(this.vcListsPanel);
+            this.Controls.Add(this.vcButtonsPanel);
             this.Name = "AssociationsForm";
             this.TabText = "Associations";
             this.Text = "Associations";
