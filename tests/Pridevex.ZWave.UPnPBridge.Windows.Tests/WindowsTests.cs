@@ -1,0 +1,162 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Windows.Forms;
+using Pridevex.ZWave.Application;
+using Pridevex.ZWave.Devices;
+using Pridevex.ZWave.UPnPBridge.UI;
+using Pridevex.ZWave.ZWaveHAL;
+using Xunit;
+
+namespace Pridevex.ZWave.UPnPBridge.Tests
+{
+    /// <summary>
+    /// The nodes, associations and command classes windows on the bridge started against the
+    /// controller stand-in: each opened from its View menu entry, each command run from its control.
+    /// </summary>
+    public class WindowsTests : IClassFixture<BridgeFixture>
+    {
+        private readonly BridgeFixture bridge;
+
+        public WindowsTests(BridgeFixture bridge)
+        {
+            this.bridge = bridge;
+        }
+
+        private void OnUi(Action action)
+        {
+            bridge.Manager.MainForm.Invoke(new MethodInvoker(action));
+        }
+
+        /// <summary>Opens a window through its View menu entry.</summary>
+        private void Open(Type formType)
+        {
+            OnUi(() => bridge.Manager.MainForm.ViewToolStripMenuItem.DropDownItems.Cast<ToolStripItem>().First(i => (Type)i.Tag == formType).PerformClick());
+        }
+
+        /// <summary>Selects the rows of these nodes, which makes the first the current device.</summary>
+        private void Select(ListView list, params byte[] nodeIds)
+        {
+            OnUi(() =>
+            {
+                foreach (ListViewItem item in list.Items) item.Selected = false;
+                foreach (ListViewItem item in list.Items) if (nodeIds.Contains(((IDeviceInfo)item.Tag).Id)) item.Selected = true;
+            });
+        }
+
+        /// <summary>Clicks without waiting, since the click shows the modal progress window.</summary>
+        private void Click(Button button)
+        {
+            bridge.Manager.MainForm.BeginInvoke(new MethodInvoker(button.PerformClick));
+        }
+
+        private List<string> Rows(ListView list)
+        {
+            return (List<string>)bridge.Manager.MainForm.Invoke(new Func<List<string>>(() =>
+                list.Items.Cast<ListViewItem>().Select(i => string.Join(" ", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text))).ToList()));
+        }
+
+        [Fact]
+        public void NodesWindow_AddedReplacedAndRemovedNodesFollowTheList_WakeUpIntervalWaitsForTheSleepingNode()
+        {
+            Open(typeof(NodeForm));
+            NodeForm form = bridge.Manager.NodeForm;
+
+            Click(form.vcAddNodeButton);
+            string added = bridge.WaitForLog(l => l.Contains("Add node done: node ")).Last(l => l.Contains("Add node done: node "));
+            string newId = byte.Parse(added.Substring(added.LastIndexOf(' ') + 1)).ToString("000");
+            Assert.Contains(Rows(form.vcNodesListView), r => r.StartsWith(newId));
+
+            bridge.Device("fail 2");
+            Select(form.vcNodesListView, 2);
+            Click(form.vcReplaceFailedButton);
+            bridge.WaitForLog(l => l.Contains("Replace failed node done: node 2"));
+            Assert.Single(Rows(form.vcNodesListView), r => r.StartsWith("002"));
+
+            bridge.Device("target " + int.Parse(newId));
+            Click(form.vcRemoveNodeButton);
+            Assert.Contains(bridge.WaitForLog(l => l.Contains("Remove node done")), l => l.EndsWith("Remove node done: " + int.Parse(newId)));
+            Assert.DoesNotContain(Rows(form.vcNodesListView), r => r.StartsWith(newId));
+
+            Select(form.vcNodesListView, 3);
+            Click(form.vcSetWakeUpIntervalButton);
+            bridge.WaitForLog(l => l.Contains("Set Wake Up Interval added to command queue for Node 3."));
+            bridge.Device("wake 3");
+            Assert.Contains(bridge.WaitForLog(l => l.Contains("003 - COMMAND_CLASS_WAKE_UP WAKE_UP_INTERVAL_SET")),
+                l => l.Contains("WAKE_UP_INTERVAL_SET [00 01 2C 01]"));
+        }
+
+        private int Count(string text)
+        {
+            return bridge.LogLines().Count(l => l.Contains(text));
+        }
+
+        /// <summary>Waits until the log shows the text that many times (each reading ends with the last group).</summary>
+        private void WaitForCount(string text, int count)
+        {
+            bridge.WaitForLog(l => Count(text) >= count);
+        }
+
+        [Fact]
+        public void AssociationsWindow_ReadsGroupsAndAddsAndRemovesANode()
+        {
+            Open(typeof(AssociationsForm));
+            AssociationsForm form = bridge.Manager.AssociationsForm;
+            Select(form.vcNodesListView, 4);
+
+            int reads = Count("Association group 3");
+            Click(form.vcGetAssociationsButton);
+            WaitForCount("Association group 3", ++reads);
+            Assert.Equal(new[] { "1 001", "2 ", "3 " }, Rows(form.vcGroupsListView));
+
+            OnUi(() => form.vcGroupsListView.Items[1].Selected = true);
+            Select(form.vcAssociativeDevicesListView, 2);
+            Click(form.vcCreateAssociationButton);
+            WaitForCount("Association group 3", ++reads);
+            Assert.Equal("2 002", Rows(form.vcGroupsListView)[1]);
+
+            OnUi(() => { form.vcGroupsListView.Items[1].Selected = true; form.vcGroupNodesListBox.SelectedIndex = 0; });
+            Click(form.vcRemoveAssociationButton);
+            Assert.Contains(bridge.WaitForLog(l => l.Contains("Remove node 2 from group 2 done")), l => l.Contains("ASSOCIATION_REMOVE [02 02]"));
+            WaitForCount("Association group 3", ++reads);
+            Assert.Equal("2 ", Rows(form.vcGroupsListView)[1]);
+        }
+
+        private ParameterWrapperCollection Choose(CommandClassForm form, string commandClass, string command)
+        {
+            ParameterWrapperCollection parameters = null;
+            OnUi(() =>
+            {
+                form.vcCommandClassComboBox.SelectedItem = bridge.Manager.XmlDataManager.ZWaveDefinition.FindCommandClass(commandClass);
+                form.vcCommandComboBox.SelectedItem = ((List<Command>)form.vcCommandComboBox.DataSource).First(c => c.Name == command);
+                parameters = (ParameterWrapperCollection)form.vcParametersPropertyGrid.SelectedObject;
+            });
+            return parameters;
+        }
+
+        [Fact]
+        public void CommandClassWindow_SendsTheChosenCommandWithItsGridValuesToTheNode()
+        {
+            Open(typeof(CommandClassForm));
+            CommandClassForm form = bridge.Manager.CommandClassForm;
+            Assert.False(form.vcSendModeNumericUpDown.Visible);
+            Select(form.vcNodesListView, 2);
+
+            ParameterWrapperCollection parameters = Choose(form, "COMMAND_CLASS_BASIC", "BASIC_SET");
+            TypeDescriptor.GetProperties(parameters)["#0"].SetValue(parameters, new List<byte> { 0xFF });
+            Click(form.vcSendButton);
+            Assert.Contains(bridge.WaitForLog(l => l.Contains("Send COMMAND_CLASS_BASIC BASIC_SET")), l => l.Contains("Complete: 002 - COMMAND_CLASS_BASIC BASIC_SET [FF]"));
+
+            // A variant group goes out as the bytes of each of its groups in turn.
+            parameters = Choose(form, "COMMAND_CLASS_MULTI_CMD", "MULTI_CMD_ENCAP");
+            PropertyDescriptorCollection rows = TypeDescriptor.GetProperties(parameters);
+            rows["#0"].SetValue(parameters, new List<byte> { 0x01 });
+            rows["#1"].SetValue(parameters, null);
+            List<ParamValue> group = ((ParamValue)rows["#1"].GetValue(parameters)).ParamValues[0].ParamValues;
+            for (int i = 0; i < group.Count; i++) group[i].ByteValueList = new List<byte> { new byte[] { 0x03, 0x20, 0x01, 0xFF }[i] };
+            Click(form.vcSendButton);
+            Assert.Contains(bridge.WaitForLog(l => l.Contains("Send COMMAND_CLASS_MULTI_CMD")), l => l.Contains("Complete: 002 - COMMAND_CLASS_MULTI_CMD MULTI_CMD_ENCAP [01 03 20 01 FF]"));
+        }
+    }
+}
