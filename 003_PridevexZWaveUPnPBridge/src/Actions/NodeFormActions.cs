@@ -72,7 +72,7 @@ namespace Pridevex.ZWave.UPnPBridge.Actions
             object result = mControllerManager.DoAction(action, new object[] { controller }.Concat(parameters).ToArray(), title + "...", canCancel, (byte)commandType);
             IDeviceInfo node = result as IDeviceInfo;
             mControllerManager.LogManager.LogMessage(string.Format("{0} done{1}", title,
-                node != null ? ": node " + node.Id : result != null ? ": " + result : ""));
+                node != null ? ": node " + node.Id : result is ValueType ? ": " + result : ""));
             return result;
         }
 
