@@ -70,6 +70,14 @@ namespace Pridevex.ZWave.UPnPBridge.Actions
             form.vcGroupNodesListBox.FormattingEnabled = true;
             OnDocumentModelStateChanged(sender, e);
 
+            SubscribeAssociationsViewActions();
+        }
+
+        /// <summary>
+        /// Listens once to the HAL's association reports, which come from the receive thread.
+        /// </summary>
+        private void SubscribeAssociationsViewActions()
+        {
             if (mControllerManager.CustomLoader != null && mSubscribedAssociationsViewActions != AssociationsViewActions)
             {
                 mSubscribedAssociationsViewActions = AssociationsViewActions;
@@ -179,6 +187,7 @@ namespace Pridevex.ZWave.UPnPBridge.Actions
                 mControllerManager.ShowErrorMessage("Select a node first.");
                 return false;
             }
+            SubscribeAssociationsViewActions();
             mControllerManager.DoAction(action, new object[] { controller, device }.Concat(parameters).ToArray(), title + "...", false, (byte)CommandTypes.CmdZWaveSendData);
             mControllerManager.LogManager.LogMessage(string.Format("{0} done: node {1}", title, device.Id));
             return true;

@@ -69,6 +69,7 @@ namespace Pridevex.ZWave.UPnPBridge.Actions
                 return null;
             }
 
+            SubscribeNodesViewActions();
             object result = mControllerManager.DoAction(action, new object[] { controller }.Concat(parameters).ToArray(), title + "...", canCancel, (byte)commandType);
             IDeviceInfo node = result as IDeviceInfo;
             mControllerManager.LogManager.LogMessage(string.Format("{0} done{1}", title,
