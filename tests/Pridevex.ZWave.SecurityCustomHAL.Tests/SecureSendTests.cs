@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Pridevex.ZWave.Devices;
 using Pridevex.ZWave.Enums;
 using Pridevex.ZWave.SerialPortApplication;
+using Pridevex.ZWave.SerialPortApplication.Tests;
 using Pridevex.ZWave.ZWaveHAL;
 using Pridevex.ZWave.ZWaveHAL.Actions;
 using Pridevex.ZWave.ZWaveXml.Generated;

@@ -77,6 +77,8 @@ namespace Pridevex.ZWave.SerialPortApplication.Tests
             info.RedirectStandardInput = true;
             info.RedirectStandardOutput = true;
             info.RedirectStandardError = true;
+            // The ptyshim is for the test host's SerialPort; socat and the stand-in do without it.
+            info.EnvironmentVariables.Remove("LD_PRELOAD");
             Process process = Process.Start(info);
             process.OutputDataReceived += delegate(object sender, DataReceivedEventArgs e)
             {

@@ -1,25 +1,22 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
-using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using Pridevex.Framework.Application;
+using Pridevex.ZWave.SerialPortApplication.Tests;
 using Pridevex.ZWave.UPnPBridge.Controllers;
 using Pridevex.ZWave.UPnPBridge.UI;
 
 namespace Pridevex.ZWave.UPnPBridge.Tests
 {
     /// <summary>
-    /// The controller stand-in on a socat pty pair and the bridge started on its other end as
-    /// Program.Main does, with the main window running on its own UI thread.
+    /// The controller stand-in on a socat pty pair (the serial tests' StandIn) and the bridge started
+    /// on its other end as Program.Main does, with the main window running on its own UI thread.
     /// </summary>
     public sealed class BridgeFixture : IDisposable
     {
-        private readonly string dir = Path.Combine(Path.GetTempPath(), "bridge-" + Guid.NewGuid().ToString("N").Substring(0, 8));
-        private readonly Process socat;
-        private readonly Process device;
+        private readonly StandIn standIn = new StandIn("");
         private readonly Thread uiThread;
 
         public ControllerManager Manager;
@@ -27,22 +24,13 @@ namespace Pridevex.ZWave.UPnPBridge.Tests
 
         public BridgeFixture()
         {
-            string repo = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../.."));
-            Directory.CreateDirectory(dir);
-            socat = Start("socat", string.Format("pty,raw,echo=0,link={0}/host pty,raw,echo=0,link={0}/dev", dir), null);
-            for (int i = 0; i < 50 && !(File.Exists(dir + "/host") && File.Exists(dir + "/dev")); i++) Thread.Sleep(100);
-            ManualResetEvent serving = new ManualResetEvent(false);
-            device = Start("mono", repo + "/stubs/ZWaveControllerDevice/bin/Debug/ZWaveControllerDevice.exe " + dir + "/dev",
-                line => { if (line != null && line.Contains("home id")) serving.Set(); });
-            if (!serving.WaitOne(30000)) throw new TimeoutException("the controller stand-in did not start");
-
             ManualResetEvent shown = new ManualResetEvent(false);
             uiThread = new Thread(() =>
             {
                 Manager = new ControllerManager();
                 Manager.MainForm = new MainForm();
                 Manager.Initialize(ApplicationMode.Gui);
-                Manager.ApplicationSettings.LastUsedDevice = dir + "/host";
+                Manager.ApplicationSettings.LastUsedDevice = standIn.HostPort;
                 Opened = Manager.OpenController();
                 Manager.MainForm.Shown += delegate { Manager.ShowView(typeof(LogForm), true); shown.Set(); };
                 System.Windows.Forms.Application.Run(Manager.MainForm);
@@ -52,24 +40,10 @@ namespace Pridevex.ZWave.UPnPBridge.Tests
             if (!shown.WaitOne(60000)) throw new TimeoutException("the bridge window did not show");
         }
 
-        private static Process Start(string file, string arguments, Action<string> onOutput)
-        {
-            ProcessStartInfo info = new ProcessStartInfo(file, arguments);
-            info.UseShellExecute = false;
-            info.RedirectStandardInput = true;
-            info.RedirectStandardOutput = true;
-            info.EnvironmentVariables.Remove("LD_PRELOAD");
-            Process process = Process.Start(info);
-            process.OutputDataReceived += (sender, e) => { if (onOutput != null) onOutput(e.Data); };
-            process.BeginOutputReadLine();
-            return process;
-        }
-
         /// <summary>A command line to the stand-in (e.g. "wake 3").</summary>
         public void Device(string command)
         {
-            device.StandardInput.WriteLine(command);
-            device.StandardInput.Flush();
+            standIn.Send(command);
         }
 
         /// <summary>The lines the log window shows.</summary>
@@ -104,9 +78,7 @@ namespace Pridevex.ZWave.UPnPBridge.Tests
         {
             try { Manager.MainForm.Invoke(new MethodInvoker(Manager.MainForm.Close)); } catch (Exception) { }
             uiThread.Join(10000);
-            try { Device("quit"); device.WaitForExit(3000); } catch (Exception) { }
-            foreach (Process p in new[] { device, socat }) { try { if (!p.HasExited) p.Kill(); } catch (Exception) { } }
-            try { Directory.Delete(dir, true); } catch (Exception) { }
+            standIn.Dispose();
         }
     }
 }

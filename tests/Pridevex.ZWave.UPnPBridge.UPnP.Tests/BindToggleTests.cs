@@ -1,11 +1,9 @@
 using System;
-using System.Diagnostics;
-using System.IO;
 using System.Linq;
 using System.Runtime.ExceptionServices;
-using System.Text;
 using System.Threading;
 using Pridevex.Framework.Application;
+using Pridevex.ZWave.SerialPortApplication.Tests;
 using Pridevex.ZWave.UPnPBridge.Controllers;
 using Pridevex.ZWave.UPnPBridge.UI;
 using Pridevex.ZWave.UPnPBridge.UTools;
@@ -15,66 +13,38 @@ namespace Pridevex.ZWave.UPnPBridge.UPnP.Tests
 {
     /// <summary>
     /// The bridge started as Program.Main starts it, on the controller stand-in (stubs/) over a pty
-    /// pair; the test host runs with stubs/ptyshim preloaded (.ci/run).
+    /// pair (the serial tests' StandIn); the test host runs with stubs/ptyshim preloaded (.ci/run).
     /// </summary>
     public class BindToggleTests
     {
         [NetnsFact]
         public void BoundSwitchIsToggledByTheBinaryLightControlPointAndUnbindEndsIt()
         {
-            string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../.."));
-            string pty = Path.Combine(Path.GetTempPath(), "upnp-test-" + Process.GetCurrentProcess().Id);
-            StringBuilder standInOutput = new StringBuilder();
-            using (Process socat = Process.Start("socat", string.Format("pty,raw,echo=0,link={0}-host pty,raw,echo=0,link={0}-dev", pty)))
+            using (StandIn standIn = new StandIn(""))
             {
-                Process standIn = null;
-                try
+                OnUiThread(delegate
                 {
-                    while (!File.Exists(pty + "-dev"))
+                    using (ControllerManager controllerManager = new ControllerManager())
                     {
-                        Thread.Sleep(50);
-                    }
-                    standIn = Process.Start(new ProcessStartInfo("mono", string.Format("{0}/stubs/ZWaveControllerDevice/bin/Debug/ZWaveControllerDevice.exe {1}-dev", root, pty))
-                        { UseShellExecute = false, RedirectStandardOutput = true });
-                    standIn.OutputDataReceived += (s, e) => { lock (standInOutput) standInOutput.AppendLine(e.Data); };
-                    standIn.BeginOutputReadLine();
-                    Thread.Sleep(1000);
+                        controllerManager.MainForm = new MainForm();
+                        controllerManager.Initialize(ApplicationMode.Gui);
+                        controllerManager.ApplicationSettings.LastUsedDevice = standIn.HostPort;
+                        Assert.True(controllerManager.OpenController());
 
-                    OnUiThread(delegate
-                    {
-                        using (ControllerManager controllerManager = new ControllerManager())
-                        {
-                            controllerManager.MainForm = new MainForm();
-                            controllerManager.Initialize(ApplicationMode.Gui);
-                            controllerManager.ApplicationSettings.LastUsedDevice = pty + "-host";
-                            Assert.True(controllerManager.OpenController());
+                        BridgedDevice bridged = controllerManager.Actions.BridgedUPnPDevicesActions.Bind(
+                            controllerManager.DocumentModel.Devices.Single(d => d.Id == 2), false);
+                        controllerManager.Actions.UPnPBinaryLightCPActions.OnButtonScanClick(null, EventArgs.Empty);
+                        Assert.Equal(bridged.UDN, controllerManager.DocumentModel.CurrentUpnpBinaryLightDevice.UDN);
+                        controllerManager.Actions.UPnPBinaryLightCPActions.OnButtonToggleClick(null, EventArgs.Empty);
+                        Assert.True(controllerManager.DocumentModel.CurrentUpnpBinaryLightDevice.Status);
 
-                            BridgedDevice bridged = controllerManager.Actions.BridgedUPnPDevicesActions.Bind(
-                                controllerManager.DocumentModel.Devices.Single(d => d.Id == 2), false);
-                            controllerManager.Actions.UPnPBinaryLightCPActions.OnButtonScanClick(null, EventArgs.Empty);
-                            Assert.Equal(bridged.UDN, controllerManager.DocumentModel.CurrentUpnpBinaryLightDevice.UDN);
-                            controllerManager.Actions.UPnPBinaryLightCPActions.OnButtonToggleClick(null, EventArgs.Empty);
-                            Assert.True(controllerManager.DocumentModel.CurrentUpnpBinaryLightDevice.Status);
-
-                            controllerManager.Actions.BridgedUPnPDevicesActions.Unbind(bridged);
-                            controllerManager.Actions.UPnPDeviceScannerActions.OnButtonScanClick(null, EventArgs.Empty);
-                            Assert.Empty(controllerManager.DocumentModel.UpnpDevices);
-                            controllerManager.ZWaveManager.Close();
-                        }
-                    });
-                    lock (standInOutput)
-                    {
-                        Assert.Contains("node 2: switch ON", standInOutput.ToString());
+                        controllerManager.Actions.BridgedUPnPDevicesActions.Unbind(bridged);
+                        controllerManager.Actions.UPnPDeviceScannerActions.OnButtonScanClick(null, EventArgs.Empty);
+                        Assert.Empty(controllerManager.DocumentModel.UpnpDevices);
+                        controllerManager.ZWaveManager.Close();
                     }
-                }
-                finally
-                {
-                    if (standIn != null)
-                    {
-                        standIn.Kill();
-                    }
-                    socat.Kill();
-                }
+                });
+                Assert.Contains(standIn.Output, line => line.Contains("node 2: switch ON"));
             }
         }
 

@@ -2,8 +2,7 @@ using System.Linq;
 using System.Net.NetworkInformation;
 using Xunit;
 
-// The tests share the SSDP port of one host at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
+// The tests share the SSDP port of one host at a time: the linked StandIn.cs turns off parallel runs.
 
 namespace Pridevex.ZWave.UPnPBridge.UPnP.Tests
 {
