@@ -33,6 +33,7 @@ namespace Pridevex.ZWave.UPnPBridge.Actions
         public void OnFormLoad(object sender, EventArgs e)
         {
             BridgedUPnPDeviceView view = ((BridgedUPnPDevicesForm)sender).BridgedUPnPDeviceView;
+            if (view.ListViewNodes.DataSource != null) return;
             view.ListViewNodes.ItemColumns.Add(NodeColumn("Id"));
             view.ListViewNodes.ItemColumns.Add(new ItemColumn("Generic", new string[] { "Generic" },
                 delegate(List<object> dataObjects) { return string.Format("0x{0:X2}", dataObjects[0]); }, null, 60));

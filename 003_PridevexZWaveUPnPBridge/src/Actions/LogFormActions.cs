@@ -55,6 +55,7 @@ namespace Pridevex.ZWave.UPnPBridge.Actions
         public void OnFormLoad(object sender, EventArgs e)
         {
             LogForm form = (LogForm)sender;
+            if (form.LogView.DataSource != null) return;
             form.LogView.ItemColumns.Add(new ItemColumn("Message", new string[] { "Message" },
                 delegate(List<object> dataObjects) { return (string)dataObjects[0]; }, null, true));
             form.LogView.AutoScrollItems = true;
