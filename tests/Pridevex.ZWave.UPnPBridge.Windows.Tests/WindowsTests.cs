@@ -118,7 +118,8 @@ namespace Pridevex.ZWave.UPnPBridge.Tests
 
             OnUi(() => { form.vcGroupsListView.Items[1].Selected = true; form.vcGroupNodesListBox.SelectedIndex = 0; });
             Click(form.vcRemoveAssociationButton);
-            Assert.Contains(bridge.WaitForLog(l => l.Contains("Remove node 2 from group 2 done")), l => l.Contains("ASSOCIATION_REMOVE [02 02]"));
+            Assert.Contains(bridge.WaitForLog(l => l.Contains("Remove node 2 from group 2 done")), l => l.Contains("Remove node 2 from group 2 done"));
+            Assert.Contains(bridge.WaitForLog(l => l.Contains("ASSOCIATION_REMOVE [02 02]")), l => l.Contains("ASSOCIATION_REMOVE [02 02]"));
             WaitForCount("Association group 3", ++reads);
             Assert.Equal("2 ", Rows(form.vcGroupsListView)[1]);
         }

@@ -11,6 +11,7 @@ namespace ZWaveZniffer.Tests
         private readonly Process mSocat;
         private readonly Process mDevice;
         private readonly string mDir;
+        private readonly ManualResetEvent mServing = new ManualResetEvent(false);
 
         public ZnifferDeviceFixture()
         {
@@ -19,10 +20,14 @@ namespace ZWaveZniffer.Tests
             HostPort = Path.Combine(mDir, "host");
             string devicePort = Path.Combine(mDir, "dev");
             mSocat = Start("socat", string.Format("pty,raw,echo=0,link={0} pty,raw,echo=0,link={1}", devicePort, HostPort));
+            mSocat.BeginErrorReadLine();
             for (int i = 0; i < 50 && !(File.Exists(devicePort) && File.Exists(HostPort)); i++)
                 Thread.Sleep(100);
             mDevice = Start("mono", string.Format("{0} {1} 1 10", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ZnifferDevice.exe"), devicePort));
-            Thread.Sleep(1500);
+            // The stand-in writes "ZnifferDevice on PTY, ..." once it serves the port.
+            mDevice.ErrorDataReceived += (sender, e) => { if (e.Data != null && e.Data.StartsWith("ZnifferDevice on")) mServing.Set(); };
+            mDevice.BeginErrorReadLine();
+            mServing.WaitOne(30000);
         }
 
         public string HostPort { get; private set; }
@@ -30,9 +35,7 @@ namespace ZWaveZniffer.Tests
         private static Process Start(string file, string arguments)
         {
             ProcessStartInfo psi = new ProcessStartInfo(file, arguments) { UseShellExecute = false, RedirectStandardError = true };
-            Process process = Process.Start(psi);
-            process.BeginErrorReadLine();
-            return process;
+            return Process.Start(psi);
         }
 
         public void Dispose()
