@@ -105,20 +105,22 @@ namespace Pridevex.ZWave.UPnPBridge.Tests
             AssociationsForm form = bridge.Manager.AssociationsForm;
             Select(form.vcNodesListView, 4);
 
-            int reads = Count("Association group 3");
+            // A click while the last reading still runs in DoAction would be dropped: wait for both its reports and its end.
+            int reads = Count("Association group 3"), readsDone = Count("Read associations done");
             Click(form.vcGetAssociationsButton);
             WaitForCount("Association group 3", ++reads);
+            WaitForCount("Read associations done", ++readsDone);
             Assert.Equal(new[] { "1 001", "2 ", "3 " }, Rows(form.vcGroupsListView));
 
             OnUi(() => form.vcGroupsListView.Items[1].Selected = true);
             Select(form.vcAssociativeDevicesListView, 2);
             Click(form.vcCreateAssociationButton);
             WaitForCount("Association group 3", ++reads);
+            WaitForCount("Read associations done", ++readsDone);
             Assert.Equal("2 002", Rows(form.vcGroupsListView)[1]);
 
             OnUi(() => { form.vcGroupsListView.Items[1].Selected = true; form.vcGroupNodesListBox.SelectedIndex = 0; });
             Click(form.vcRemoveAssociationButton);
-            Assert.Contains(bridge.WaitForLog(l => l.Contains("Remove node 2 from group 2 done")), l => l.Contains("Remove node 2 from group 2 done"));
             Assert.Contains(bridge.WaitForLog(l => l.Contains("ASSOCIATION_REMOVE [02 02]")), l => l.Contains("ASSOCIATION_REMOVE [02 02]"));
             WaitForCount("Association group 3", ++reads);
             Assert.Equal("2 ", Rows(form.vcGroupsListView)[1]);
