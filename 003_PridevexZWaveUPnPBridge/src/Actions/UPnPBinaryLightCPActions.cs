@@ -24,6 +24,7 @@ namespace Pridevex.ZWave.UPnPBridge.Actions
         public void OnFormLoad(object sender, EventArgs e)
         {
             UPnPBinaryLightCPForm form = (UPnPBinaryLightCPForm)sender;
+            if (form.ListViewBinaryLights.DataSource != null) return;
             UPnPDeviceScannerActions.AddColumns(form.ListViewBinaryLights, "Name", "FriendlyName", "Status", "Status", "UDN", "UDN");
             form.ListViewBinaryLights.DataSource = mControllerManager.DocumentModel.UpnpBinaryLightDevices;
         }

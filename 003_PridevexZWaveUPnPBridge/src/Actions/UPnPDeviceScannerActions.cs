@@ -52,6 +52,7 @@ namespace Pridevex.ZWave.UPnPBridge.Actions
         public void OnFormLoad(object sender, EventArgs e)
         {
             UPnPDeviceScannerForm form = (UPnPDeviceScannerForm)sender;
+            if (form.ListViewUPnPDevices.DataSource != null) return;
             AddColumns(form.ListViewUPnPDevices, "Name", "FriendlyName", "Device type", "DeviceType", "Manufacturer", "Manufacturer",
                 "Model", "ModelName", "UDN", "UDN", "Location", "Location");
             form.ListViewUPnPDevices.DataSource = mControllerManager.DocumentModel.UpnpDevices;

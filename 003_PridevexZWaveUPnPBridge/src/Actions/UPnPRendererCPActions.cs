@@ -24,6 +24,7 @@ namespace Pridevex.ZWave.UPnPBridge.Actions
         public void OnFormLoad(object sender, EventArgs e)
         {
             UPnPRendererCPForm form = (UPnPRendererCPForm)sender;
+            if (form.ListViewUPnPMediaRenderer.DataSource != null) return;
             UPnPDeviceScannerActions.AddColumns(form.ListViewUPnPMediaRenderer, "Name", "FriendlyName", "State", "TransportState", "UDN", "UDN");
             form.ListViewUPnPMediaRenderer.DataSource = mControllerManager.DocumentModel.UPnPMediaRendererDevices;
             mControllerManager.DocumentModel.UPnPMediaRendererDevicesCurrencyManager.PositionChanged += delegate { ShowState(); };
