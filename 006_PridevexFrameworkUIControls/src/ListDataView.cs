@@ -129,12 +129,6 @@ namespace Pridevex.Framework.UI.Controls
                             lvi.BackColor = e.NewIndex % 2 == 0 ? AlternativeBkColor : BkColor;
                         }
 
-                        if(AutoScrollItems)
-                        {
-                        // This BeginUpdate is ended by EndUpdate in the worker's completion
-                        // handler.
-                        BeginUpdate();
-                        }
                         Items.Add(lvi);
 
                         if (AutoScrollItems)

@@ -67,6 +67,20 @@ namespace Pridevex.Framework.UI.Tests
                 Assert.Same(list[2], cm.Current);
             });
         }
+
+        [Fact]
+        public void AutoScrolledRowsAreLaidOutAsTheyAreAdded()
+        {
+            Ui.Run(form =>
+            {
+                BindingList<Entry> list = new BindingList<Entry>();
+                ListDataView view = Bound(form, list);
+                view.AutoScrollItems = true;
+                // More rows than the list lays out at first: each must be placed before the next paint.
+                for (int i = 0; i < 20; i++) list.Add(new Entry { Name = "line" + i });
+                Assert.True(view.Items[19].Bounds.Top > view.Items[18].Bounds.Top);
+            });
+        }
     }
 
     public class TreeView2DTests
