@@ -67,6 +67,8 @@ namespace Pridevex.ZWave.ZWaveHAL
         public override void ResetValue(object component) { }
         public override void SetValue(object component, object value)
         {
+            // A grid that hands over the typed text (PropertyType is String) gets it converted here.
+            if (value is string) value = Converter.ConvertFrom(value);
             ParamValue paramValue = collection[index];
             // A parameter with a sub-parameter definition is only seeded here with one group of
             // default values; the incoming value is not stored.

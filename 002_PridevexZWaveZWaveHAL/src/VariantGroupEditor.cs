@@ -31,6 +31,12 @@ namespace Pridevex.ZWave.ZWaveHAL
                 if (context.Instance is ParameterWrapperCollection)
                 {
                     VariantGroupEditorForm vgf = new VariantGroupEditorForm();
+                    if (!(value is ParamValue))
+                    {
+                        // A group not yet seeded is seeded first, so the dialog edits the one the command sends.
+                        context.PropertyDescriptor.SetValue(context.Instance, null);
+                        value = context.PropertyDescriptor.GetValue(context.Instance);
+                    }
                     vgf.Obj = (ParamValue)value;
 
                     if (edSvc.ShowDialog(vgf) == DialogResult.OK)

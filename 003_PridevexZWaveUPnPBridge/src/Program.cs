@@ -9,8 +9,8 @@ namespace Pridevex.ZWave.UPnPBridge
     static class Program
     {
         /// <summary>
-        /// Starts the bridge. An optional argument names the controller's port and is stored as the
-        /// last used device.
+        /// Starts the bridge. An optional argument names the controller's port; it is stored as the
+        /// last used device once a controller answers there.
         /// </summary>
         [STAThread]
         static void Main(string[] args)
@@ -22,12 +22,7 @@ namespace Pridevex.ZWave.UPnPBridge
             {
                 controllerManager.MainForm = new MainForm();
                 controllerManager.Initialize(ApplicationMode.Gui);
-                if (args.Length > 0)
-                {
-                    controllerManager.ApplicationSettings.LastUsedDevice = args[0];
-                }
-
-                controllerManager.OpenController();
+                controllerManager.OpenController(args.Length > 0 ? args[0] : null);
                 System.Windows.Forms.Application.Run(controllerManager.MainForm);
             }
         }

@@ -14,24 +14,33 @@ namespace Pridevex.ZWave.UPnPBridge.Tests
     /// The controller stand-in on a socat pty pair (the serial tests' StandIn) and the bridge started
     /// on its other end as Program.Main does, with the main window running on its own UI thread.
     /// </summary>
-    public sealed class BridgeFixture : IDisposable
+    public class BridgeFixture : IDisposable
     {
-        private readonly StandIn standIn = new StandIn("");
+        private readonly StandIn standIn;
         private readonly Thread uiThread;
 
         public ControllerManager Manager;
         public bool Opened;
 
-        public BridgeFixture()
+        public BridgeFixture() : this(null)
         {
+        }
+
+        /// <summary>The bridge started with this port as argument, where no stand-in answers.</summary>
+        protected BridgeFixture(string port)
+        {
+            if (port == null)
+            {
+                standIn = new StandIn("");
+                port = standIn.HostPort;
+            }
             ManualResetEvent shown = new ManualResetEvent(false);
             uiThread = new Thread(() =>
             {
                 Manager = new ControllerManager();
                 Manager.MainForm = new MainForm();
                 Manager.Initialize(ApplicationMode.Gui);
-                Manager.ApplicationSettings.LastUsedDevice = standIn.HostPort;
-                Opened = Manager.OpenController();
+                Opened = Manager.OpenController(port);
                 Manager.MainForm.Shown += delegate { Manager.ShowView(typeof(LogForm), true); shown.Set(); };
                 System.Windows.Forms.Application.Run(Manager.MainForm);
             });
@@ -46,11 +55,17 @@ namespace Pridevex.ZWave.UPnPBridge.Tests
             standIn.Send(command);
         }
 
-        /// <summary>The lines the log window shows.</summary>
+        /// <summary>Waits until the stand-in printed a line containing text.</summary>
+        public bool DeviceSaid(string text)
+        {
+            return standIn.WaitForOutput(text, 20000);
+        }
+
+        /// <summary>The lines the log window shows (its message column).</summary>
         public List<string> LogLines()
         {
             return (List<string>)Manager.MainForm.Invoke(new Func<List<string>>(() =>
-                Descendants(Manager.LogForm).OfType<ListView>().First().Items.Cast<ListViewItem>().Select(i => i.Text).ToList()));
+                Descendants(Manager.LogForm).OfType<ListView>().First().Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).ToList()));
         }
 
         /// <summary>Waits until the log window shows a line the predicate accepts.</summary>
@@ -78,7 +93,7 @@ namespace Pridevex.ZWave.UPnPBridge.Tests
         {
             try { Manager.MainForm.Invoke(new MethodInvoker(Manager.MainForm.Close)); } catch (Exception) { }
             uiThread.Join(10000);
-            standIn.Dispose();
+            if (standIn != null) standIn.Dispose();
         }
     }
 }

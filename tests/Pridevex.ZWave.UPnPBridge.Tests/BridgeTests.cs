@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Windows.Forms;
 using Pridevex.ZWave.Devices;
@@ -61,6 +62,43 @@ namespace Pridevex.ZWave.UPnPBridge.Tests
 
             Assert.Contains(bridge.WaitForLog(l => l.Contains("Create new primary done")), l => l.Contains("Create new primary done: node "));
             Assert.Equal(nodes + 1, bridge.Manager.DocumentModel.Devices.Count);
+        }
+    }
+
+    /// <summary>The bridge started with a port where no controller answers.</summary>
+    public class NoControllerFixture : BridgeFixture
+    {
+        public const string Port = "/tmp/no-controller-here";
+
+        public NoControllerFixture() : base(Port)
+        {
+        }
+    }
+
+    public class NoControllerTests : IClassFixture<NoControllerFixture>
+    {
+        private readonly NoControllerFixture bridge;
+
+        public NoControllerTests(NoControllerFixture bridge)
+        {
+            this.bridge = bridge;
+        }
+
+        [Fact]
+        public void ButtonsAnswerInTheLogThatNoControllerIsThereAndThePortIsNotKept()
+        {
+            Assert.False(bridge.Opened);
+            Assert.NotEqual(NoControllerFixture.Port, bridge.Manager.ApplicationSettings.LastUsedDevice);
+            MainForm mainForm = bridge.Manager.MainForm;
+            mainForm.Invoke(new MethodInvoker(() => { bridge.Manager.ShowView(typeof(ControllerForm), true); bridge.Manager.ShowView(typeof(NodeForm), true); }));
+
+            mainForm.BeginInvoke(new MethodInvoker(bridge.Manager.ControllerForm.vcResetToolStripButton.PerformClick));
+            mainForm.BeginInvoke(new MethodInvoker(bridge.Manager.NodeForm.vcAddNodeButton.PerformClick));
+
+            Func<int> answers = () => bridge.LogLines().Count(l => l.EndsWith("No controller is connected."));
+            bridge.WaitForLog(l => answers() == 2);
+            Assert.Equal(2, answers());
+            Assert.True((bool)mainForm.Invoke(new Func<bool>(() => mainForm.Visible)));
         }
     }
 }

@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Drawing.Design;
 using System.Linq;
 using System.Windows.Forms;
+using System.Windows.Forms.Design;
 using Pridevex.ZWave.Application;
 using Pridevex.ZWave.Devices;
 using Pridevex.ZWave.UPnPBridge.UI;
@@ -71,7 +73,7 @@ namespace Pridevex.ZWave.UPnPBridge.Tests
             bridge.Device("fail 2");
             Select(form.vcNodesListView, 2);
             Click(form.vcReplaceFailedButton);
-            bridge.WaitForLog(l => l.Contains("Replace failed node done: node 2"));
+            Assert.Contains(bridge.WaitForLog(l => l.Contains("Replace failed node done: node 2")), l => l.Contains("Replace failed node done: node 2"));
             Assert.Single(Rows(form.vcNodesListView), r => r.StartsWith("002"));
 
             bridge.Device("target " + int.Parse(newId));
@@ -126,6 +128,34 @@ namespace Pridevex.ZWave.UPnPBridge.Tests
             Assert.Equal("2 ", Rows(form.vcGroupsListView)[1]);
         }
 
+        /// <summary>
+        /// The property grid's side of a "..." edit: the editor's dialog is shown, its own grid gets the
+        /// typed texts of the group shown first, and it is closed with OK.
+        /// </summary>
+        private class GridEditing : ITypeDescriptorContext, IWindowsFormsEditorService
+        {
+            public string[] Typed;
+            public object Instance { get; set; }
+            public PropertyDescriptor PropertyDescriptor { get; set; }
+            public IContainer Container { get { return null; } }
+
+            public DialogResult ShowDialog(Form dialog)
+            {
+                dialog.Show();
+                object group = dialog.Controls.OfType<PropertyGrid>().First().SelectedObject;
+                PropertyDescriptorCollection rows = TypeDescriptor.GetProperties(group);
+                for (int i = 0; i < Typed.Length; i++) rows["#" + i].SetValue(group, Typed[i]);
+                dialog.Close();
+                return DialogResult.OK;
+            }
+
+            public object GetService(Type serviceType) { return this; }
+            public bool OnComponentChanging() { return true; }
+            public void OnComponentChanged() { }
+            public void CloseDropDown() { }
+            public void DropDownControl(Control control) { }
+        }
+
         private ParameterWrapperCollection Choose(CommandClassForm form, string commandClass, string command)
         {
             ParameterWrapperCollection parameters = null;
@@ -146,20 +176,25 @@ namespace Pridevex.ZWave.UPnPBridge.Tests
             Assert.False(form.vcSendModeNumericUpDown.Visible);
             Select(form.vcNodesListView, 2);
 
-            ParameterWrapperCollection parameters = Choose(form, "COMMAND_CLASS_BASIC", "BASIC_SET");
-            TypeDescriptor.GetProperties(parameters)["#0"].SetValue(parameters, new List<byte> { 0xFF });
+            // Mono's grid hands the typed text to the row's SetValue.
+            ParameterWrapperCollection parameters = Choose(form, "COMMAND_CLASS_SWITCH_BINARY", "SWITCH_BINARY_SET");
+            OnUi(() => TypeDescriptor.GetProperties(parameters)["#0"].SetValue(parameters, "FF"));
             Click(form.vcSendButton);
-            Assert.Contains(bridge.WaitForLog(l => l.Contains("Send COMMAND_CLASS_BASIC BASIC_SET")), l => l.Contains("Complete: 002 - COMMAND_CLASS_BASIC BASIC_SET [FF]"));
+            Assert.True(bridge.DeviceSaid("node 2: switch ON"));
+            // A click while this send still runs in DoAction would be dropped: wait for its end.
+            Assert.Contains(bridge.WaitForLog(l => l.Contains("Send COMMAND_CLASS_SWITCH_BINARY")), l => l.Contains("SWITCH_BINARY_SET [FF] to node 002 done"));
 
-            // A variant group goes out as the bytes of each of its groups in turn.
+            // A variant group is filled in the dialog that its "..." opens, and goes out as the bytes of each group in turn.
             parameters = Choose(form, "COMMAND_CLASS_MULTI_CMD", "MULTI_CMD_ENCAP");
             PropertyDescriptorCollection rows = TypeDescriptor.GetProperties(parameters);
-            rows["#0"].SetValue(parameters, new List<byte> { 0x01 });
-            rows["#1"].SetValue(parameters, null);
-            List<ParamValue> group = ((ParamValue)rows["#1"].GetValue(parameters)).ParamValues[0].ParamValues;
-            for (int i = 0; i < group.Count; i++) group[i].ByteValueList = new List<byte> { new byte[] { 0x03, 0x20, 0x01, 0xFF }[i] };
+            OnUi(() =>
+            {
+                rows["#0"].SetValue(parameters, "01");
+                GridEditing editing = new GridEditing { Instance = parameters, PropertyDescriptor = rows["#1"], Typed = new[] { "03", "20", "01", "FF" } };
+                ((UITypeEditor)rows["#1"].GetEditor(typeof(UITypeEditor))).EditValue(editing, editing, rows["#1"].GetValue(parameters));
+            });
             Click(form.vcSendButton);
-            Assert.Contains(bridge.WaitForLog(l => l.Contains("Send COMMAND_CLASS_MULTI_CMD")), l => l.Contains("Complete: 002 - COMMAND_CLASS_MULTI_CMD MULTI_CMD_ENCAP [01 03 20 01 FF]"));
+            Assert.Contains(bridge.WaitForLog(l => l.Contains("Send COMMAND_CLASS_MULTI_CMD")), l => l.Contains("MULTI_CMD_ENCAP [01 03 20 01 FF] to node 002 done"));
         }
     }
 }

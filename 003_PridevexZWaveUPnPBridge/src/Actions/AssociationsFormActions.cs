@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Pridevex.Framework.UI.Controls;
 using Pridevex.ZWave.Devices;
 using Pridevex.ZWave.Enums;
+using Pridevex.ZWave.UPnPBridge.Classes;
 using Pridevex.ZWave.UPnPBridge.Controllers;
 using Pridevex.ZWave.UPnPBridge.Models;
 using Pridevex.ZWave.UPnPBridge.UI;
@@ -93,7 +94,7 @@ namespace Pridevex.ZWave.UPnPBridge.Actions
             if (e.CloseReason == CloseReason.UserClosing)
             {
                 e.Cancel = true;
-                ((Form)sender).Hide();
+                ((DockableView)sender).Hide();
             }
         }
 
@@ -171,15 +172,16 @@ namespace Pridevex.ZWave.UPnPBridge.Actions
 
         /// <summary>
         /// Runs an associations action with the controller and the selected node as first
-        /// parameters; false when there is no controller or no node.
+        /// parameters; false when there is no controller or no node. The action is made only once a
+        /// controller is there.
         /// </summary>
-        private bool Run(Delegate action, string title, params object[] parameters)
+        private bool Run(Func<Delegate> action, string title, params object[] parameters)
         {
             IController controller = DocumentModel.Controller;
             IDeviceInfo device = DocumentModel.CurrentDevice;
             if (controller == null || mControllerManager.CustomLoader == null)
             {
-                mControllerManager.ShowErrorMessage("No controller is connected.");
+                mControllerManager.LogManager.LogMessage("No controller is connected.");
                 return false;
             }
             if (device == null)
@@ -188,7 +190,7 @@ namespace Pridevex.ZWave.UPnPBridge.Actions
                 return false;
             }
             SubscribeAssociationsViewActions();
-            mControllerManager.DoAction(action, new object[] { controller, device }.Concat(parameters).ToArray(), title + "...", false, (byte)CommandTypes.CmdZWaveSendData);
+            mControllerManager.DoAction(action(), new object[] { controller, device }.Concat(parameters).ToArray(), title + "...", false, (byte)CommandTypes.CmdZWaveSendData);
             mControllerManager.LogManager.LogMessage(string.Format("{0} done: node {1}", title, device.Id));
             return true;
         }
@@ -200,7 +202,7 @@ namespace Pridevex.ZWave.UPnPBridge.Actions
         {
             DocumentModel.AssociativeGroups.Clear();
             mContinuedGroupId = 0;
-            Run(new Action<IController, IDeviceInfo, string>(AssociationsViewActions.RequestAssociationsAction), "Read associations", MSG_GET_GROUPINGS);
+            Run(() => new Action<IController, IDeviceInfo, string>(AssociationsViewActions.RequestAssociationsAction), "Read associations", MSG_GET_GROUPINGS);
         }
 
         /// <summary>
@@ -224,7 +226,7 @@ namespace Pridevex.ZWave.UPnPBridge.Actions
                 mControllerManager.ShowErrorMessage("Select a group and the node to add first.");
                 return;
             }
-            if (Run(new Action<IController, IDeviceInfo, AssociativeGroup, IDeviceInfo, bool, string, string>(AssociationsViewActions.CreateAssociationAction),
+            if (Run(() => new Action<IController, IDeviceInfo, AssociativeGroup, IDeviceInfo, bool, string, string>(AssociationsViewActions.CreateAssociationAction),
                 string.Format("Add node {0} to group {1}", deviceToAdd.Id, group.GroupId),
                 group, deviceToAdd, mControllerManager.AssociationsForm.vcAssignReturnRouteCheckBox.Checked, "Creating association...", MSG_GET_GROUPINGS))
             {
@@ -240,7 +242,7 @@ namespace Pridevex.ZWave.UPnPBridge.Actions
                 mControllerManager.ShowErrorMessage("Select a group and a node in it first.");
                 return;
             }
-            if (Run(new Action<IController, IDeviceInfo, AssociativeGroup, bool, string, string>(AssociationsViewActions.RemoveAssociationAction),
+            if (Run(() => new Action<IController, IDeviceInfo, AssociativeGroup, bool, string, string>(AssociationsViewActions.RemoveAssociationAction),
                 string.Format("Remove node {0} from group {1}", group.CurrentDeviceId, group.GroupId),
                 group, mControllerManager.AssociationsForm.vcAssignReturnRouteCheckBox.Checked, "Removing association...", MSG_GET_GROUPINGS))
             {

@@ -6,6 +6,7 @@ using Pridevex.Framework.UI.Controls;
 using Pridevex.ZWave.Application;
 using Pridevex.ZWave.Devices;
 using Pridevex.ZWave.Enums;
+using Pridevex.ZWave.UPnPBridge.Classes;
 using Pridevex.ZWave.UPnPBridge.Controllers;
 using Pridevex.ZWave.UPnPBridge.UI;
 using Pridevex.ZWave.ZWaveHAL;
@@ -64,7 +65,7 @@ namespace Pridevex.ZWave.UPnPBridge.Actions
             if (e.CloseReason == CloseReason.UserClosing)
             {
                 e.Cancel = true;
-                ((Form)sender).Hide();
+                ((DockableView)sender).Hide();
             }
         }
 
@@ -133,7 +134,7 @@ namespace Pridevex.ZWave.UPnPBridge.Actions
             Command command = form.vcCommandComboBox.SelectedItem as Command;
             if (controller == null || mControllerManager.CustomLoader == null)
             {
-                mControllerManager.ShowErrorMessage("No controller is connected.");
+                mControllerManager.LogManager.LogMessage("No controller is connected.");
                 return;
             }
             if (device == null || command == null)

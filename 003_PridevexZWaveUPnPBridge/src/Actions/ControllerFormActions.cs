@@ -50,18 +50,18 @@ namespace Pridevex.ZWave.UPnPBridge.Actions
 
         /// <summary>
         /// Runs a view action with the controller as first parameter, reads the nodes again and
-        /// logs what the action returned.
+        /// logs what the action returned. The action is made only once a controller is there.
         /// </summary>
-        private void Run(Delegate action, string title, bool canCancel, byte commandType, params object[] parameters)
+        private void Run(Func<Delegate> action, string title, bool canCancel, byte commandType, params object[] parameters)
         {
             IController controller = mControllerManager.DocumentModel.Controller;
             if (controller == null)
             {
-                mControllerManager.ShowErrorMessage("No controller is connected.");
+                mControllerManager.LogManager.LogMessage("No controller is connected.");
                 return;
             }
 
-            object result = mControllerManager.DoAction(action, new object[] { controller }.Concat(parameters).ToArray(), title + "...", canCancel, commandType);
+            object result = mControllerManager.DoAction(action(), new object[] { controller }.Concat(parameters).ToArray(), title + "...", canCancel, commandType);
             mControllerManager.FillDevices();
             IDeviceInfo node = result as IDeviceInfo;
             mControllerManager.LogManager.LogMessage(string.Format("{0} done{1}", title,
@@ -84,37 +84,37 @@ namespace Pridevex.ZWave.UPnPBridge.Actions
 
         public void OnResetControllerClick(object sender, EventArgs e)
         {
-            Run(new Action<IController>(NodesViewActions.ResetControllerAction), "Reset controller", false, FUNC_ID_ZW_SET_DEFAULT);
+            Run(() => new Action<IController>(NodesViewActions.ResetControllerAction), "Reset controller", false, FUNC_ID_ZW_SET_DEFAULT);
         }
 
         public void OnStartLearnModeClick(object sender, EventArgs e)
         {
-            Run(new Func<IController, LearnMode>(NodesViewActions.SetLearnModeAction), "Learn mode", true, FUNC_ID_ZW_SET_LEARN_MODE);
+            Run(() => new Func<IController, LearnMode>(NodesViewActions.SetLearnModeAction), "Learn mode", true, FUNC_ID_ZW_SET_LEARN_MODE);
         }
 
         public void OnRequestNetworkUpdateClick(object sender, EventArgs e)
         {
-            Run(new Action<IController>(NodesViewActions.RequestNetworkUpdateAction), "Request network update", false, FUNC_ID_ZW_REQUEST_NETWORK_UPDATE);
+            Run(() => new Action<IController>(NodesViewActions.RequestNetworkUpdateAction), "Request network update", false, FUNC_ID_ZW_REQUEST_NETWORK_UPDATE);
         }
 
         public void OnCreateNewPrimaryClick(object sender, EventArgs e)
         {
-            Run(new Func<IController, IDeviceInfo>(NodesViewActions.CreateNewPrimaryAction), "Create new primary", true, FUNC_ID_ZW_CREATE_NEW_PRIMARY);
+            Run(() => new Func<IController, IDeviceInfo>(NodesViewActions.CreateNewPrimaryAction), "Create new primary", true, FUNC_ID_ZW_CREATE_NEW_PRIMARY);
         }
 
         public void OnShiftControllerClick(object sender, EventArgs e)
         {
-            Run(new Func<IController, IDeviceInfo>(NodesViewActions.ShiftControllerAction), "Shift controller", true, FUNC_ID_ZW_CONTROLLER_CHANGE);
+            Run(() => new Func<IController, IDeviceInfo>(NodesViewActions.ShiftControllerAction), "Shift controller", true, FUNC_ID_ZW_CONTROLLER_CHANGE);
         }
 
         public void OnLoadCClassesFromDeviceMemory(object sender, EventArgs e)
         {
-            Run(new Action<IController>(ControllerViewActions.LoadCClassesFromDeviceMemory), "Load command classes from device memory", false, FUNC_ID_MEMORY_GET_BUFFER);
+            Run(() => new Action<IController>(ControllerViewActions.LoadCClassesFromDeviceMemory), "Load command classes from device memory", false, FUNC_ID_MEMORY_GET_BUFFER);
         }
 
         public void OnSaveCClassesToDeviceMemory(object sender, EventArgs e)
         {
-            Run(new Action<IController>(ControllerViewActions.SaveCClassesToDeviceMemory), "Save command classes to device memory", false, FUNC_ID_MEMORY_PUT_BUFFER);
+            Run(() => new Action<IController>(ControllerViewActions.SaveCClassesToDeviceMemory), "Save command classes to device memory", false, FUNC_ID_MEMORY_PUT_BUFFER);
         }
 
         public void OnSUCNetworkRoleOptionClick(object sender, EventArgs e)
@@ -137,7 +137,7 @@ namespace Pridevex.ZWave.UPnPBridge.Actions
 
         public void OnAssignNetworkRoleOptionClick(object sender, EventArgs e)
         {
-            Run(new Action<IController, bool, byte>(ControllerViewActions.AssignNetworkRoleOptionAction), "Assign network role", false, FUNC_ID_ZW_SET_SUC_NODE_ID, mSucState, mSucCapabilities);
+            Run(() => new Action<IController, bool, byte>(ControllerViewActions.AssignNetworkRoleOptionAction), "Assign network role", false, FUNC_ID_ZW_SET_SUC_NODE_ID, mSucState, mSucCapabilities);
         }
 
         /// <summary>

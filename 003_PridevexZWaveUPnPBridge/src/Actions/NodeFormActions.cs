@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Pridevex.Framework.UI.Controls;
 using Pridevex.ZWave.Devices;
 using Pridevex.ZWave.Enums;
+using Pridevex.ZWave.UPnPBridge.Classes;
 using Pridevex.ZWave.UPnPBridge.Controllers;
 using Pridevex.ZWave.UPnPBridge.UI;
 using Pridevex.ZWave.ZWaveHAL;
@@ -53,14 +54,14 @@ namespace Pridevex.ZWave.UPnPBridge.Actions
         /// <summary>
         /// Runs a view action with the controller as first parameter through DoAction and logs
         /// what it returned. Returns the result, or null when no controller (or node, if one is
-        /// needed) is there.
+        /// needed) is there; the action is made only once a controller is there.
         /// </summary>
-        private object Run(Delegate action, string title, bool canCancel, CommandTypes commandType, bool needsNode, params object[] parameters)
+        private object Run(Func<Delegate> action, string title, bool canCancel, CommandTypes commandType, bool needsNode, params object[] parameters)
         {
             IController controller = mControllerManager.DocumentModel.Controller;
             if (controller == null || mControllerManager.CustomLoader == null)
             {
-                mControllerManager.ShowErrorMessage("No controller is connected.");
+                mControllerManager.LogManager.LogMessage("No controller is connected.");
                 return null;
             }
             if (needsNode && mControllerManager.DocumentModel.CurrentDevice == null)
@@ -70,7 +71,7 @@ namespace Pridevex.ZWave.UPnPBridge.Actions
             }
 
             SubscribeNodesViewActions();
-            object result = mControllerManager.DoAction(action, new object[] { controller }.Concat(parameters).ToArray(), title + "...", canCancel, (byte)commandType);
+            object result = mControllerManager.DoAction(action(), new object[] { controller }.Concat(parameters).ToArray(), title + "...", canCancel, (byte)commandType);
             IDeviceInfo node = result as IDeviceInfo;
             mControllerManager.LogManager.LogMessage(string.Format("{0} done{1}", title,
                 node != null ? ": node " + node.Id : result is ValueType ? ": " + result : ""));
@@ -159,13 +160,13 @@ namespace Pridevex.ZWave.UPnPBridge.Actions
             if (e.CloseReason == CloseReason.UserClosing)
             {
                 e.Cancel = true;
-                ((Form)sender).Hide();
+                ((DockableView)sender).Hide();
             }
         }
 
         public void OnAddNodeClick(object sender, EventArgs e)
         {
-            Run(new Func<IController, IDeviceInfo>(NodesViewActions.AddNodeAction), "Add node", true, CommandTypes.CmdZWaveAddNodeToNetwork, false);
+            Run(() => new Func<IController, IDeviceInfo>(NodesViewActions.AddNodeAction), "Add node", true, CommandTypes.CmdZWaveAddNodeToNetwork, false);
         }
 
         /// <summary>
@@ -174,7 +175,7 @@ namespace Pridevex.ZWave.UPnPBridge.Actions
         public void OnNetworkWideInclusionClick(object sender, EventArgs e)
         {
             mControllerManager.NetworkWideInclusionCanceled = false;
-            Run(new Func<IController, IDeviceInfo>(NodesViewActions.NetworkWideInclusionAction), "Network wide inclusion", true, CommandTypes.CmdZWaveAddNodeToNetwork, false);
+            Run(() => new Func<IController, IDeviceInfo>(NodesViewActions.NetworkWideInclusionAction), "Network wide inclusion", true, CommandTypes.CmdZWaveAddNodeToNetwork, false);
             if (mControllerManager.NetworkWideInclusionCanceled)
             {
                 mControllerManager.LogManager.LogMessage("Network wide inclusion canceled");
@@ -183,7 +184,7 @@ namespace Pridevex.ZWave.UPnPBridge.Actions
 
         public void OnRemoveNodeClick(object sender, EventArgs e)
         {
-            object result = Run(new Func<IController, byte>(NodesViewActions.RemoveNodeAction), "Remove node", true, CommandTypes.CmdZWaveRemoveNodeFromNetwork, false);
+            object result = Run(() => new Func<IController, byte>(NodesViewActions.RemoveNodeAction), "Remove node", true, CommandTypes.CmdZWaveRemoveNodeFromNetwork, false);
             if (result != null && (byte)result != 0)
             {
                 RemoveNode((byte)result);
@@ -200,21 +201,21 @@ namespace Pridevex.ZWave.UPnPBridge.Actions
         public void OnNodeInfoClick(object sender, EventArgs e)
         {
             IDeviceInfo device = mControllerManager.DocumentModel.CurrentDevice;
-            Run(new Func<IController, byte, IDeviceInfo, IDeviceInfo>(NodesViewActions.NodeInfoAction), "Node info", false, CommandTypes.CmdZWaveRequestNodeInfo, true,
+            Run(() => new Func<IController, byte, IDeviceInfo, IDeviceInfo>(NodesViewActions.NodeInfoAction), "Node info", false, CommandTypes.CmdZWaveRequestNodeInfo, true,
                 device == null ? (byte)0 : device.Id, device);
         }
 
         public void OnIsFailedClick(object sender, EventArgs e)
         {
             IDeviceInfo device = mControllerManager.DocumentModel.CurrentDevice;
-            Run(new Func<IController, byte, bool>(NodesViewActions.IsFailedNodeAction), "Is failed node", false, CommandTypes.CmdZWaveIsFailedNode, true,
+            Run(() => new Func<IController, byte, bool>(NodesViewActions.IsFailedNodeAction), "Is failed node", false, CommandTypes.CmdZWaveIsFailedNode, true,
                 device == null ? (byte)0 : device.Id);
         }
 
         public void OnRemoveFailedClick(object sender, EventArgs e)
         {
             IDeviceInfo device = mControllerManager.DocumentModel.CurrentDevice;
-            object result = Run(new Func<IController, byte, bool>(NodesViewActions.RemoveFailedNodeAction), "Remove failed node", false, CommandTypes.CmdZWaveRemoveFailedNodeId, true,
+            object result = Run(() => new Func<IController, byte, bool>(NodesViewActions.RemoveFailedNodeAction), "Remove failed node", false, CommandTypes.CmdZWaveRemoveFailedNodeId, true,
                 device == null ? (byte)0 : device.Id);
             if (result != null && (bool)result)
             {
@@ -225,13 +226,13 @@ namespace Pridevex.ZWave.UPnPBridge.Actions
         public void OnReplaceFailedClick(object sender, EventArgs e)
         {
             IDeviceInfo device = mControllerManager.DocumentModel.CurrentDevice;
-            Run(new Func<IController, byte, IDeviceInfo>(NodesViewActions.ReplaceFailedNodeAction), "Replace failed node", true, CommandTypes.CmdZWaveReplaceFailedNode, true,
+            Run(() => new Func<IController, byte, IDeviceInfo>(NodesViewActions.ReplaceFailedNodeAction), "Replace failed node", true, CommandTypes.CmdZWaveReplaceFailedNode, true,
                 device == null ? (byte)0 : device.Id);
         }
 
         public void OnSetSucNodeIdClick(object sender, EventArgs e)
         {
-            Run(new Action<IController, IDeviceInfo, byte>(NodesViewActions.SetSucNodeId), "Set SUC node id", false, CommandTypes.CmdZWaveSetSucNodeId, true,
+            Run(() => new Action<IController, IDeviceInfo, byte>(NodesViewActions.SetSucNodeId), "Set SUC node id", false, CommandTypes.CmdZWaveSetSucNodeId, true,
                 mControllerManager.DocumentModel.CurrentDevice, Form.vcSisCheckBox.Checked ? ZW_SUC_FUNC_NODEID_SERVER : ZW_SUC_FUNC_BASIC_SUC);
         }
 
@@ -242,7 +243,7 @@ namespace Pridevex.ZWave.UPnPBridge.Actions
         public void OnSetWakeUpIntervalClick(object sender, EventArgs e)
         {
             IDeviceInfo device = mControllerManager.DocumentModel.CurrentDevice;
-            QueueAction action = Run(new Func<IController, IDeviceInfo, string, int, QueueAction>(NodesViewActions.SetWakeUpIntervalAction), "Set wake up interval", false, CommandTypes.CmdZWaveSendData, true,
+            QueueAction action = Run(() => new Func<IController, IDeviceInfo, string, int, QueueAction>(NodesViewActions.SetWakeUpIntervalAction), "Set wake up interval", false, CommandTypes.CmdZWaveSendData, true,
                 device, "Set Wake Up Interval...", (int)Form.vcWakeUpIntervalNumericUpDown.Value) as QueueAction;
             if (action != null)
             {
@@ -258,11 +259,11 @@ namespace Pridevex.ZWave.UPnPBridge.Actions
         public void OnNopClick(object sender, EventArgs e)
         {
             IDeviceInfo device = mControllerManager.DocumentModel.CurrentDevice;
-            Run(new Action<IController, byte, string>(NodesViewActions.NopAction), "NOP", false, CommandTypes.CmdZWaveSendData, true,
+            Run(() => new Action<IController, byte, string>(NodesViewActions.NopAction), "NOP", false, CommandTypes.CmdZWaveSendData, true,
                 device == null ? (byte)0 : device.Id, "NOP send failed");
         }
 
-        private void SendToSelected(Action<IController, IList<IDeviceInfo>, bool> action, string title, bool isOn)
+        private void SendToSelected(Func<Action<IController, IList<IDeviceInfo>, bool>> action, string title, bool isOn)
         {
             IList<IDeviceInfo> nodes = SelectedNodes;
             if (nodes.Count == 0)
@@ -275,22 +276,22 @@ namespace Pridevex.ZWave.UPnPBridge.Actions
 
         public void OnBasicSetOnClick(object sender, EventArgs e)
         {
-            SendToSelected(NodesViewActions.SendBasicSetOnOffAction, "Basic set on", true);
+            SendToSelected(() => NodesViewActions.SendBasicSetOnOffAction, "Basic set on", true);
         }
 
         public void OnBasicSetOffClick(object sender, EventArgs e)
         {
-            SendToSelected(NodesViewActions.SendBasicSetOnOffAction, "Basic set off", false);
+            SendToSelected(() => NodesViewActions.SendBasicSetOnOffAction, "Basic set off", false);
         }
 
         public void OnSwitchAllOnClick(object sender, EventArgs e)
         {
-            SendToSelected(NodesViewActions.SendSwitchOnOffAction, "Switch all on", true);
+            SendToSelected(() => NodesViewActions.SendSwitchOnOffAction, "Switch all on", true);
         }
 
         public void OnSwitchAllOffClick(object sender, EventArgs e)
         {
-            SendToSelected(NodesViewActions.SendSwitchOnOffAction, "Switch all off", false);
+            SendToSelected(() => NodesViewActions.SendSwitchOnOffAction, "Switch all off", false);
         }
 
         /// <summary>
@@ -304,13 +305,13 @@ namespace Pridevex.ZWave.UPnPBridge.Actions
                 mControllerManager.ShowErrorMessage("Select a node first.");
                 return;
             }
-            Run(new Action<IController, IList<IDeviceInfo>, bool, int>(NodesViewActions.BasicGetAction), "Basic get test start", false, CommandTypes.CmdZWaveSendData, false,
+            Run(() => new Action<IController, IList<IDeviceInfo>, bool, int>(NodesViewActions.BasicGetAction), "Basic get test start", false, CommandTypes.CmdZWaveSendData, false,
                 nodes, true, (int)Form.vcBasicGetDelayNumericUpDown.Value);
         }
 
         public void OnBasicGetStopClick(object sender, EventArgs e)
         {
-            Run(new Action<IController, IList<IDeviceInfo>, bool, int>(NodesViewActions.BasicGetAction), "Basic get test stop", false, CommandTypes.CmdZWaveSendData, false,
+            Run(() => new Action<IController, IList<IDeviceInfo>, bool, int>(NodesViewActions.BasicGetAction), "Basic get test stop", false, CommandTypes.CmdZWaveSendData, false,
                 SelectedNodes, false, 0);
         }
     }

@@ -56,14 +56,19 @@ namespace Pridevex.ZWave.UPnPBridge.Controllers
         }
 
         /// <summary>
-        /// Opens the controller on Settings.LastUsedDevice or, when that is empty, on the first
-        /// serial port where a controller answers, and stores that port. Then fills the document
-        /// model and starts the HAL on it. Returns false when no controller answered.
+        /// Opens the controller on the given port, else on Settings.LastUsedDevice or, when that is
+        /// empty, on the first serial port where a controller answers, and stores the port that
+        /// answered. Then fills the document model and starts the HAL on it. Returns false when no
+        /// controller answered.
         /// </summary>
-        public bool OpenController()
+        public bool OpenController(string portName = null)
         {
             List<string> ports = new List<string>();
-            if (!String.IsNullOrEmpty(ApplicationSettings.LastUsedDevice))
+            if (!String.IsNullOrEmpty(portName))
+            {
+                ports.Add(portName);
+            }
+            else if (!String.IsNullOrEmpty(ApplicationSettings.LastUsedDevice))
             {
                 ports.Add(ApplicationSettings.LastUsedDevice);
             }
