@@ -10,6 +10,7 @@ namespace Pridevex.Framework.UI.Views
     public class UPnPMediaRendererViewControl : UserControl
     {
         private ListDataView listViewUPnPMediaRenderer;
+        private Panel panelControls;
         private Label labelState;
         private Label labelStateText;
         private Label labelStatus;
@@ -101,38 +102,43 @@ namespace Pridevex.Framework.UI.Views
         private void InitializeComponent()
         {
             this.listViewUPnPMediaRenderer = new ListDataView();
-            this.labelState = NewLabel("State:", 3, 150, 45);
-            this.labelStateText = NewLabel("", 50, 150, 260);
-            this.labelStatus = NewLabel("Status:", 3, 168, 45);
-            this.labelStatusText = NewLabel("", 50, 168, 260);
-            this.labelTitle = NewLabel("Title:", 3, 186, 45);
-            this.labelTitleText = NewLabel("", 50, 186, 260);
-            this.buttonReScan = NewButton("Rescan", 3, 207);
+            this.panelControls = new Panel();
+            this.labelState = NewLabel("State:", 3, 3, 45);
+            this.labelStateText = NewLabel("", 50, 3, 260);
+            this.labelStatus = NewLabel("Status:", 3, 21, 45);
+            this.labelStatusText = NewLabel("", 50, 21, 260);
+            this.labelTitle = NewLabel("Title:", 3, 39, 45);
+            this.labelTitleText = NewLabel("", 50, 39, 260);
+            this.buttonReScan = NewButton("Rescan", 3, 60);
             this.buttonReScan.Size = new System.Drawing.Size(60, 23);
-            this.buttonPlay = NewButton("Play", 3, 234);
-            this.buttonPause = NewButton("Pause", 54, 234);
-            this.buttonStop = NewButton("Stop", 105, 234);
-            this.buttonPrev = NewButton("Prev", 156, 234);
-            this.buttonNext = NewButton("Next", 207, 234);
+            this.buttonPlay = NewButton("Play", 3, 87);
+            this.buttonPause = NewButton("Pause", 54, 87);
+            this.buttonStop = NewButton("Stop", 105, 87);
+            this.buttonPrev = NewButton("Prev", 156, 87);
+            this.buttonNext = NewButton("Next", 207, 87);
             this.SuspendLayout();
             // 
             // listViewUPnPMediaRenderer
             // 
-            this.listViewUPnPMediaRenderer.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-            this.listViewUPnPMediaRenderer.Location = new System.Drawing.Point(3, 3);
-            this.listViewUPnPMediaRenderer.Size = new System.Drawing.Size(307, 142);
+            this.listViewUPnPMediaRenderer.Dock = DockStyle.Fill;
             this.listViewUPnPMediaRenderer.View = View.Details;
             this.listViewUPnPMediaRenderer.FullRowSelect = true;
             this.listViewUPnPMediaRenderer.MultiSelect = false;
             this.listViewUPnPMediaRenderer.HideSelection = false;
             this.listViewUPnPMediaRenderer.Name = "listViewUPnPMediaRenderer";
             // 
+            // panelControls: the labels and buttons under the list
+            // 
+            this.panelControls.Dock = DockStyle.Bottom;
+            this.panelControls.Height = 113;
+            this.panelControls.Controls.AddRange(new Control[] { this.labelState, this.labelStateText, this.labelStatus, this.labelStatusText,
+                this.labelTitle, this.labelTitleText, this.buttonReScan, this.buttonPlay, this.buttonPause, this.buttonStop,
+                this.buttonPrev, this.buttonNext });
+            // 
             // UPnPMediaRendererViewControl
             // 
             this.Controls.Add(this.listViewUPnPMediaRenderer);
-            this.Controls.AddRange(new Control[] { this.labelState, this.labelStateText, this.labelStatus, this.labelStatusText,
-                this.labelTitle, this.labelTitleText, this.buttonReScan, this.buttonPlay, this.buttonPause, this.buttonStop,
-                this.buttonPrev, this.buttonNext });
+            this.Controls.Add(this.panelControls);
             this.Name = "UPnPMediaRendererViewControl";
             this.Size = new System.Drawing.Size(313, 262);
             this.ResumeLayout(false);

@@ -1,31 +1,55 @@
+using System.Configuration;
+using System.Linq;
+using System.Windows.Forms;
 using Pridevex.ZWave.SecurityCustomHAL;
 using Pridevex.ZWave.SecurityCustomHAL.UI;
+using WeifenLuo.WinFormsUI.Docking;
 using Xunit;
 
 namespace Pridevex.ZWave.SecurityCustomHAL.Tests
 {
-    public class SecurityWindowsTests
+    public class SecurityWindowsTests : IClassFixture<SecureNodeFixture>
     {
         private static readonly byte[] NetworkKey = { 0x00, 0x01, 0x02, 0x03, 0x04, 0x05, 0x06, 0x07, 0x08, 0x09, 0x0A, 0x0B, 0x0C, 0x0D, 0x0E, 0x0F };
+        private readonly SecureNodeFixture mFixture;
 
+        public SecurityWindowsTests(SecureNodeFixture fixture)
+        {
+            mFixture = fixture;
+        }
+
+        /// <summary>
+        /// The window from the plug-in's Tools menu entry in a dock panel with the bridge's theme,
+        /// closed with its pane's close button and opened again.
+        /// </summary>
         [Fact]
         public void TestSchemaWindowKeepsItsSettingsAndPassesDisableAllTimers()
         {
-            SecurityManager securityManager = new SecurityManager(null, null, NetworkKey, null);
-            SecurityTestSchemaForm form = OpenTestSchema(securityManager);
+            Form host = new Form();
+            DockPanel dockPanel = new DockPanel { Dock = DockStyle.Fill, DocumentStyle = DocumentStyle.DockingWindow, Theme = new Stubs.PlainDockPanelTheme() };
+            host.Controls.Add(dockPanel);
+            host.Show();
+            ToolStripMenuItem tools = new ToolStripMenuItem("Tools");
+            mFixture.EntryPoint.InjectUIControl(tools, dockPanel);
+            SecurityManager securityManager = mFixture.EntryPoint.SecurityManager;
+            SecurityTestSchemaForm form = OpenTestSchema(tools, dockPanel);
             form.DisableAllTimersCheckBox.Checked = !form.DisableAllTimersCheckBox.Checked;
             Assert.Equal(form.DisableAllTimersCheckBox.Checked, securityManager.DisableAllTimers);
             form.DelaySchemeReportRadioButton.Checked = true;
             form.DelaySchemeReportUpDown.Value = 1234;
             form.InvalidMACNKSTextBox.Text = "01 02 A0";
-            form.Close();
+            // A document pane: its close button is on the strip.
+            form.Pane.Controls.OfType<DockPaneStripBase>().Single().Controls.OfType<Button>().Single().PerformClick();
+            Assert.True(form.IsDisposed);
 
-            SecurityTestSchemaForm reopened = OpenTestSchema(securityManager);
+            // Read back from what was saved, as after a restart.
+            ((ApplicationSettingsBase)typeof(EntryPointHAL).Assembly.GetType("Pridevex.ZWave.SecurityCustomHAL.Properties.Settings").GetProperty("Default").GetValue(null, null)).Reload();
+            SecurityTestSchemaForm reopened = OpenTestSchema(tools, dockPanel);
             Assert.True(reopened.DelaySchemeReportRadioButton.Checked);
             Assert.Equal(1234, reopened.DelaySchemeReportUpDown.Value);
             Assert.Equal("0102A0", reopened.InvalidMACNKSTextBox.Text);
             Assert.Equal(form.DisableAllTimersCheckBox.Checked, reopened.DisableAllTimersCheckBox.Checked);
-            reopened.Close();
+            host.Close();
         }
 
         [Fact]
@@ -53,12 +77,10 @@ namespace Pridevex.ZWave.SecurityCustomHAL.Tests
             form.Close();
         }
 
-        private static SecurityTestSchemaForm OpenTestSchema(SecurityManager securityManager)
+        private static SecurityTestSchemaForm OpenTestSchema(ToolStripMenuItem tools, DockPanel dockPanel)
         {
-            SecurityTestSchemaForm form = new SecurityTestSchemaForm();
-            new SecurityTestSchemaFormDispatcher().Bind(form, new SecurityTestSchemaFormActions(securityManager));
-            form.Show();
-            return form;
+            tools.DropDownItems.Cast<ToolStripItem>().Single(item => item.Text == "Security Test Schema").PerformClick();
+            return dockPanel.Contents.OfType<SecurityTestSchemaForm>().Single();
         }
     }
 }

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Pridevex.Framework.UI.Controls;
 using Pridevex.ZWave.Devices;
 using Pridevex.ZWave.Enums;
+using Pridevex.ZWave.UPnPBridge.Classes;
 using Pridevex.ZWave.UPnPBridge.Controllers;
 using Pridevex.ZWave.UPnPBridge.UI;
 using Pridevex.ZWave.UPnPBridge.UPnPClasses;
@@ -55,7 +56,7 @@ namespace Pridevex.ZWave.UPnPBridge.Actions
             if (e.CloseReason == CloseReason.UserClosing)
             {
                 e.Cancel = true;
-                ((Form)sender).Hide();
+                ((DockableView)sender).Hide();
             }
         }
 

@@ -30,11 +30,6 @@ namespace Pridevex.ZWave.UPnPBridge.Actions
             mControllerManager = controllerManager;
         }
 
-        public BindingList<LogItem> Messages
-        {
-            get { return mMessages; }
-        }
-
         /// <summary>
         /// Appends a line. It may be called from any thread; the list is changed on the main
         /// window's thread.
@@ -56,6 +51,8 @@ namespace Pridevex.ZWave.UPnPBridge.Actions
         {
             LogForm form = (LogForm)sender;
             if (form.LogView.DataSource != null) return;
+            // Column 0 is the direction marker that LogViewControl's Copy writes as IN/OUT.
+            form.LogView.ItemColumns.Add(new ItemColumn(" ", new string[] { "Message" }, delegate(List<object> dataObjects) { return ""; }, null, 20));
             form.LogView.ItemColumns.Add(new ItemColumn("Message", new string[] { "Message" },
                 delegate(List<object> dataObjects) { return (string)dataObjects[0]; }, null, true));
             form.LogView.AutoScrollItems = true;

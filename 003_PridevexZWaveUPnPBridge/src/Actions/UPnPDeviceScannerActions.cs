@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Pridevex.Framework.UI.Controls;
+using Pridevex.ZWave.UPnPBridge.Classes;
 using Pridevex.ZWave.UPnPBridge.Controllers;
 using Pridevex.ZWave.UPnPBridge.UI;
 using Pridevex.ZWave.UPnPBridge.UPnPClasses;
@@ -66,7 +67,7 @@ namespace Pridevex.ZWave.UPnPBridge.Actions
             if (e.CloseReason == CloseReason.UserClosing)
             {
                 e.Cancel = true;
-                ((Form)sender).Hide();
+                ((DockableView)sender).Hide();
             }
         }
 

@@ -71,6 +71,7 @@ namespace Pridevex.ZWave.UPnPBridge.UI
             // 
             this.vcButtonsPanel.Dock = DockStyle.Bottom;
             this.vcButtonsPanel.Height = 130;
+            this.vcButtonsPanel.AutoScroll = true;
             this.vcButtonsPanel.Name = "vcButtonsPanel";
             this.vcAddNodeButton = NewButton("Add Node");
             this.vcNetworkWideInclusionButton = NewButton("Network Wide Inclusion");
