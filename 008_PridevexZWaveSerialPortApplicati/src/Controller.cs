@@ -117,13 +117,6 @@ namespace Pridevex.ZWave.SerialPortApplication.Devices
             get { return mRoleTypesStore; }
         }
 
-        /// <summary>How long inclusion, exclusion, learn mode and the like wait for the network.</summary>
-        public int NetworkManagementTimeoutMs
-        {
-            get { return mNetworkManagementTimeoutMs; }
-            set { mNetworkManagementTimeoutMs = value; }
-        }
-
         /// <summary>
         /// Opens the port (again, after an error) and reads the module: version, supported
         /// functions, node id and home id, then loads the command class and role type stores.

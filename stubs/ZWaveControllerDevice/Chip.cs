@@ -15,19 +15,19 @@ namespace ZWaveControllerDevice
 
         static readonly Dictionary<byte, string> names = new Dictionary<byte, string>
         {
-            {0x02,"GET_INIT_DATA"},{0x03,"APPL_NODE_INFORMATION"},{0x04,"APPLICATION_COMMAND_HANDLER"},{0x05,"GET_CONTROLLER_CAPABILITIES"},
-            {0x07,"GET_CAPABILITIES"},{0x08,"SOFT_RESET"},{0x12,"SEND_NODE_INFORMATION"},{0x13,"SEND_DATA"},{0x14,"SEND_DATA_MULTI"},
+            {0x02,"GET_INIT_DATA"},{0x03,"APPL_NODE_INFORMATION"},{0x04,"APPLICATION_COMMAND_HANDLER"},
+            {0x07,"GET_CAPABILITIES"},{0x13,"SEND_DATA"},{0x14,"SEND_DATA_MULTI"},
             {0x15,"GET_VERSION"},{0x16,"SEND_DATA_ABORT"},{0x18,"SEND_DATA_META"},{0x20,"MEMORY_GET_ID"},{0x21,"MEMORY_GET_BYTE"},
             {0x22,"MEMORY_PUT_BYTE"},{0x23,"MEMORY_GET_BUFFER"},{0x24,"MEMORY_PUT_BUFFER"},{0x41,"GET_NODE_PROTOCOL_INFO"},
             {0x42,"SET_DEFAULT"},{0x44,"REPLICATION_COMMAND_COMPLETE"},{0x46,"ASSIGN_RETURN_ROUTE"},{0x47,"DELETE_RETURN_ROUTE"},
             {0x49,"APPLICATION_UPDATE"},{0x4A,"ADD_NODE_TO_NETWORK"},{0x4B,"REMOVE_NODE_FROM_NETWORK"},{0x4C,"CREATE_NEW_PRIMARY"},
             {0x4D,"CONTROLLER_CHANGE"},{0x50,"SET_LEARN_MODE"},{0x52,"ENABLE_SUC"},{0x53,"REQUEST_NETWORK_UPDATE"},
-            {0x54,"SET_SUC_NODE_ID"},{0x56,"GET_SUC_NODE_ID"},{0x60,"REQUEST_NODE_INFO"},{0x61,"REMOVE_FAILED_NODE_ID"},
-            {0x62,"IS_FAILED_NODE"},{0x63,"REPLACE_FAILED_NODE"},{0xA0,"SLAVE_NODE_INFO"},{0xA4,"SET_SLAVE_LEARN_MODE"},
-            {0xA5,"GET_VIRTUAL_NODES"},{0xA6,"IS_VIRTUAL_NODE"},{0xA8,"APPLICATION_COMMAND_HANDLER_BRIDGE"},{0xA9,"SEND_DATA_BRIDGE"},
+            {0x54,"SET_SUC_NODE_ID"},{0x60,"REQUEST_NODE_INFO"},{0x61,"REMOVE_FAILED_NODE_ID"},
+            {0x62,"IS_FAILED_NODE"},{0x63,"REPLACE_FAILED_NODE"},{0xA0,"SLAVE_NODE_INFO"},
+            {0xA5,"GET_VIRTUAL_NODES"},{0xA8,"APPLICATION_COMMAND_HANDLER_BRIDGE"},{0xA9,"SEND_DATA_BRIDGE"},
         };
         static readonly byte[] controllerFuncs = names.Keys.Where(f => f != 0x04 && f != 0x49 && f != 0xA8).ToArray();
-        static readonly byte[] slaveFuncs = { 0x02, 0x03, 0x07, 0x08, 0x13, 0x15, 0x20, 0x21, 0x22, 0x23, 0x24, 0x42, 0x50 };
+        static readonly byte[] slaveFuncs = { 0x02, 0x03, 0x07, 0x13, 0x15, 0x20, 0x21, 0x22, 0x23, 0x24, 0x42, 0x50 };
 
         public static string FuncName(byte f) => "0x" + f.ToString("X2") + " " + (names.TryGetValue(f, out var n) ? n : "?");
 
@@ -134,24 +134,11 @@ namespace ZWaveControllerDevice
                 case 0x03: // APPL_NODE_INFORMATION [deviceOptions, generic, specific, len, ccs]
                     ownNif = p.Skip(1).Take(2).Concat(p.Skip(4).Take(At(p, 3))).ToArray();
                     break;
-                case 0x05:
-                    Response(func, (byte)((secondary ? 0x01 : 0) | (sucId != 0 ? 0x04 : 0) | (!secondary ? 0x08 : 0) | (sucId != 0 && sucId == OwnId ? 0x10 : 0)));
-                    break;
                 case 0x07: // GET_CAPABILITIES
                     {
                         byte[] mask = new byte[32];
                         foreach (byte f in opt.Slave ? slaveFuncs : controllerFuncs) mask[(f - 1) / 8] |= (byte)(1 << ((f - 1) % 8));
                         Response(func, new byte[] { 0x01, 0x00, 0x7F, 0xFF, 0x00, 0x01, 0x00, 0x01 }.Concat(mask).ToArray());
-                        break;
-                    }
-                case 0x08:
-                    Log("   soft reset");
-                    break;
-                case 0x12: // SEND_NODE_INFORMATION [dest, txOptions, funcId]
-                    {
-                        Response(func, 0x01);
-                        bool ok = p[0] == 0xFF || (Nodes.TryGetValue(p[0], out var n) && n.Reachable);
-                        After(30, () => Callback(func, At(p, 2), ok ? TX_OK : TX_NO_ACK));
                         break;
                     }
                 case 0x13: case 0x18: // SEND_DATA / SEND_DATA_META [node, len, data..., txOptions, funcId]
@@ -273,9 +260,6 @@ namespace ZWaveControllerDevice
                         After(100, () => Callback(func, At(p, 4), ok ? (byte)0x05 : (byte)0x06));
                         break;
                     }
-                case 0x56:
-                    Response(func, sucId);
-                    break;
                 case 0x60: // REQUEST_NODE_INFO [node]
                     {
                         Response(func, 0x01);
@@ -320,20 +304,8 @@ namespace ZWaveControllerDevice
                         Response(func, 0x01);
                         break;
                     }
-                case 0xA4: // SET_SLAVE_LEARN_MODE [node, mode, funcId] (1 add, 2 remove a virtual node)
-                    {
-                        byte node = p[0], mode = p[1], id = 0;
-                        if (mode == 1) { id = NextFreeId(); virtualNodes.Add(id); Log("   virtual node " + id + " added"); }
-                        else if (mode == 2 && virtualNodes.Remove(node)) { id = node; Log("   virtual node " + id + " removed"); }
-                        Response(func, mode == 0 || id != 0 ? (byte)1 : (byte)0);
-                        if (id != 0) After(50, () => Callback(func, At(p, 2), 0x01, mode == 1 ? (byte)0 : id, mode == 1 ? id : (byte)0));
-                        break;
-                    }
                 case 0xA5:
                     Response(func, NodeMask(virtualNodes));
-                    break;
-                case 0xA6:
-                    Response(func, virtualNodes.Contains(p[0]) ? (byte)1 : (byte)0);
                     break;
             }
         }

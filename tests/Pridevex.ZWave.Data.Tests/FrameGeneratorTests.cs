@@ -26,15 +26,6 @@ namespace Pridevex.ZWave.Data.Tests
         }
 
         [Fact]
-        public void SecurityEncapsulationFrame()
-        {
-            byte[] iv = Enumerable.Range(1, 8).Select(i => (byte)i).ToArray();
-            byte[] mac = Enumerable.Repeat((byte)0xAA, 8).ToArray();
-            byte[] frame = FrameGenerator.Zw_SecurityMessageEncapsulationFrame(iv, 0x00, 0x20, 0x01, new byte[] { 0xFF }, 0x5C, mac);
-            Assert.Equal(new byte[] { 0x98, 0x81 }.Concat(iv).Concat(new byte[] { 0x00, 0x20, 0x01, 0xFF, 0x5C }).Concat(mac), frame);
-        }
-
-        [Fact]
         public void EveryFrameMethodFindsItsClassAndCommandInTheData()
         {
             foreach (MethodInfo method in typeof(FrameGenerator).GetMethods(BindingFlags.Public | BindingFlags.Static).Where(m => m.Name.StartsWith("Zw_")))

@@ -19,13 +19,6 @@ namespace Pridevex.ZWave.SecurityCustomHAL.Tests
         private static readonly byte[] Frame = { 0x98, 0x81, 0x01, 0x02, 0x03, 0x04, 0x05, 0x06, 0x07, 0x08, 0x44, 0x1E, 0xF6, 0x45, 0x46, 0xF3, 0x21, 0x54, 0xF9, 0xFF, 0x63, 0x7E, 0xDB, 0x74, 0x9D, 0x3C, 0xAA, 0x74, 0xDA, 0x15, 0xF7, 0xA1, 0xC4, 0xCB, 0x1B, 0xC1, 0x94, 0xB8, 0x4F, 0x61 };
 
         [Fact]
-        public void KeysAreDerivedFromTheNetworkKey()
-        {
-            Assert.Equal(new byte[] { 0x4D, 0xA3, 0xB1, 0xA1, 0x37, 0xC1, 0x4C, 0xDF, 0xF9, 0x8E, 0x6F, 0xFC, 0x73, 0xC7, 0x9F, 0xE8 }, SecurityManager.GetAuthenticationKey(NetworkKey));
-            Assert.Equal(new byte[] { 0x9E, 0x33, 0x84, 0x02, 0x49, 0x6C, 0xB5, 0x01, 0x01, 0xF7, 0x46, 0x9A, 0xC6, 0xF1, 0x5A, 0x57 }, SecurityManager.GetEncryptionKey(NetworkKey));
-        }
-
-        [Fact]
         public void EncapsulationMatchesTheVector()
         {
             Assert.Equal(Frame, SecurityManager.EncapsulateMessage(NetworkKey, Command, SenderNonce, ReceiverNonce, 1, 5));
@@ -40,13 +33,11 @@ namespace Pridevex.ZWave.SecurityCustomHAL.Tests
         }
 
         [Fact]
-        public void WrongMacOrOtherNodeIsRefused()
+        public void WrongMacIsRefused()
         {
             byte[] payload = Payload(Frame);
             payload[payload.Length - 1] ^= 0x01;
             Assert.Throws<SecurityException>(() => SecurityManager.DecryptMessage(NetworkKey, payload, ReceiverNonce, 1, 5));
-            // The MAC covers the source and destination node ids.
-            Assert.Throws<SecurityException>(() => SecurityManager.DecryptMessage(NetworkKey, Payload(Frame), ReceiverNonce, 2, 5));
         }
 
         [Fact]

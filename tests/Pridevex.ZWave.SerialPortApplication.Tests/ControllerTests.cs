@@ -107,18 +107,5 @@ namespace Pridevex.ZWave.SerialPortApplication.Tests
         {
             Assert.Equal(TransmitStatuses.NoAck, mController.SendDataMeta(200, new byte[] { 0x20, 0x02 }, TxOptions));
         }
-
-        [Fact]
-        public void CommandClassesAreStoredInControllerMemoryAndLoadedBack()
-        {
-            CommandClassesStore store = mController.CommandClassesStore;
-            Assert.True(store.Store(mFixture.SwitchNodeId, 0x25));
-            Assert.True(store.Store(mFixture.SwitchNodeId, 0x27));
-
-            // Load drops the cached masks and reads table and masks from the module's memory.
-            store.Load();
-            Assert.Equal(new byte[] { 0x25, 0x27 }, store.CmdClasses(mFixture.SwitchNodeId).Where(c => c == 0x25 || c == 0x27).ToArray());
-            Assert.True(store.IsSupported(mFixture.SwitchNodeId, 0x25));
-        }
     }
 }

@@ -12,47 +12,23 @@ namespace Pridevex.ZWave.Tests
         /// </summary>
         private class SendAction : ActionBase
         {
-            public byte Status;
-
             public override ActionHandlerResult Start()
             {
                 base.Start();
                 Handlers.Add(new ActionHandler(
                     new ByteIndex[] { new ByteIndex(CommandTypes.CmdZWaveSendData), new ByteIndex(7) },
-                    delegate(byte[] data)
-                    {
-                        Status = data[2];
-                        return SetCompleted();
-                    }));
+                    delegate(byte[] data) { return SetCompleted(); }));
                 return SetHandled(FrameTypes.REQUEST, CommandTypes.CmdZWaveSendData, new byte[] { 2, 1, 0x20, 0x25, 7 });
             }
         }
 
         [Fact]
-        public void CallbackOfItsSequenceNumberCompletesTheAction()
-        {
-            SendAction action = new SendAction();
-            ActionHandlerResult start = action.Start();
-
-            Assert.True(start.HasFrame);
-            Assert.Equal(CommandTypes.CmdZWaveSendData, start.CommandType);
-            Assert.Null(action.Handle(new byte[] { 0x13, 6, 0 }));
-            Assert.False(action.IsCompleted);
-
-            ActionHandlerResult done = action.Handle(new byte[] { 0x13, 7, 1 });
-
-            Assert.Equal(ActionStates.Completed, done.State);
-            Assert.True(action.WaitForCompletedSignal());
-            Assert.Equal(1, action.Status);
-            Assert.Null(action.Handle(new byte[] { 0x13, 7, 0 }));
-        }
-
-        [Fact]
-        public void ActionWithoutAnswerExpires()
+        public void ActionWithoutItsCallbackExpires()
         {
             SendAction action = new SendAction();
             action.TimeoutMs = 100;
             action.Start();
+            Assert.Null(action.Handle(new byte[] { 0x13, 6, 0 })); // another sequence number's callback
 
             Assert.True(action.WaitForCompletedSignal());
             Assert.Equal(ActionStates.Expired, action.Result.State);

@@ -12,14 +12,12 @@ namespace Pridevex.ZWave.ZWaveHAL.Tests
     /// <summary>
     /// The stand-in chip (stubs/ZWaveControllerDevice) on a socat pty pair (the serial tests' StandIn), the controller opened on
     /// it through ZWaveManager, and the HAL started on it the way the host starts it: CustomLoader,
-    /// BaseEntryPointHAL.Initialize, the view actions initialised with the queue callbacks, then
-    /// ResumeProcessACH.
+    /// BaseEntryPointHAL.Initialize, the view actions initialised, then ResumeProcessACH.
     /// </summary>
     public sealed class HalHost : IDisposable
     {
         readonly StandIn mStandIn;
         readonly List<string> mLogLines = new List<string>();
-        readonly Dictionary<byte, Queue<QueueAction>> mQueues = new Dictionary<byte, Queue<QueueAction>>();
         public readonly ZWaveManager Manager = new ZWaveManager();
         public readonly IBridgeController Controller;
         public readonly CustomLoader Loader;
@@ -39,46 +37,8 @@ namespace Pridevex.ZWave.ZWaveHAL.Tests
             Loader.Instance.Initialize(Controller, host, Log, exceptionManager, xml, Loader);
             foreach (ActionsHAL actions in new ActionsHAL[] { Loader.NodesViewActions, Loader.ControllerViewActions,
                 Loader.CommandClassViewActions, Loader.AssociationsViewActions, Loader.PollViewActions })
-            {
                 actions.Initialize(Log, exceptionManager, xml);
-                actions.AddQueueCommandCallback = AddQueueCommand;
-            }
-            Loader.NodesViewActions.ExecuteQueueCommandCallback = ExecuteQueueCommand;
             Loader.Instance.ResumeProcessACH();
-        }
-
-        public int QueuedCount(byte nodeId)
-        {
-            lock (mQueues) return mQueues.ContainsKey(nodeId) ? mQueues[nodeId].Count : 0;
-        }
-
-        void AddQueueCommand(byte nodeId, QueueAction action)
-        {
-            lock (mQueues)
-            {
-                if (!mQueues.ContainsKey(nodeId)) mQueues[nodeId] = new Queue<QueueAction>();
-                mQueues[nodeId].Enqueue(action);
-            }
-        }
-
-        /// <summary>At a wake-up notification the node's queue runs on a worker, then the node may sleep again.</summary>
-        void ExecuteQueueCommand(byte nodeId, bool isWakeUpNoMoreInformationFrameNeeded)
-        {
-            ThreadPool.QueueUserWorkItem(state =>
-            {
-                QueueAction action;
-                while (true)
-                {
-                    lock (mQueues)
-                    {
-                        if (!mQueues.ContainsKey(nodeId) || mQueues[nodeId].Count == 0) break;
-                        action = mQueues[nodeId].Dequeue();
-                    }
-                    action.ActionHandler.DynamicInvoke(action.ActionHandlerParameters);
-                }
-                if (isWakeUpNoMoreInformationFrameNeeded)
-                    Loader.NodesViewActions.SendCommand(Controller, nodeId, new byte[] { 0x84, 0x08 }, SubstituteModes.Undefined);
-            });
         }
 
         public void Send(string line)

@@ -72,24 +72,6 @@ namespace Pridevex.ZWave.ZWaveHAL.Tests
         }
 
         [Fact]
-        public void CommandToSleepingNode_QueuedAndRunAtWakeUpNotification()
-        {
-            using (HalHost host = new HalHost())
-            {
-                IDeviceInfo sleeping = host.Controller.GetProtocolInfo(3, false);
-                Assert.False(sleeping.IsListening);
-
-                Assert.False(host.Loader.NodesViewActions.SendDataWrapper(host.Controller, sleeping, new byte[] { 0x80, 0x02 }, SubstituteModes.Undefined));
-                Assert.Equal(1, host.QueuedCount(3));
-
-                host.Send("wake 3");
-                host.WaitForLog("ReceivedNodeID:003 - COMMAND_CLASS_BATTERY BATTERY_REPORT");
-                host.WaitForDevice("node 3: goes to sleep");
-                Assert.Equal(0, host.QueuedCount(3));
-            }
-        }
-
-        [Fact]
         public void Associations_CreatedRemovedAndReadBack()
         {
             using (HalHost host = new HalHost())

@@ -29,8 +29,6 @@ namespace Pridevex.ZWave.ZWaveHAL.Tests
                 Assert.Equal(typeof(NodesViewActions), loader.NodesViewActions.GetType());
                 Assert.Equal(typeof(AssociationsViewActions), loader.AssociationsViewActions.GetType());
                 Assert.Equal(typeof(PollViewActions), loader.PollViewActions.GetType());
-                Assert.Same(loader.Instance, CustomLoader.GetEntryPoint());
-                Assert.Same(loader.NodesViewActions, loader.NodesViewActions);
             }
             finally
             {

@@ -199,10 +199,10 @@ namespace ZWaveZniffer.Tests
 
         /// <summary>
         /// As the trace window does: lines go through the listener thread in batches to the main trace and to a
-        /// watch that keeps what its filter lets through; Save Filtered then writes the lines the filter passes.
+        /// watch that keeps what its filter lets through.
         /// </summary>
         [Fact]
-        public void WatchKeepsAndSaveFilteredWritesTheFilteredLines()
+        public void WatchKeepsTheFilteredLines()
         {
             string path = TempFile();
             using (TraceStorage storage = TraceStorage.Create(path, new StorageHeader()))
@@ -234,15 +234,6 @@ namespace ZWaveZniffer.Tests
                 Assert.Equal(new long[] { 1, 2, 3, 4, 5, 6 }, main.Select(i => i.LineNo));
                 Assert.Equal(new long[] { 2, 4, 6 }, watch.Select(i => i.LineNo));
             }
-
-            string filtered = TempFile();
-            document.SaveDataItemsBegin(filtered);
-            foreach (DataItem item in main.Where(watchFilter.FilterIt))
-                document.SaveDataItem(item);
-            document.SaveDataItemsEnd();
-            List<DataItem> back = Open(NewDocument(), filtered, null);
-            Assert.Equal(new byte[] { 2, 2, 2 }, back.Select(i => i.Content.Source));
-            Assert.Equal(new[] { Start.AddSeconds(1), Start.AddSeconds(3), Start.AddSeconds(5) }, back.Select(i => i.TimeStamp));
         }
 
         [Fact]

@@ -23,8 +23,6 @@ namespace Pridevex.ZWave.Devices
         private VersionInfo mVersion;
         private byte[] mSupportedFunctions;
         private ushort mManufacturerId;
-        private ushort mProductType;
-        private ushort mProductId;
 
         protected Device(ISessionLayer sessionLayer)
         {
@@ -45,16 +43,6 @@ namespace Pridevex.ZWave.Devices
         public ushort ManufacturerId
         {
             get { return mManufacturerId; }
-        }
-
-        public ushort ProductType
-        {
-            get { return mProductType; }
-        }
-
-        public ushort ProductId
-        {
-            get { return mProductId; }
         }
 
         /// <summary>
@@ -105,8 +93,6 @@ namespace Pridevex.ZWave.Devices
                 throw new InvalidResponseSerialApiException();
             }
             mManufacturerId = (ushort)((capabilities[2] << 8) | capabilities[3]);
-            mProductType = (ushort)((capabilities[4] << 8) | capabilities[5]);
-            mProductId = (ushort)((capabilities[6] << 8) | capabilities[7]);
             mSupportedFunctions = new byte[capabilities.Length - 8];
             Array.Copy(capabilities, 8, mSupportedFunctions, 0, mSupportedFunctions.Length);
             return capabilities;

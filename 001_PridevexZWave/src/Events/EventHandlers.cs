@@ -13,10 +13,6 @@ namespace Pridevex.ZWave.Events
 
     public delegate void LearnModeStatusChangedEventHandler(LearnModeStatusChangedEventArgs args);
 
-    public delegate void FailedNodeStatusChangedEventHandler(FailedNodeStatusChangedEventArgs args);
-
-    public delegate void NodeStatusChangedEventHandler(NodeStatusChangedEventArgs args);
-
     public delegate void ControllerUpdatedEventHandler(ControllerUpdatedEventArgs args);
 
     /// <summary>

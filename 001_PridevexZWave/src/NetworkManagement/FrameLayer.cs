@@ -50,18 +50,6 @@ namespace Pridevex.ZWave.NetworkManagement
             get { return mTransport; }
         }
 
-        public int AckTimeoutMs
-        {
-            get { return mAckTimeoutMs; }
-            set { mAckTimeoutMs = value; }
-        }
-
-        public int MaxRetransmissions
-        {
-            get { return mMaxRetransmissions; }
-            set { mMaxRetransmissions = value; }
-        }
-
         public static byte CalculateChecksum(byte[] frame, int offset, int count)
         {
             byte checksum = 0xFF;

@@ -40,11 +40,6 @@ namespace Pridevex.ZWave.Parsers
             get { return mValue; }
         }
 
-        public bool IsAny
-        {
-            get { return mIsAny; }
-        }
-
         public bool IsMatch(byte value)
         {
             return mIsAny || mValue == value;

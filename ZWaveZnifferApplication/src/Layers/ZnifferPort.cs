@@ -252,12 +252,6 @@ namespace ZWave.Layers
             return result;
         }
 
-        /// <summary>Waits for the reader to stop (the stream ended or Dispose ran).</summary>
-        public bool WaitForReader(int timeout)
-        {
-            return mReader.Join(timeout);
-        }
-
         public void Dispose()
         {
             mIsClosing = true;
