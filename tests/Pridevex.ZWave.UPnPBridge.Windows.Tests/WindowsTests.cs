@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing.Design;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using Pridevex.ZWave.Application;
@@ -47,9 +48,14 @@ namespace Pridevex.ZWave.UPnPBridge.Tests
             });
         }
 
-        /// <summary>Clicks without waiting, since the click shows the modal progress window.</summary>
+        /// <summary>
+        /// Clicks once no progress window shows (DoAction drops a click while an action runs), without
+        /// waiting, since the click shows the modal progress window.
+        /// </summary>
         private void Click(Button button)
         {
+            Func<bool> busy = () => (bool)bridge.Manager.MainForm.Invoke(new Func<bool>(() => System.Windows.Forms.Application.OpenForms.OfType<ProgressForm>().Any(f => f.Visible)));
+            for (int i = 0; i < 200 && busy(); i++) Thread.Sleep(100);
             bridge.Manager.MainForm.BeginInvoke(new MethodInvoker(button.PerformClick));
         }
 
@@ -85,7 +91,8 @@ namespace Pridevex.ZWave.UPnPBridge.Tests
             Click(form.vcSetWakeUpIntervalButton);
             bridge.WaitForLog(l => l.Contains("Set Wake Up Interval added to command queue for Node 3."));
             bridge.Device("wake 3");
-            Assert.Contains(bridge.WaitForLog(l => l.Contains("003 - COMMAND_CLASS_WAKE_UP WAKE_UP_INTERVAL_SET")),
+            // The queue ends with Wake Up No More Information; a click before its end would be dropped.
+            Assert.Contains(bridge.WaitForLog(l => l.Contains("003 - COMMAND_CLASS_WAKE_UP WAKE_UP_NO_MORE")),
                 l => l.Contains("WAKE_UP_INTERVAL_SET [00 01 2C 01]"));
         }
 

@@ -579,6 +579,13 @@ namespace Pridevex.ZWave.UPnPBridge.Controllers
 
         internal object DoAction(QueueAction action)
         {
+            // The queue worker hands its actions to the main window's thread, which owns the
+            // progress window (Mono's X11 driver hangs when two threads drive windows).
+            if (MainForm.InvokeRequired)
+            {
+                return MainForm.Invoke(new Func<QueueAction, object>(DoAction), action);
+            }
+
             return DoAction(action.ActionHandler, action.ActionHandlerParameters, action.ProgressInfo, action.CanCancel, action.CommandType);
         }
 
