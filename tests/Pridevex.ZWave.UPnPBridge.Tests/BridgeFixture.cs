@@ -26,7 +26,7 @@ namespace Pridevex.ZWave.UPnPBridge.Tests
         {
         }
 
-        /// <summary>The bridge started with this port as argument, where no stand-in answers.</summary>
+        /// <summary>The bridge started with this port as argument (where no stand-in answers), or on the stand-in when null.</summary>
         protected BridgeFixture(string port)
         {
             if (port == null)
