@@ -23,6 +23,7 @@ namespace Pridevex.ZWave.UPnPBridge
                 controllerManager.MainForm = new MainForm();
                 controllerManager.Initialize(ApplicationMode.Gui);
                 controllerManager.OpenController(args.Length > 0 ? args[0] : null);
+                System.Windows.Forms.Application.ThreadException += (sender, e) => controllerManager.ExceptionManager.RegisterException(e.Exception);
                 System.Windows.Forms.Application.Run(controllerManager.MainForm);
             }
         }

@@ -127,8 +127,9 @@ namespace Pridevex.Framework.UI.Views
             this.listViewUPnPMediaRenderer.HideSelection = false;
             this.listViewUPnPMediaRenderer.Name = "listViewUPnPMediaRenderer";
             // 
-            // panelControls: the labels and buttons under the list
+            // panelControls
             // 
+            // The labels and buttons under the list.
             this.panelControls.Dock = DockStyle.Bottom;
             this.panelControls.Height = 113;
             this.panelControls.Controls.AddRange(new Control[] { this.labelState, this.labelStateText, this.labelStatus, this.labelStatusText,

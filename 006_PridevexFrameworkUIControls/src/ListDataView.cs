@@ -148,7 +148,11 @@ namespace Pridevex.Framework.UI.Controls
 
         void afterAddItemWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            EndUpdate();
+            // A row added while the worker was finishing is still on the stack.
+            if (addedItemsStack.Count > 0)
+            {
+                afterAddItemWorker.RunWorkerAsync();
+            }
         }
 
         /// <summary>

@@ -124,6 +124,8 @@ namespace Pridevex.ZWave.SecurityCustomHAL
             };
             menuBar.DropDownItems.Add(testSchemaItem);
             menuBar.DropDownItems.Add(encryptDecryptItem);
+            // A docked window gets no FormClosed when the host's window closes.
+            parentPanel.FindForm().FormClosed += delegate { Properties.Settings.Default.Save(); };
         }
 
         /// <summary>

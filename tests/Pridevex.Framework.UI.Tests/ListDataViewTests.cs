@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Threading;
 using System.Windows.Forms;
 using Pridevex.Framework.UI.Controls;
 using Xunit;
@@ -79,6 +80,12 @@ namespace Pridevex.Framework.UI.Tests
                 // More rows than the list lays out at first: each must be placed before the next paint.
                 for (int i = 0; i < 20; i++) list.Add(new Entry { Name = "line" + i });
                 Assert.True(view.Items[19].Bounds.Top > view.Items[18].Bounds.Top);
+
+                // A burst that comes while the scroll worker is still finishing: its last row is scrolled to.
+                Thread.Sleep(200);
+                for (int i = 20; i < 60; i++) list.Add(new Entry { Name = "line" + i });
+                for (int i = 0; i < 40; i++) { System.Windows.Forms.Application.DoEvents(); Thread.Sleep(25); }
+                Assert.True(view.ClientRectangle.Contains(view.Items[59].Bounds));
             });
         }
     }

@@ -23,6 +23,8 @@ namespace Pridevex.Framework.UI.Tests
                     using (Form form = new Form { Width = 800, Height = 600 })
                     {
                         form.Show();
+                        WindowsFormsSynchronizationContext.AutoInstall = false;
+                        SynchronizationContext.SetSynchronizationContext(new FormContext(form));
                         body(form);
                     }
                 }
@@ -36,6 +38,25 @@ namespace Pridevex.Framework.UI.Tests
             thread.Join();
             if (error != null)
                 ExceptionDispatchInfo.Capture(error).Throw();
+        }
+
+        /// <summary>
+        /// Posts to the test's form. Mono's WindowsFormsSynchronizationContext posts to the first
+        /// thread that made one, which has ended by the next test.
+        /// </summary>
+        private class FormContext : SynchronizationContext
+        {
+            private readonly Form mForm;
+
+            public FormContext(Form form)
+            {
+                mForm = form;
+            }
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                mForm.BeginInvoke(d, state);
+            }
         }
 
         /// <summary>

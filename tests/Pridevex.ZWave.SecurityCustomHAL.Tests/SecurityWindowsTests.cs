@@ -20,17 +20,13 @@ namespace Pridevex.ZWave.SecurityCustomHAL.Tests
 
         /// <summary>
         /// The window from the plug-in's Tools menu entry in a dock panel with the bridge's theme,
-        /// closed with its pane's close button and opened again.
+        /// still open when the host's window closes, and opened again in a new host.
         /// </summary>
         [Fact]
         public void TestSchemaWindowKeepsItsSettingsAndPassesDisableAllTimers()
         {
-            Form host = new Form();
-            DockPanel dockPanel = new DockPanel { Dock = DockStyle.Fill, DocumentStyle = DocumentStyle.DockingWindow, Theme = new Stubs.PlainDockPanelTheme() };
-            host.Controls.Add(dockPanel);
-            host.Show();
             ToolStripMenuItem tools = new ToolStripMenuItem("Tools");
-            mFixture.EntryPoint.InjectUIControl(tools, dockPanel);
+            DockPanel dockPanel = ShowHost(tools);
             SecurityManager securityManager = mFixture.EntryPoint.SecurityManager;
             SecurityTestSchemaForm form = OpenTestSchema(tools, dockPanel);
             form.DisableAllTimersCheckBox.Checked = !form.DisableAllTimersCheckBox.Checked;
@@ -38,18 +34,18 @@ namespace Pridevex.ZWave.SecurityCustomHAL.Tests
             form.DelaySchemeReportRadioButton.Checked = true;
             form.DelaySchemeReportUpDown.Value = 1234;
             form.InvalidMACNKSTextBox.Text = "01 02 A0";
-            // A document pane: its close button is on the strip.
-            form.Pane.Controls.OfType<DockPaneStripBase>().Single().Controls.OfType<Button>().Single().PerformClick();
-            Assert.True(form.IsDisposed);
+            dockPanel.FindForm().Close();
 
             // Read back from what was saved, as after a restart.
             ((ApplicationSettingsBase)typeof(EntryPointHAL).Assembly.GetType("Pridevex.ZWave.SecurityCustomHAL.Properties.Settings").GetProperty("Default").GetValue(null, null)).Reload();
+            tools = new ToolStripMenuItem("Tools");
+            dockPanel = ShowHost(tools);
             SecurityTestSchemaForm reopened = OpenTestSchema(tools, dockPanel);
             Assert.True(reopened.DelaySchemeReportRadioButton.Checked);
             Assert.Equal(1234, reopened.DelaySchemeReportUpDown.Value);
             Assert.Equal("0102A0", reopened.InvalidMACNKSTextBox.Text);
             Assert.Equal(form.DisableAllTimersCheckBox.Checked, reopened.DisableAllTimersCheckBox.Checked);
-            host.Close();
+            dockPanel.FindForm().Close();
         }
 
         [Fact]
@@ -75,6 +71,16 @@ namespace Pridevex.ZWave.SecurityCustomHAL.Tests
             form.DecryptButton.PerformClick();
             Assert.Contains("MAC", form.ResultLabel.Text);
             form.Close();
+        }
+
+        private DockPanel ShowHost(ToolStripMenuItem tools)
+        {
+            Form host = new Form();
+            DockPanel dockPanel = new DockPanel { Dock = DockStyle.Fill, DocumentStyle = DocumentStyle.DockingWindow, Theme = new Stubs.PlainDockPanelTheme() };
+            host.Controls.Add(dockPanel);
+            host.Show();
+            mFixture.EntryPoint.InjectUIControl(tools, dockPanel);
+            return dockPanel;
         }
 
         private static SecurityTestSchemaForm OpenTestSchema(ToolStripMenuItem tools, DockPanel dockPanel)

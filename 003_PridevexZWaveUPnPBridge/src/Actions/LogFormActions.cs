@@ -52,7 +52,8 @@ namespace Pridevex.ZWave.UPnPBridge.Actions
             LogForm form = (LogForm)sender;
             if (form.LogView.DataSource != null) return;
             // Column 0 is the direction marker that LogViewControl's Copy writes as IN/OUT.
-            form.LogView.ItemColumns.Add(new ItemColumn(" ", new string[] { "Message" }, delegate(List<object> dataObjects) { return ""; }, null, 20));
+            form.LogView.ItemColumns.Add(new ItemColumn(" ", new string[] { "Message" },
+                delegate(List<object> dataObjects) { return ""; }, null, 20));
             form.LogView.ItemColumns.Add(new ItemColumn("Message", new string[] { "Message" },
                 delegate(List<object> dataObjects) { return (string)dataObjects[0]; }, null, true));
             form.LogView.AutoScrollItems = true;
