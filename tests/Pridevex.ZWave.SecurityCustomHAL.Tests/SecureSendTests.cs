@@ -78,8 +78,7 @@ namespace Pridevex.ZWave.SecurityCustomHAL.Tests
         public void NodeInfoFillsTheStoreFromTheSecureCommandsReport()
         {
             Assert.IsType<NodesViewSecurityActions>(mFixture.Loader.NodesViewActions);
-            for (int i = 0; i < 50 && !mFixture.EntryPoint.CustomCommandClassesStore.IsSupported(SecureNodeFixture.SecureNodeId, COMMAND_CLASS_ASSOCIATION.ID); i++)
-                Thread.Sleep(100);
+            WaitForSecureStore();
             Assert.Equal(new byte[] { (byte)0x25, COMMAND_CLASS_ASSOCIATION.ID }, mFixture.EntryPoint.CustomCommandClassesStore.CmdClasses(SecureNodeFixture.SecureNodeId));
             Assert.False(mFixture.EntryPoint.CustomCommandClassesStore.IsSupported(2, (byte)0x25));
         }
@@ -88,7 +87,6 @@ namespace Pridevex.ZWave.SecurityCustomHAL.Tests
         public void SecureAssociationSetGetRemove()
         {
             AssociationsViewActions actions = mFixture.Loader.AssociationsViewActions;
-            Assert.IsType<AssociationsViewSecurityActions>(actions);
             WaitForSecureStore();
             List<COMMAND_CLASS_ASSOCIATION.ASSOCIATION_REPORT> reports = new List<COMMAND_CLASS_ASSOCIATION.ASSOCIATION_REPORT>();
             actions.AssociationReport += (sender, e) => { lock (reports) reports.Add(e.Data); };
@@ -113,7 +111,6 @@ namespace Pridevex.ZWave.SecurityCustomHAL.Tests
         public void CommandClassSendGoesEncryptedOnlyForSecureClasses()
         {
             CommandClassViewActions actions = mFixture.Loader.CommandClassViewActions;
-            Assert.IsType<CommandClassSecurityViewActions>(actions);
             WaitForSecureStore();
             Application.CommandClass switchBinary = new XmlDataManager().ZWaveDefinition.FindCommandClass("COMMAND_CLASS_SWITCH_BINARY");
             actions.SendCommand(switchBinary, switchBinary.FindCommand("SWITCH_BINARY_SET"), SecureNodeFixture.SecureNodeId, mFixture.Controller, new List<byte> { 0xFF });

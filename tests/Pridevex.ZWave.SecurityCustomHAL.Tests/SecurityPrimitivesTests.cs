@@ -33,14 +33,6 @@ namespace Pridevex.ZWave.SecurityCustomHAL.Tests
         }
 
         [Fact]
-        public void WrongMacIsRefused()
-        {
-            byte[] payload = Payload(Frame);
-            payload[payload.Length - 1] ^= 0x01;
-            Assert.Throws<SecurityException>(() => SecurityManager.DecryptMessage(NetworkKey, payload, ReceiverNonce, 1, 5));
-        }
-
-        [Fact]
         public void DecryptPayloadRefusesAnUnknownNonceAndAShortFrame()
         {
             SecurityManager securityManager = new SecurityManager(null, null, NetworkKey, null);

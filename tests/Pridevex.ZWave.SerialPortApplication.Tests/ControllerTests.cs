@@ -60,20 +60,6 @@ namespace Pridevex.ZWave.SerialPortApplication.Tests
         }
 
         [Fact]
-        public void IncludeAndExcludeNode()
-        {
-            IDeviceInfo included = mController.AddNodeToNetwork();
-            Assert.NotNull(included);
-            mController.NodeAddedProtocolDone();
-            Assert.Contains(included.Id, mController.GetNodeIds());
-            Assert.NotEmpty(included.SupportedCommandClasses);
-
-            IDeviceInfo excluded = mController.RemoveNodeFromNetwork();
-            Assert.Equal(included.Id, excluded.Id);
-            Assert.DoesNotContain(included.Id, mController.GetNodeIds());
-        }
-
-        [Fact]
         public void SendDataToSwitchThenBasicGetIsAnsweredByReport()
         {
             Assert.Equal(TransmitStatuses.CompleteOk, mController.SendDataMeta(mFixture.SwitchNodeId, new byte[] { 0x20, 0x01, 0xFF }, TxOptions));

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using Pridevex.ZWave.Application;
 using Pridevex.ZWave.Devices;
+using Pridevex.ZWave.Enums;
 using Pridevex.ZWave.UPnPBridge.UI;
 using Pridevex.ZWave.ZWaveHAL;
 using Xunit;
@@ -75,9 +76,14 @@ namespace Pridevex.ZWave.UPnPBridge.Tests
             string added = bridge.WaitForLog(l => l.Contains("Add node done: node ")).Last(l => l.Contains("Add node done: node "));
             string newId = byte.Parse(added.Substring(added.LastIndexOf(' ') + 1)).ToString("000");
             Assert.Contains(Rows(form.vcNodesListView), r => r.StartsWith(newId));
+            IDeviceInfo node = bridge.Manager.DocumentModel.Devices.Single(d => d.Id == byte.Parse(newId));
+            Assert.Equal(RoleTypes.SlaveAlwaysOn, node.RoleType);
+            Assert.True(bridge.Manager.DocumentModel.Controller.CommandClassesStore.IsSupported(node.Id, 0x25));
 
             bridge.Device("fail 2");
             Select(form.vcNodesListView, 2);
+            Click(form.vcIsFailedButton);
+            Assert.Contains(bridge.WaitForLog(l => l.Contains("Is failed node done")), l => l.EndsWith("Is failed node done: True"));
             Click(form.vcReplaceFailedButton);
             Assert.Contains(bridge.WaitForLog(l => l.Contains("Replace failed node done: node 2")), l => l.Contains("Replace failed node done: node 2"));
             Assert.Single(Rows(form.vcNodesListView), r => r.StartsWith("002"));

@@ -71,9 +71,8 @@ namespace ZWaveZniffer.Tests
                 ZnifferFrame beam = read.Select(i => i.Content).First(f => f.HeaderText == "Wake Up Beam");
                 Assert.Equal(new byte[] { 3 }, beam.Destination);
                 Assert.True(beam.WakeUpCount > 0);
-                ZnifferFrame routedAckLastHop = read.Select(i => i.Content).FirstOrDefault(f => f.HeaderText == "Routed Ack" && f.DestHop == 1);
-                if (routedAckLastHop != null)
-                    Assert.Equal(4, routedAckLastHop.SrcHop);
+                ZnifferFrame routedAckLastHop = read.Select(i => i.Content).First(f => f.HeaderText == "Routed Ack" && f.DestHop == 1);
+                Assert.Equal(4, routedAckLastHop.SrcHop);
                 reader.Finalize();
             }
             finally

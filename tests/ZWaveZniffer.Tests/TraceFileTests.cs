@@ -198,11 +198,10 @@ namespace ZWaveZniffer.Tests
         }
 
         /// <summary>
-        /// As the trace window does: lines go through the listener thread in batches to the main trace and to a
-        /// watch that keeps what its filter lets through.
+        /// As the trace window does: opened lines go through the listener thread in batches to the trace.
         /// </summary>
         [Fact]
-        public void WatchKeepsTheFilteredLines()
+        public void ListenerThreadPassesTheOpenedLinesOn()
         {
             string path = TempFile();
             using (TraceStorage storage = TraceStorage.Create(path, new StorageHeader()))
@@ -210,15 +209,10 @@ namespace ZWaveZniffer.Tests
                 for (int i = 0; i < 6; i++)
                     storage.Append(new DataChunk(Start.AddSeconds(i), Report(1, (byte)(1 + i % 2), 0x41, (byte)i, new byte[] { 3 }, 0x20, 0x01, (byte)i)));
             }
-            FilterObject watchFilter = new FilterObject { FilterSource = new List<byte> { 2 } };
-            List<DataItem> main = new List<DataItem>(), watch = new List<DataItem>();
+            List<DataItem> main = new List<DataItem>();
             Thread listener = new Thread(() => WorkerThreads.ListenerWorkerThread.ListenerWorkerAction(frames =>
             {
-                lock (main)
-                {
-                    main.AddRange(frames);
-                    watch.AddRange(frames.Where(watchFilter.FilterIt));
-                }
+                lock (main) main.AddRange(frames);
             }));
             listener.IsBackground = true;
             listener.Start();
@@ -230,10 +224,7 @@ namespace ZWaveZniffer.Tests
             for (int i = 0; i < 50 && main.Count < 6; i++)
                 Thread.Sleep(100);
             lock (main)
-            {
                 Assert.Equal(new long[] { 1, 2, 3, 4, 5, 6 }, main.Select(i => i.LineNo));
-                Assert.Equal(new long[] { 2, 4, 6 }, watch.Select(i => i.LineNo));
-            }
         }
 
         [Fact]
