@@ -156,7 +156,12 @@ namespace Pridevex.ZWave.Logging
 
         void bgWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // everything in the queue has been completed
+            // start again if items arrived after the worker's last look at the queue
+            lock (lockObject)
+            {
+                if (innerQueue.Count > 0 && !bgWorker.IsBusy)
+                    bgWorker.RunWorkerAsync();
+            }
             return;
         }
 
@@ -169,9 +174,14 @@ namespace Pridevex.ZWave.Logging
             // empty the queue
             DataTransaction dataTransaction = null;
 
-            while (innerQueue.Count > 0)
+            while (true)
             {
-                dataTransaction = innerQueue.Dequeue();
+                lock (lockObject)
+                {
+                    if (innerQueue.Count == 0)
+                        break;
+                    dataTransaction = innerQueue.Dequeue();
+                }
                 // Send to UI thread
                 mSyncContext.Send(mUpdateCallback, dataTransaction);
             }
@@ -252,21 +262,25 @@ namespace Pridevex.ZWave.Logging
         /// </summary>
         private void SyncSend(DataTransaction dataTransaction)
         {
-            if ((IsQueuedModel) && (dataTransaction.DataOperationKind != DataOperationKind.GetCount))
+            if ((IsQueuedModel) && (dataTransaction.DataOperationKind != DataOperationKind.GetCount)
+                && (dataTransaction.DataOperationKind != DataOperationKind.AddNewItem))
             {
-                // for the clear operation
-                if (dataTransaction.DataOperationKind == DataOperationKind.Clear)
-                    innerQueue.Clear();
-
-                // add to queue
-                innerQueue.Enqueue(dataTransaction);
-
-                // call RunWorkerAsync only if it is not running.
-                if (!bgWorker.IsBusy)
-                    bgWorker.RunWorkerAsync();
-                else
+                lock (lockObject)
                 {
-                    Debug.WriteLine("isBusy=true");
+                    // for the clear operation
+                    if (dataTransaction.DataOperationKind == DataOperationKind.Clear)
+                        innerQueue.Clear();
+
+                    // add to queue
+                    innerQueue.Enqueue(dataTransaction);
+
+                    // call RunWorkerAsync only if it is not running.
+                    if (!bgWorker.IsBusy)
+                        bgWorker.RunWorkerAsync();
+                    else
+                    {
+                        Debug.WriteLine("isBusy=true");
+                    }
                 }
             }
             else
@@ -468,7 +482,7 @@ namespace Pridevex.ZWave.Logging
                     break;
 
                 case DataOperationKind.Add:
-                    base.Add((T)transaction.DataObject);
+                    base.InsertItem(base.Count, (T)transaction.DataObject);
                     break;
 
                 case DataOperationKind.EndNew:
