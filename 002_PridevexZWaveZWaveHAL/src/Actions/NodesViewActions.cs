@@ -854,9 +854,12 @@ namespace Pridevex.ZWave.ZWaveHAL.Actions
                     includedNode.Basic = protocolInfoNode.Basic;
                     includedNode.Generic = protocolInfoNode.Generic;
                     includedNode.Specific = protocolInfoNode.Specific;
-                    // The command class list comes from a fresh node information request, while
-                    // the other fields come from protocol info.
-                    includedNode.SupportedCommandClasses = nodeInfo.SupportedCommandClasses;
+                    // The command class list comes from a fresh node information request when the
+                    // node answers it, while the other fields come from protocol info.
+                    if (nodeInfo != null)
+                    {
+                        includedNode.SupportedCommandClasses = nodeInfo.SupportedCommandClasses;
+                    }
 
                     if (includedNode.SupportedCommandClasses != null)
                     {
