@@ -43,6 +43,7 @@ namespace Pridevex.ZWave.ZWaveHAL {
             if (logFileSW != null) { 
                 logFileSW.Flush();
                 logFileSW.Close();
+                logFileSW = null;
             }
 
             try {
