@@ -151,9 +151,9 @@ namespace Pridevex.ZWave.ZWaveHAL
                 }
                 else if (paramValue.ParamDefinition.SizeReference != null)
                 {
-                    // Variable-size parameters sized by another field take the caller's list as it
-                    // is, with no length check.
-                    collection[index].ByteValueList = (List<byte>)value;
+                    // Variable-size parameters sized by another field take the caller's list, or the
+                    // ASCII bytes of the caller's text, as it is, with no length check.
+                    collection[index].ByteValueList = value is string ? new List<byte>(ascii.GetBytes((string)value)) : (List<byte>)value;
                 }
                 else
                 {

@@ -66,6 +66,20 @@ namespace Pridevex.ZWave.ZWaveHAL.Tests
         }
 
         [Fact]
+        public void ParameterGrid_AsciiSizedByAnotherFieldTakesTheTypedText()
+        {
+            System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+            doc.LoadXml("<zw_classes><cmd_class name=\"COMMAND_CLASS_LABEL\" key=\"0xF1\" version=\"1\"><cmd name=\"LABEL_SET\" key=\"0x01\">"
+                + "<param name=\"length\" type=\"BYTE\"/><param name=\"label\" type=\"ARRAY\" sizeref=\"length\" format=\"ascii\"/></cmd></cmd_class></zw_classes>");
+            Command cmd = ZWaveXml.ZWaveDefinition.Load(doc).FindCommandClass("COMMAND_CLASS_LABEL").FindCommand("LABEL_SET");
+            ParameterWrapperCollection collection = new ParameterWrapperCollection(cmd.Params.Select(ParamValue.CreateParamValue).ToList(), cmd.Name);
+
+            TypeDescriptor.GetProperties(collection)["#1"].SetValue(collection, "Hall");
+
+            Assert.Equal(new byte[] { 0x48, 0x61, 0x6C, 0x6C }, collection[1].ByteValueList);
+        }
+
+        [Fact]
         public void LogFile_CreatedInUserDataFolder()
         {
             string dir = Path.Combine(Path.GetTempPath(), "hallog" + Guid.NewGuid().ToString("N"));
