@@ -199,10 +199,17 @@ namespace Pridevex.ZWave.ZWaveHAL.Polling
         {
             mIsBusy = true;
             PollDeviceInfo pollInfo = (PollDeviceInfo)state;
-            mPollCallback(pollInfo);
+            try
+            {
+                mPollCallback(pollInfo);
+            }
+            catch (Exception)
+            {
+                // A failed poll is still timed and releases the busy flag below.
+            }
             // The timestamps are taken after the callback returns, so the spacing is measured from
-            // the end of the poll. If the callback throws, mIsBusy stays true and no further
-            // device becomes ready.
+            // the end of the poll. If the callback throws, the poll still counts and polling
+            // continues with the next device.
             mLastPollTime = Tools.CurrentDateTime;
             pollInfo.LastPollTime = mLastPollTime;
             mIsBusy = false;
