@@ -95,9 +95,10 @@ namespace Pridevex.ZWave.ZWaveHAL.Threading
                 // Tells Add that the slot is free before waiting for the next operation.
                 mReadySignal.Set();
                 mSignal.WaitOne();
-                if (mOperation != null)
+                SendDataOperation operation = mOperation;
+                if (operation != null)
                 {
-                    mController.ExecuteActionAsync(mOperation);
+                    mController.ExecuteActionAsync(operation);
 
                     bool waitAbort = true;
 
@@ -105,7 +106,7 @@ namespace Pridevex.ZWave.ZWaveHAL.Threading
                     {
                         // The wait is split into 10 slices so that a pending Add can cut it short;
                         // for example, 5000 ms is checked every 500 ms.
-                        if (!mOperation.WaitForCallbackSignal(mTimeoutBeforeAbort/10))
+                        if (!operation.WaitForCallbackSignal(mTimeoutBeforeAbort/10))
                         {
                             // If another operation is waiting, waitAbort stays true and the
                             // current one is aborted early.
@@ -126,13 +127,13 @@ namespace Pridevex.ZWave.ZWaveHAL.Threading
                     {
                         // Format item {0} (the state) is not used, so the message contains only
                         // the node id and the command name.
-                        mLogManager.LogMessage(String.Format("Abort: {1:000} - {2}", mOperation.Result.State, mOperation.NodeId, GetCmdName(mOperation.Data)));
+                        mLogManager.LogMessage(String.Format("Abort: {1:000} - {2}", operation.Result.State, operation.NodeId, GetCmdName(operation.Data)));
                         SendDataAbortOperation abortOperation = new SendDataAbortOperation(mLogManager);
                         mController.ExecuteActionAsync(abortOperation);
 
-                        if (!mOperation.WaitForCallbackSignal(mTimeoutAfterAbort))
+                        if (!operation.WaitForCallbackSignal(mTimeoutAfterAbort))
                         {
-                            mLogManager.LogMessage(String.Format("Callback is missing: {1:000} - {2}", mOperation.Result.State, mOperation.NodeId, GetCmdName(mOperation.Data)));
+                            mLogManager.LogMessage(String.Format("Callback is missing: {1:000} - {2}", operation.Result.State, operation.NodeId, GetCmdName(operation.Data)));
                         }
 
                     }
