@@ -916,20 +916,25 @@ namespace Pridevex.ZWave.UPnPBridge.Controllers
         public void AddQueueCommand(byte nodeId, QueueAction action)
         {
             Queue<QueueAction> queue = null;
-            if (FramesToSend.ContainsKey(nodeId))
+            int count;
+            lock (awakeNodesListLocker)
             {
-                queue = FramesToSend[nodeId];
-            }
-            else
-            {
-                queue = new Queue<QueueAction>();
-            }
+                if (FramesToSend.ContainsKey(nodeId))
+                {
+                    queue = FramesToSend[nodeId];
+                }
+                else
+                {
+                    queue = new Queue<QueueAction>();
+                }
 
-            queue.Enqueue(action);
-            // Writing the queue back is harmless for an existing queue and adds the key for a new
-            // one.
-            FramesToSend[nodeId] = queue;
-            this.MainForm.LabelCommandQueue = queue.Count.ToString();
+                queue.Enqueue(action);
+                // Writing the queue back is harmless for an existing queue and adds the key for a new
+                // one.
+                FramesToSend[nodeId] = queue;
+                count = queue.Count;
+            }
+            this.MainForm.LabelCommandQueue = count.ToString();
         }
 
         /// <summary>
