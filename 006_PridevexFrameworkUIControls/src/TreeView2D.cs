@@ -107,43 +107,49 @@ namespace Pridevex.Framework.UI.Controls
                     throw new InvalidOperationException("You must specify CreatePrefetchedObject, GetInnerDataSource and GetInnerCurrencyManager callbacks");
                 }
                 BeginUpdate();
-                // Must run before Nodes.Clear, otherwise the expanded state is lost. Only the
-                // children of the first root node are recorded.
-                if (this.Nodes != null && Nodes.Count > 0)
-                    this.GetNodesVisibleState(this.Nodes[0].Nodes);
-                this.Nodes.Clear();
-                this.mInnerDataSources.Clear();
-                this.mInnerCurrencyManagers.Clear();
-                foreach (Object currentObject in mDataSource)
+                try
                 {
-                    PrefetchedObject prefetchedObject = mCreatePrefetchedObject(currentObject);
-                    TreeNode currentNode = new TreeNode(prefetchedObject.Text);
-                    currentNode.Tag = currentObject;
-                    currentNode.ImageIndex = prefetchedObject.ImageIndex;
-                    currentNode.SelectedImageIndex = prefetchedObject.ImageIndex;
-                    this.Nodes.Add(currentNode);
+                    // Must run before Nodes.Clear, otherwise the expanded state is lost. Only the
+                    // children of the first root node are recorded.
+                    if (this.Nodes != null && Nodes.Count > 0)
+                        this.GetNodesVisibleState(this.Nodes[0].Nodes);
+                    this.Nodes.Clear();
+                    this.mInnerDataSources.Clear();
+                    this.mInnerCurrencyManagers.Clear();
+                    foreach (Object currentObject in mDataSource)
+                    {
+                        PrefetchedObject prefetchedObject = mCreatePrefetchedObject(currentObject);
+                        TreeNode currentNode = new TreeNode(prefetchedObject.Text);
+                        currentNode.Tag = currentObject;
+                        currentNode.ImageIndex = prefetchedObject.ImageIndex;
+                        currentNode.SelectedImageIndex = prefetchedObject.ImageIndex;
+                        this.Nodes.Add(currentNode);
 
-                    IBindingList innerBindingList = this.mGetInnerDataSource(currentObject);
-                    // Removing first keeps one subscription per inner list even though it is added
-                    // again on every rebuild.
-                    innerBindingList.ListChanged -= new ListChangedEventHandler(innerDS_ListChanged);
-                    innerBindingList.ListChanged += new ListChangedEventHandler(innerDS_ListChanged);
-                    mInnerDataSources.Add(currentNode.Text, innerBindingList);
-                    mInnerCurrencyManagers.Add(
-                        currentNode.Text, this.mGetInnerCurrencyManager(currentObject)
-                        );
-                    // Needs the mInnerDataSources entry added above, since AddInnerNodes looks the
-                    // list up by the node text.
-                    this.AddInnerNodes(currentNode);
+                        IBindingList innerBindingList = this.mGetInnerDataSource(currentObject);
+                        // Removing first keeps one subscription per inner list even though it is added
+                        // again on every rebuild.
+                        innerBindingList.ListChanged -= new ListChangedEventHandler(innerDS_ListChanged);
+                        innerBindingList.ListChanged += new ListChangedEventHandler(innerDS_ListChanged);
+                        mInnerDataSources.Add(currentNode.Text, innerBindingList);
+                        mInnerCurrencyManagers.Add(
+                            currentNode.Text, this.mGetInnerCurrencyManager(currentObject)
+                            );
+                        // Needs the mInnerDataSources entry added above, since AddInnerNodes looks the
+                        // list up by the node text.
+                        this.AddInnerNodes(currentNode);
+                    }
+                    if (this.Nodes != null && Nodes.Count > 0)
+                    {
+                        // If the first root now has more children than were recorded, the extra ones
+                        // are collapsed. With nothing recorded, no node is changed.
+                        SetNodesVisibleState(this.Nodes[0].Nodes);
+                        this.Nodes[0].Expand();
+                    }
                 }
-                if (this.Nodes != null && Nodes.Count > 0)
+                finally
                 {
-                    // If the first root now has more children than were recorded, the extra ones
-                    // are collapsed. With nothing recorded, no node is changed.
-                    SetNodesVisibleState(this.Nodes[0].Nodes);
-                    this.Nodes[0].Expand();
+                    EndUpdate();
                 }
-                EndUpdate();
             }
         }
 
