@@ -52,8 +52,9 @@ namespace Pridevex.ZWave.SecurityCustomHAL
             {
                 foreach (KeyValuePair<ZWaveNonceKey, ZWaveNonce> tempNonce in this)
                 {
-                    // Returns the first entry for the node whether or not it is still valid.
-                    if (tempNonce.Key.NodeId == nodeId)
+                    // Returns the first entry for the node that is still valid.
+                    if (tempNonce.Key.NodeId == nodeId &&
+                        tempNonce.Value.IsValid)
                         return tempNonce.Value;
                 }
 
