@@ -84,7 +84,7 @@ namespace ZWaveZnifferUI.Converters
                         result = new List<Pair<List<byte>, FilterMode>>();
                         foreach (string val in tmp)
                         {
-                            string[] bytes = val.Split(' ');
+                            string[] bytes = val.Trim().Split(' ');
                             List<byte> id = new List<byte>();
                             FilterMode filtermode = FilterMode.Equals;
 
