@@ -201,8 +201,15 @@ namespace ZWaveZnifferUI
 		{
 			XmlSerializer xmlSerializer = new XmlSerializer(typeof(ColorSettings));
 			XmlReader reader = XmlReader.Create(xmlFile);
-			this.ColorSettings = (ColorSettings)xmlSerializer.Deserialize(reader);
-			reader.Close();
+			try
+			{
+				this.ColorSettings = (ColorSettings)xmlSerializer.Deserialize(reader);
+			}
+			catch (InvalidOperationException) { }
+			finally
+			{
+				reader.Close();
+			}
 		}
 
 		void Window_Loaded(object sender, RoutedEventArgs e)
@@ -962,11 +969,11 @@ namespace ZWaveZnifferUI
 			// Update port name in the ports list		
 			if (communicationPort != null)
 			{
-				lock (locker)
-				{
-					// The ports collection is bound to the UI, so the name update is marshalled
-					// onto the dispatcher thread and waits there until it is done.
-					this.Dispatcher.Invoke(new Action(() =>
+				// The ports collection is bound to the UI, so the name update is marshalled
+				// onto the dispatcher thread and waits there until it is done.
+				this.Dispatcher.Invoke(new Action(() =>
+					{
+						lock (locker)
 						{
 							foreach (CommunicationPort port in ports)
 							{
@@ -979,9 +986,8 @@ namespace ZWaveZnifferUI
 								}
 
 							}
-
-						}));
-				}
+						}
+					}));
 			}
 		}
 			
