@@ -95,7 +95,7 @@ namespace ZWaveZnifferUI
                 {
                     result = -1;
                 }
-                else //x.Content.Destination.Length > 1 || x.Content.Destination.Length == 0
+                else if (y.Content.Destination.Length == 1)//x.Content.Destination.Length > 1 || x.Content.Destination.Length == 0
                 {
                     result = 1;
                 }
