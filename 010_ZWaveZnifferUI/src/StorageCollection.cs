@@ -160,11 +160,14 @@ namespace ZWaveZnifferUI
         }
 
         /// <summary>
-        /// Only resets the count; the file keeps its bytes and no change notification is raised.
+        /// Only resets the count; the file keeps its bytes and a Reset notification is raised.
         /// </summary>
         public void Clear()
         {
             this.mCount = 0;
+            OnPropertyChanged("Count");
+            OnPropertyChanged("Item[]");
+            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
         }
 
         public bool Contains(T item)
