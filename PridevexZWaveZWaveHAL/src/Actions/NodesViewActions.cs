@@ -200,7 +200,7 @@ namespace Pridevex.ZWave.ZWaveHAL.Actions
                 includedNode = controller.ControllerChange(ControllerChangeMode.Start);
 
                 // Close last operation if necessary
-                controller.StopRequest(0x4D);
+                controller.StopRequest((byte)CommandTypes.CmdZWaveControllerChange);
 
                 if (includedNode != null)
                 {
@@ -221,7 +221,7 @@ namespace Pridevex.ZWave.ZWaveHAL.Actions
                         }
                     }
 
-                    controller.StopRequest(0x4D);
+                    controller.StopRequest((byte)CommandTypes.CmdZWaveControllerChange);
 
                     // Set parameters (wake up interval & lifeline) for newly included node
                     AddNodeCustomActionAfter(includedNode, nodeIds);
@@ -233,7 +233,7 @@ namespace Pridevex.ZWave.ZWaveHAL.Actions
                 }
                 else
                 {
-                    controller.StopRequest(0x4D);
+                    controller.StopRequest((byte)CommandTypes.CmdZWaveControllerChange);
                 }
             }
             catch (Exception ex)
@@ -420,7 +420,7 @@ namespace Pridevex.ZWave.ZWaveHAL.Actions
                 includedNode = controller.CreateNewPrimaryCtrl(CreateNewPrimaryControllerMode.Start);
 
                 // Close last operation if necessary
-                controller.StopRequest(0x4C);
+                controller.StopRequest((byte)CommandTypes.CmdZWaveCreateNewPrimary);
 
                 if (includedNode != null)
                 {
@@ -441,7 +441,7 @@ namespace Pridevex.ZWave.ZWaveHAL.Actions
                     }
 
                     // Close the add mode
-                    controller.StopRequest(0x4C);
+                    controller.StopRequest((byte)CommandTypes.CmdZWaveCreateNewPrimary);
 
                     // Set parameters (wake up interval & lifeline) for newly included node
                     AddNodeCustomActionAfter(includedNode, null);
@@ -453,7 +453,7 @@ namespace Pridevex.ZWave.ZWaveHAL.Actions
                 }
                 else
                 {
-                    controller.StopRequest(0x4C);
+                    controller.StopRequest((byte)CommandTypes.CmdZWaveCreateNewPrimary);
                 }
             }
             catch (Exception ex)
@@ -576,9 +576,9 @@ namespace Pridevex.ZWave.ZWaveHAL.Actions
 
         private void CreateAssociation(IController controller, IDeviceInfo selectedDevice, byte groupId, List<byte> destDevices, bool assignReturnRoute)
         {
-            // Return routes are rebuilt only when asked and only for devices whose Basic is 0x04:
+            // Return routes are rebuilt only when asked and only for routing slaves:
             // old ones are deleted, then one route is assigned per destination.
-            if (assignReturnRoute && selectedDevice.Basic == 0x04)
+            if (assignReturnRoute && selectedDevice.Basic == BASIC_TYPE_ROUTING_SLAVE)
             {
                 controller.DeleteReturnRoute(selectedDevice.Id);
 
@@ -934,9 +934,9 @@ namespace Pridevex.ZWave.ZWaveHAL.Actions
         {
             if (device != null)
             {
-                // Only devices whose Basic is 0x01 or 0x02 are accepted; others are logged and
+                // Only controllers and static controllers are accepted; others are logged and
                 // skipped.
-                if ((device.Basic == 0x01) || (device.Basic == 0x02))
+                if ((device.Basic == BASIC_TYPE_CONTROLLER) || (device.Basic == BASIC_TYPE_STATIC_CONTROLLER))
                 {
                     SetSucReturnValue retVal = SetSucReturnValue.AckFail;
 

@@ -18,7 +18,7 @@ namespace ZWaveZnifferUI.Converters
 
                     // Only the first destination is shown in hop form. For DestHop 3 and
                     // Destination[0] 7 the cell reads "003(007)".
-                    if (frame.DestHop != 255 && frame.Destination != null)
+                    if (frame.DestHop != ZWave.ZnifferApplication.Data.ZnifferFrame.NoHop && frame.Destination != null)
                     {
                         output = string.Format("{0}({1})", frame.DestHop.ToString("000"), frame.Destination[0].ToString("000"));
                     }

@@ -17,7 +17,7 @@ namespace ZWaveZnifferUI.Converters
                     ZWave.ZnifferApplication.Data.ZnifferFrame frame = (ZWave.ZnifferApplication.Data.ZnifferFrame)value;
 
                     // A SrcHop of 255 means no hop is shown, and only the source is printed.
-                    if (frame.SrcHop != 255)
+                    if (frame.SrcHop != ZWave.ZnifferApplication.Data.ZnifferFrame.NoHop)
                     {
                         // Both ids are zero-padded to three digits, so SrcHop 5 and Source 12 give
                         // "005(012)".
