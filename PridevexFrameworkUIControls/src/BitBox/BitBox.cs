@@ -372,8 +372,7 @@ namespace Pridevex.Framework.UI.Controls.BitBox
             int bitSize = (fromRectangle.Width - 2 * (int)SeparatorWidth) / 8;
             // Example: width 264 and separator 1 give bitSize (264 - 2) / 8 = 32, so slot 3 starts
             // at x = 32 * 3 + 1 = 97.
-            Rectangle rect = new Rectangle(new Point((bitSize * bitNo + (int)SeparatorWidth), ClientRectangle.Top + (int)SeparatorWidth), new Size(bitSize, fromRectangle.Height - 2 * (int)SeparatorWidth));
-            return rect;
+            return new Rectangle(new Point((bitSize * bitNo + (int)SeparatorWidth), ClientRectangle.Top + (int)SeparatorWidth), new Size(bitSize, fromRectangle.Height - 2 * (int)SeparatorWidth));
         }
 
         /// <summary>

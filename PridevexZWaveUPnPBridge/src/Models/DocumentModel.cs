@@ -297,8 +297,7 @@ namespace Pridevex.ZWave.UPnPBridge.Models
         {
             // The group gets the stored binding context, which is null when the model was built
             // without one.
-            AssociativeGroup group = new AssociativeGroup(mContext);
-            return group;
+            return new AssociativeGroup(mContext);
         }
 
         /// <summary>Memory for external C/CPP implementation</summary>

@@ -1149,8 +1149,7 @@ namespace Pridevex.ZWave.ZWaveHAL.Actions
 
         protected virtual TransmitStatuses SendDataMultiInternal(IController controller, List<byte> nodeList, byte[] data, TransmitOptions txOptions)
         {
-            TransmitStatuses transRes = controller.SendDataMulti(nodeList, data, txOptions);
-            return transRes;
+            return controller.SendDataMulti(nodeList, data, txOptions);
         }
 
         #endregion

@@ -95,8 +95,7 @@ namespace Pridevex.ZWave.ZWaveHAL.Operations
         public bool WaitForCallbackSignal(int timeoutMs)
         {
             // After CloseCallbackSignal this throws, because the handle has been closed.
-            bool result = CallbackSignal.WaitOne(timeoutMs);
-            return result;
+            return CallbackSignal.WaitOne(timeoutMs);
         }
         public bool WaitForCallbackSignal()
         {
