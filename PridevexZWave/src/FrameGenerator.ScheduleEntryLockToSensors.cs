@@ -38,35 +38,35 @@ namespace Pridevex.ZWave
             {
                 // The receiver reads fields by position, so moving any of these Add calls changes
                 // the meaning of every later byte.
-                data_body.Add((byte)SetAction);
+                data_body.Add(SetAction);
             }
             if (UserIdentifier.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)UserIdentifier);
+                data_body.Add(UserIdentifier);
             }
             if (ScheduleSlotID.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)ScheduleSlotID);
+                data_body.Add(ScheduleSlotID);
             }
             if (DayOfWeek.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)DayOfWeek);
+                data_body.Add(DayOfWeek);
             }
             if (StartHour.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)StartHour);
+                data_body.Add(StartHour);
             }
             if (StartMinute.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)StartMinute);
+                data_body.Add(StartMinute);
             }
             if (StopHour.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)StopHour);
+                data_body.Add(StopHour);
             }
             if (StopMinute.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)StopMinute);
+                data_body.Add(StopMinute);
             }
 
             //Find command class, command parameters and commands
@@ -108,11 +108,11 @@ namespace Pridevex.ZWave
             // The year day get payload is always two bytes: user identifier, then slot identifier.
             if (UserIdentifier.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)UserIdentifier);
+                data_body.Add(UserIdentifier);
             }
             if (ScheduleSlotID.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)ScheduleSlotID);
+                data_body.Add(ScheduleSlotID);
             }
 
             //Find command class, command parameters and commands
@@ -170,55 +170,55 @@ namespace Pridevex.ZWave
             // is always thirteen. A decoder must not treat the two layouts as the same.
             if (UserIdentifier.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)UserIdentifier);
+                data_body.Add(UserIdentifier);
             }
             if (ScheduleSlotID.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)ScheduleSlotID);
+                data_body.Add(ScheduleSlotID);
             }
             // Each year, month, day, hour and minute is passed as one raw byte. No range check is
             // done, so values such as month 13 are written as given.
             if (StartYear.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)StartYear);
+                data_body.Add(StartYear);
             }
             if (StartMonth.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)StartMonth);
+                data_body.Add(StartMonth);
             }
             if (StartDay.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)StartDay);
+                data_body.Add(StartDay);
             }
             if (StartHour.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)StartHour);
+                data_body.Add(StartHour);
             }
             if (StartMinute.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)StartMinute);
+                data_body.Add(StartMinute);
             }
             // The stop fields mirror the start fields in the same order, so start and stop are
             // never interleaved.
             if (StopYear.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)StopYear);
+                data_body.Add(StopYear);
             }
             if (StopMonth.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)StopMonth);
+                data_body.Add(StopMonth);
             }
             if (StopDay.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)StopDay);
+                data_body.Add(StopDay);
             }
             if (StopHour.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)StopHour);
+                data_body.Add(StopHour);
             }
             if (StopMinute.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)StopMinute);
+                data_body.Add(StopMinute);
             }
 
             //Find command class, command parameters and commands
@@ -276,55 +276,55 @@ namespace Pridevex.ZWave
             // every later field by one byte compared with the year day report.
             if (SetAction.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)SetAction);
+                data_body.Add(SetAction);
             }
             if (UserIdentifier.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)UserIdentifier);
+                data_body.Add(UserIdentifier);
             }
             if (ScheduleSlotID.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)ScheduleSlotID);
+                data_body.Add(ScheduleSlotID);
             }
             if (StartYear.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)StartYear);
+                data_body.Add(StartYear);
             }
             if (StartMonth.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)StartMonth);
+                data_body.Add(StartMonth);
             }
             if (StartDay.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)StartDay);
+                data_body.Add(StartDay);
             }
             if (StartHour.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)StartHour);
+                data_body.Add(StartHour);
             }
             if (StartMinute.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)StartMinute);
+                data_body.Add(StartMinute);
             }
             if (StopYear.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)StopYear);
+                data_body.Add(StopYear);
             }
             if (StopMonth.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)StopMonth);
+                data_body.Add(StopMonth);
             }
             if (StopDay.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)StopDay);
+                data_body.Add(StopDay);
             }
             if (StopHour.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)StopHour);
+                data_body.Add(StopHour);
             }
             if (StopMinute.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)StopMinute);
+                data_body.Add(StopMinute);
             }
 
             //Find command class, command parameters and commands
@@ -390,11 +390,11 @@ namespace Pridevex.ZWave
             // makes the two counts swap on the wire with no error.
             if (NumberOfSlotsWeekDay.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)NumberOfSlotsWeekDay);
+                data_body.Add(NumberOfSlotsWeekDay);
             }
             if (NumberOfSlotsYearDay.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)NumberOfSlotsYearDay);
+                data_body.Add(NumberOfSlotsYearDay);
             }
 
             //Find command class, command parameters and commands
@@ -462,19 +462,19 @@ namespace Pridevex.ZWave
             // by the caller before the call.
             if (Properties1.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)Properties1);
+                data_body.Add(Properties1);
             }
             if (NumberOfCharactersPerLine.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)NumberOfCharactersPerLine);
+                data_body.Add(NumberOfCharactersPerLine);
             }
             if (SizeOfLineBuffer.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)SizeOfLineBuffer);
+                data_body.Add(SizeOfLineBuffer);
             }
             if (NumericalPresentationOfACharacter.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)NumericalPresentationOfACharacter);
+                data_body.Add(NumericalPresentationOfACharacter);
             }
 
             //Find command class, command parameters and commands
@@ -509,13 +509,13 @@ namespace Pridevex.ZWave
             // The number of reports is written first, then the node identifier.
             if (NumberOfReports.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)NumberOfReports);
+                data_body.Add(NumberOfReports);
             }
             // The documented mask for NodeID is 0x7F, but the whole byte is written unmasked. The
             // caller decides what goes in the top bit.
             if (NodeID.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)NodeID);
+                data_body.Add(NodeID);
             }
 
             //Find command class, command parameters and commands
@@ -549,7 +549,7 @@ namespace Pridevex.ZWave
             // come from elsewhere.
             if (Properties1.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)Properties1);
+                data_body.Add(Properties1);
             }
 
             //Find command class, command parameters and commands
@@ -681,7 +681,7 @@ namespace Pridevex.ZWave
             // the caller must keep the upper bits as intended.
             if (ReportsToFollow.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)ReportsToFollow);
+                data_body.Add(ReportsToFollow);
             }
             // The supported list is variable length and carries no length prefix. A reader can
             // find where it ends only by the mark byte that follows.
@@ -693,7 +693,7 @@ namespace Pridevex.ZWave
             // documented 0xEF changes where a reader splits supported from controlled classes.
             if (COMMANDCLASSMARK.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)COMMANDCLASSMARK);
+                data_body.Add(COMMANDCLASSMARK);
             }
             // A null control list is skipped, so the frame then ends at the mark byte.
             if (CommandClassControl != null && CommandClassControl.GetType().Equals(typeof(byte[])))
@@ -750,17 +750,17 @@ namespace Pridevex.ZWave
             // Properties1 uses the documented mask 0x87 and is written unmasked.
             if (Properties1.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)Properties1);
+                data_body.Add(Properties1);
             }
             // The class and command identifiers are plain payload bytes here, separate from the
             // outer header that FillCmd receives.
             if (CommandClassIdentifier.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)CommandClassIdentifier);
+                data_body.Add(CommandClassIdentifier);
             }
             if (CommandIdentifier.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)CommandIdentifier);
+                data_body.Add(CommandIdentifier);
             }
             // Command bytes have no length field. A reader finds their end only by counting back
             // from the frame end past the nonce id and the 8-byte MAC.
@@ -770,7 +770,7 @@ namespace Pridevex.ZWave
             }
             if (ReceiversNonceIdentifier.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)ReceiversNonceIdentifier);
+                data_body.Add(ReceiversNonceIdentifier);
             }
             // The MAC is appended last and is not computed here. Any byte appended after this
             // would move it away from the frame end.
@@ -828,15 +828,15 @@ namespace Pridevex.ZWave
             }
             if (Properties1.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)Properties1);
+                data_body.Add(Properties1);
             }
             if (CommandClassIdentifier.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)CommandClassIdentifier);
+                data_body.Add(CommandClassIdentifier);
             }
             if (CommandIdentifier.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)CommandIdentifier);
+                data_body.Add(CommandIdentifier);
             }
             if (CommandByte != null && CommandByte.GetType().Equals(typeof(byte[])))
             {
@@ -844,7 +844,7 @@ namespace Pridevex.ZWave
             }
             if (ReceiversNonceIdentifier.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)ReceiversNonceIdentifier);
+                data_body.Add(ReceiversNonceIdentifier);
             }
             if (MessageAuthenticationCodeByte != null && MessageAuthenticationCodeByte.GetType().Equals(typeof(byte[])))
             {
@@ -945,7 +945,7 @@ namespace Pridevex.ZWave
             // The documented mask is 0x80, and the byte is written unmasked.
             if (SupportedSecuritySchemes.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)SupportedSecuritySchemes);
+                data_body.Add(SupportedSecuritySchemes);
             }
 
             //Find command class, command parameters and commands
@@ -980,7 +980,7 @@ namespace Pridevex.ZWave
             // The same single scheme byte is used here as in the scheme get frame.
             if (SupportedSecuritySchemes.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)SupportedSecuritySchemes);
+                data_body.Add(SupportedSecuritySchemes);
             }
 
             //Find command class, command parameters and commands
@@ -1013,7 +1013,7 @@ namespace Pridevex.ZWave
             // The same single scheme byte is used here as in the scheme get frame.
             if (SupportedSecuritySchemes.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)SupportedSecuritySchemes);
+                data_body.Add(SupportedSecuritySchemes);
             }
 
             //Find command class, command parameters and commands
@@ -1046,7 +1046,7 @@ namespace Pridevex.ZWave
             // The payload holds only the sensor type byte.
             if (SensorType.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)SensorType);
+                data_body.Add(SensorType);
             }
 
             //Find command class, command parameters and commands
@@ -1088,25 +1088,25 @@ namespace Pridevex.ZWave
             // always five bytes.
             if (SourceNodeID.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)SourceNodeID);
+                data_body.Add(SourceNodeID);
             }
             if (SensorType.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)SensorType);
+                data_body.Add(SensorType);
             }
             if (SensorState.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)SensorState);
+                data_body.Add(SensorState);
             }
             // The seconds value is split over two bytes. Seconds1 is written first, so the caller
             // must pass the bytes in wire order.
             if (Seconds1.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)Seconds1);
+                data_body.Add(Seconds1);
             }
             if (Seconds2.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)Seconds2);
+                data_body.Add(Seconds2);
             }
 
             //Find command class, command parameters and commands
@@ -1168,7 +1168,7 @@ namespace Pridevex.ZWave
             // The bit mask count is not checked against BitMask.Length. Both are written as given.
             if (NumberOfBitMasks.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)NumberOfBitMasks);
+                data_body.Add(NumberOfBitMasks);
             }
             // A null mask array is skipped, so the frame then ends at the count byte.
             if (BitMask != null && BitMask.GetType().Equals(typeof(byte[])))
@@ -1233,7 +1233,7 @@ namespace Pridevex.ZWave
             // The payload is one raw sensor value byte.
             if (SensorValue.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)SensorValue);
+                data_body.Add(SensorValue);
             }
 
             //Find command class, command parameters and commands
@@ -1298,12 +1298,12 @@ namespace Pridevex.ZWave
             // Sensor type comes before Properties1 here, the reverse of the set frame's order.
             if (SensorType.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)SensorType);
+                data_body.Add(SensorType);
             }
             // The documented mask for Properties1 is 0x03. The whole byte is written.
             if (Properties1.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)Properties1);
+                data_body.Add(Properties1);
             }
             // The trigger value is variable length and has no length byte. Its end is the end of
             // the frame.
@@ -1349,16 +1349,16 @@ namespace Pridevex.ZWave
             // report frames are not laid out alike.
             if (Properties1.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)Properties1);
+                data_body.Add(Properties1);
             }
             if (SensorType.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)SensorType);
+                data_body.Add(SensorType);
             }
             // The documented mask for Properties2 is 0x01. The byte is written as given.
             if (Properties2.GetType().Equals(typeof(byte)))
             {
-                data_body.Add((byte)Properties2);
+                data_body.Add(Properties2);
             }
             // The documented size is 2, but the array is copied at its actual length. A null array
             // is skipped.

@@ -21,11 +21,11 @@ namespace Pridevex.ZWave
             // the order of the bytes after the two header bytes.
             List<byte> data = new List<byte>();
             //If passed try adding as a byte array else try adding as single byte..
-            if (Level.GetType().Equals(typeof(byte))) { data.Add((byte)Level); }
-            if (Level2.GetType().Equals(typeof(byte))) { data.Add((byte)Level2); }
+            if (Level.GetType().Equals(typeof(byte))) { data.Add(Level); }
+            if (Level2.GetType().Equals(typeof(byte))) { data.Add(Level2); }
             // A null Value is skipped rather than rejected, so the frame simply ends after Level2;
             // the receiver must not expect a fixed length here.
-            if (Value != null && Value.GetType().Equals(typeof(byte[]))) { data.AddRange((byte[])Value); }
+            if (Value != null && Value.GetType().Equals(typeof(byte[]))) { data.AddRange(Value); }
             CommandClasses.CommandClass cls = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_THERMOSTAT_SETPOINT);
             CommandClasses.Command cmd = cls.FindCommandByName(CommandClasses.CommandTypes.THERMOSTAT_SETPOINT_REPORT);
             // The header pair is passed as class key first, then command key, matching the leading
@@ -48,10 +48,10 @@ namespace Pridevex.ZWave
             // in step if a field is added.
             List<byte> data = new List<byte>();
             //If passed try adding as a byte array else try adding as single byte..
-            if (Level.GetType().Equals(typeof(byte))) { data.Add((byte)Level); }
-            if (Level2.GetType().Equals(typeof(byte))) { data.Add((byte)Level2); }
+            if (Level.GetType().Equals(typeof(byte))) { data.Add(Level); }
+            if (Level2.GetType().Equals(typeof(byte))) { data.Add(Level2); }
             // A null Value leaves a frame with only Level and Level2 as payload.
-            if (Value != null && Value.GetType().Equals(typeof(byte[]))) { data.AddRange((byte[])Value); }
+            if (Value != null && Value.GetType().Equals(typeof(byte[]))) { data.AddRange(Value); }
             CommandClasses.CommandClass cls = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_THERMOSTAT_SETPOINT);
             CommandClasses.Command cmd = cls.FindCommandByName(CommandClasses.CommandTypes.THERMOSTAT_SETPOINT_SET);
             return FillCmd(data.ToArray(), new byte[2] { cls.Key, cmd.Key });
@@ -84,7 +84,7 @@ namespace Pridevex.ZWave
         {
             List<byte> data = new List<byte>();
             //If passed try adding as a byte array else try adding as single byte..
-            if (BitMask != null && BitMask.GetType().Equals(typeof(byte[]))) { data.AddRange((byte[])BitMask); }
+            if (BitMask != null && BitMask.GetType().Equals(typeof(byte[]))) { data.AddRange(BitMask); }
             CommandClasses.CommandClass cls = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_THERMOSTAT_SETPOINT);
             CommandClasses.Command cmd = cls.FindCommandByName(CommandClasses.CommandTypes.THERMOSTAT_SETPOINT_SUPPORTED_REPORT);
             return FillCmd(data.ToArray(), new byte[2] { cls.Key, cmd.Key });
@@ -125,15 +125,15 @@ namespace Pridevex.ZWave
             // day, hour, minute, second.
             List<byte> data = new List<byte>();
             //If passed try adding as a byte array else try adding as single byte..
-            if (Year1.GetType().Equals(typeof(byte))) { data.Add((byte)Year1); }
-            if (Year2.GetType().Equals(typeof(byte))) { data.Add((byte)Year2); }
+            if (Year1.GetType().Equals(typeof(byte))) { data.Add(Year1); }
+            if (Year2.GetType().Equals(typeof(byte))) { data.Add(Year2); }
             // No range check is done on month, day or time fields; out-of-range values are sent as
             // given.
-            if (Month.GetType().Equals(typeof(byte))) { data.Add((byte)Month); }
-            if (Day.GetType().Equals(typeof(byte))) { data.Add((byte)Day); }
-            if (HourUTC.GetType().Equals(typeof(byte))) { data.Add((byte)HourUTC); }
-            if (MinuteUTC.GetType().Equals(typeof(byte))) { data.Add((byte)MinuteUTC); }
-            if (SecondUTC.GetType().Equals(typeof(byte))) { data.Add((byte)SecondUTC); }
+            if (Month.GetType().Equals(typeof(byte))) { data.Add(Month); }
+            if (Day.GetType().Equals(typeof(byte))) { data.Add(Day); }
+            if (HourUTC.GetType().Equals(typeof(byte))) { data.Add(HourUTC); }
+            if (MinuteUTC.GetType().Equals(typeof(byte))) { data.Add(MinuteUTC); }
+            if (SecondUTC.GetType().Equals(typeof(byte))) { data.Add(SecondUTC); }
             CommandClasses.CommandClass cls = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_TIME_PARAMETERS);
             CommandClasses.Command cmd = cls.FindCommandByName(CommandClasses.CommandTypes.TIME_PARAMETERS_REPORT);
             return FillCmd(data.ToArray(), new byte[2] { cls.Key, cmd.Key });
@@ -158,13 +158,13 @@ namespace Pridevex.ZWave
             // values back in its report.
             List<byte> data = new List<byte>();
             //If passed try adding as a byte array else try adding as single byte..
-            if (Year1.GetType().Equals(typeof(byte))) { data.Add((byte)Year1); }
-            if (Year2.GetType().Equals(typeof(byte))) { data.Add((byte)Year2); }
-            if (Month.GetType().Equals(typeof(byte))) { data.Add((byte)Month); }
-            if (Day.GetType().Equals(typeof(byte))) { data.Add((byte)Day); }
-            if (HourUTC.GetType().Equals(typeof(byte))) { data.Add((byte)HourUTC); }
-            if (MinuteUTC.GetType().Equals(typeof(byte))) { data.Add((byte)MinuteUTC); }
-            if (SecondUTC.GetType().Equals(typeof(byte))) { data.Add((byte)SecondUTC); }
+            if (Year1.GetType().Equals(typeof(byte))) { data.Add(Year1); }
+            if (Year2.GetType().Equals(typeof(byte))) { data.Add(Year2); }
+            if (Month.GetType().Equals(typeof(byte))) { data.Add(Month); }
+            if (Day.GetType().Equals(typeof(byte))) { data.Add(Day); }
+            if (HourUTC.GetType().Equals(typeof(byte))) { data.Add(HourUTC); }
+            if (MinuteUTC.GetType().Equals(typeof(byte))) { data.Add(MinuteUTC); }
+            if (SecondUTC.GetType().Equals(typeof(byte))) { data.Add(SecondUTC); }
             CommandClasses.CommandClass cls = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_TIME_PARAMETERS);
             CommandClasses.Command cmd = cls.FindCommandByName(CommandClasses.CommandTypes.TIME_PARAMETERS_SET);
             return FillCmd(data.ToArray(), new byte[2] { cls.Key, cmd.Key });
@@ -201,10 +201,10 @@ namespace Pridevex.ZWave
             // Four bytes follow the header: the two year bytes, then month and day.
             List<byte> data = new List<byte>();
             //If passed try adding as a byte array else try adding as single byte..
-            if (Year1.GetType().Equals(typeof(byte))) { data.Add((byte)Year1); }
-            if (Year2.GetType().Equals(typeof(byte))) { data.Add((byte)Year2); }
-            if (Month.GetType().Equals(typeof(byte))) { data.Add((byte)Month); }
-            if (Day.GetType().Equals(typeof(byte))) { data.Add((byte)Day); }
+            if (Year1.GetType().Equals(typeof(byte))) { data.Add(Year1); }
+            if (Year2.GetType().Equals(typeof(byte))) { data.Add(Year2); }
+            if (Month.GetType().Equals(typeof(byte))) { data.Add(Month); }
+            if (Day.GetType().Equals(typeof(byte))) { data.Add(Day); }
             CommandClasses.CommandClass cls = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_TIME);
             CommandClasses.Command cmd = cls.FindCommandByName(CommandClasses.CommandTypes.DATE_REPORT);
             return FillCmd(data.ToArray(), new byte[2] { cls.Key, cmd.Key });
@@ -239,9 +239,9 @@ namespace Pridevex.ZWave
             // Three bytes follow the header, in the order hour, minute, second.
             List<byte> data = new List<byte>();
             //If passed try adding as a byte array else try adding as single byte..
-            if (HourLocalTime.GetType().Equals(typeof(byte))) { data.Add((byte)HourLocalTime); }
-            if (MinuteLocalTime.GetType().Equals(typeof(byte))) { data.Add((byte)MinuteLocalTime); }
-            if (SecondLocalTime.GetType().Equals(typeof(byte))) { data.Add((byte)SecondLocalTime); }
+            if (HourLocalTime.GetType().Equals(typeof(byte))) { data.Add(HourLocalTime); }
+            if (MinuteLocalTime.GetType().Equals(typeof(byte))) { data.Add(MinuteLocalTime); }
+            if (SecondLocalTime.GetType().Equals(typeof(byte))) { data.Add(SecondLocalTime); }
             CommandClasses.CommandClass cls = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_TIME);
             CommandClasses.Command cmd = cls.FindCommandByName(CommandClasses.CommandTypes.TIME_REPORT);
             return FillCmd(data.ToArray(), new byte[2] { cls.Key, cmd.Key });
@@ -283,16 +283,16 @@ namespace Pridevex.ZWave
             // sign or flag bits in them must already be packed by the caller.
             List<byte> data = new List<byte>();
             //If passed try adding as a byte array else try adding as single byte..
-            if (Level.GetType().Equals(typeof(byte))) { data.Add((byte)Level); }
-            if (MinuteTZO.GetType().Equals(typeof(byte))) { data.Add((byte)MinuteTZO); }
-            if (Level2.GetType().Equals(typeof(byte))) { data.Add((byte)Level2); }
+            if (Level.GetType().Equals(typeof(byte))) { data.Add(Level); }
+            if (MinuteTZO.GetType().Equals(typeof(byte))) { data.Add(MinuteTZO); }
+            if (Level2.GetType().Equals(typeof(byte))) { data.Add(Level2); }
             // The DST start and end fields are three bytes each, in the order month, day, hour.
-            if (MonthStartDST.GetType().Equals(typeof(byte))) { data.Add((byte)MonthStartDST); }
-            if (DayStartDST.GetType().Equals(typeof(byte))) { data.Add((byte)DayStartDST); }
-            if (HourStartDST.GetType().Equals(typeof(byte))) { data.Add((byte)HourStartDST); }
-            if (MonthEndDST.GetType().Equals(typeof(byte))) { data.Add((byte)MonthEndDST); }
-            if (DayEndDST.GetType().Equals(typeof(byte))) { data.Add((byte)DayEndDST); }
-            if (HourEndDST.GetType().Equals(typeof(byte))) { data.Add((byte)HourEndDST); }
+            if (MonthStartDST.GetType().Equals(typeof(byte))) { data.Add(MonthStartDST); }
+            if (DayStartDST.GetType().Equals(typeof(byte))) { data.Add(DayStartDST); }
+            if (HourStartDST.GetType().Equals(typeof(byte))) { data.Add(HourStartDST); }
+            if (MonthEndDST.GetType().Equals(typeof(byte))) { data.Add(MonthEndDST); }
+            if (DayEndDST.GetType().Equals(typeof(byte))) { data.Add(DayEndDST); }
+            if (HourEndDST.GetType().Equals(typeof(byte))) { data.Add(HourEndDST); }
             CommandClasses.CommandClass cls = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_TIME);
             CommandClasses.Command cmd = cls.FindCommandByName(CommandClasses.CommandTypes.TIME_OFFSET_REPORT);
             return FillCmd(data.ToArray(), new byte[2] { cls.Key, cmd.Key });
@@ -318,15 +318,15 @@ namespace Pridevex.ZWave
             // The order must match the offset report frame, since both describe the same fields.
             List<byte> data = new List<byte>();
             //If passed try adding as a byte array else try adding as single byte..
-            if (Level.GetType().Equals(typeof(byte))) { data.Add((byte)Level); }
-            if (MinuteTZO.GetType().Equals(typeof(byte))) { data.Add((byte)MinuteTZO); }
-            if (Level2.GetType().Equals(typeof(byte))) { data.Add((byte)Level2); }
-            if (MonthStartDST.GetType().Equals(typeof(byte))) { data.Add((byte)MonthStartDST); }
-            if (DayStartDST.GetType().Equals(typeof(byte))) { data.Add((byte)DayStartDST); }
-            if (HourStartDST.GetType().Equals(typeof(byte))) { data.Add((byte)HourStartDST); }
-            if (MonthEndDST.GetType().Equals(typeof(byte))) { data.Add((byte)MonthEndDST); }
-            if (DayEndDST.GetType().Equals(typeof(byte))) { data.Add((byte)DayEndDST); }
-            if (HourEndDST.GetType().Equals(typeof(byte))) { data.Add((byte)HourEndDST); }
+            if (Level.GetType().Equals(typeof(byte))) { data.Add(Level); }
+            if (MinuteTZO.GetType().Equals(typeof(byte))) { data.Add(MinuteTZO); }
+            if (Level2.GetType().Equals(typeof(byte))) { data.Add(Level2); }
+            if (MonthStartDST.GetType().Equals(typeof(byte))) { data.Add(MonthStartDST); }
+            if (DayStartDST.GetType().Equals(typeof(byte))) { data.Add(DayStartDST); }
+            if (HourStartDST.GetType().Equals(typeof(byte))) { data.Add(HourStartDST); }
+            if (MonthEndDST.GetType().Equals(typeof(byte))) { data.Add(MonthEndDST); }
+            if (DayEndDST.GetType().Equals(typeof(byte))) { data.Add(DayEndDST); }
+            if (HourEndDST.GetType().Equals(typeof(byte))) { data.Add(HourEndDST); }
             CommandClasses.CommandClass cls = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_TIME);
             CommandClasses.Command cmd = cls.FindCommandByName(CommandClasses.CommandTypes.TIME_OFFSET_SET);
             return FillCmd(data.ToArray(), new byte[2] { cls.Key, cmd.Key });
@@ -345,7 +345,7 @@ namespace Pridevex.ZWave
             // One byte follows the header, which caps the user identifier at 255.
             List<byte> data = new List<byte>();
             //If passed try adding as a byte array else try adding as single byte..
-            if (UserIdentifier.GetType().Equals(typeof(byte))) { data.Add((byte)UserIdentifier); }
+            if (UserIdentifier.GetType().Equals(typeof(byte))) { data.Add(UserIdentifier); }
             CommandClasses.CommandClass cls = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_USER_CODE);
             CommandClasses.Command cmd = cls.FindCommandByName(CommandClasses.CommandTypes.USER_CODE_GET);
             return FillCmd(data.ToArray(), new byte[2] { cls.Key, cmd.Key });
@@ -366,10 +366,10 @@ namespace Pridevex.ZWave
             // length is the only thing that shows how long the code is.
             List<byte> data = new List<byte>();
             //If passed try adding as a byte array else try adding as single byte..
-            if (UserIdentifier.GetType().Equals(typeof(byte))) { data.Add((byte)UserIdentifier); }
-            if (UserIDStatus.GetType().Equals(typeof(byte))) { data.Add((byte)UserIDStatus); }
+            if (UserIdentifier.GetType().Equals(typeof(byte))) { data.Add(UserIdentifier); }
+            if (UserIDStatus.GetType().Equals(typeof(byte))) { data.Add(UserIDStatus); }
             // A null USERCODE gives a frame that has only the identifier and status.
-            if (USERCODE != null && USERCODE.GetType().Equals(typeof(byte[]))) { data.AddRange((byte[])USERCODE); }
+            if (USERCODE != null && USERCODE.GetType().Equals(typeof(byte[]))) { data.AddRange(USERCODE); }
             CommandClasses.CommandClass cls = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_USER_CODE);
             CommandClasses.Command cmd = cls.FindCommandByName(CommandClasses.CommandTypes.USER_CODE_REPORT);
             return FillCmd(data.ToArray(), new byte[2] { cls.Key, cmd.Key });
@@ -390,10 +390,10 @@ namespace Pridevex.ZWave
             // carries it.
             List<byte> data = new List<byte>();
             //If passed try adding as a byte array else try adding as single byte..
-            if (UserIdentifier.GetType().Equals(typeof(byte))) { data.Add((byte)UserIdentifier); }
-            if (UserIDStatus.GetType().Equals(typeof(byte))) { data.Add((byte)UserIDStatus); }
+            if (UserIdentifier.GetType().Equals(typeof(byte))) { data.Add(UserIdentifier); }
+            if (UserIDStatus.GetType().Equals(typeof(byte))) { data.Add(UserIDStatus); }
             // Passing null leaves the code out and sends only the identifier and status.
-            if (USERCODE != null && USERCODE.GetType().Equals(typeof(byte[]))) { data.AddRange((byte[])USERCODE); }
+            if (USERCODE != null && USERCODE.GetType().Equals(typeof(byte[]))) { data.AddRange(USERCODE); }
             CommandClasses.CommandClass cls = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_USER_CODE);
             CommandClasses.Command cmd = cls.FindCommandByName(CommandClasses.CommandTypes.USER_CODE_SET);
             return FillCmd(data.ToArray(), new byte[2] { cls.Key, cmd.Key });
@@ -426,7 +426,7 @@ namespace Pridevex.ZWave
             // One byte follows the header, so the reported count can be no more than 255.
             List<byte> data = new List<byte>();
             //If passed try adding as a byte array else try adding as single byte..
-            if (SupportedUsers.GetType().Equals(typeof(byte))) { data.Add((byte)SupportedUsers); }
+            if (SupportedUsers.GetType().Equals(typeof(byte))) { data.Add(SupportedUsers); }
             CommandClasses.CommandClass cls = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_USER_CODE);
             CommandClasses.Command cmd = cls.FindCommandByName(CommandClasses.CommandTypes.USERS_NUMBER_REPORT);
             return FillCmd(data.ToArray(), new byte[2] { cls.Key, cmd.Key });
@@ -445,7 +445,7 @@ namespace Pridevex.ZWave
             // callers must look the key up first.
             List<byte> data = new List<byte>();
             //If passed try adding as a byte array else try adding as single byte..
-            if (RequestedCommandClass.GetType().Equals(typeof(byte))) { data.Add((byte)RequestedCommandClass); }
+            if (RequestedCommandClass.GetType().Equals(typeof(byte))) { data.Add(RequestedCommandClass); }
             CommandClasses.CommandClass cls = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_VERSION);
             CommandClasses.Command cmd = cls.FindCommandByName(CommandClasses.CommandTypes.VERSION_COMMAND_CLASS_GET);
             return FillCmd(data.ToArray(), new byte[2] { cls.Key, cmd.Key });
@@ -464,8 +464,8 @@ namespace Pridevex.ZWave
             // Two bytes follow the header: the class key being described, then its version.
             List<byte> data = new List<byte>();
             //If passed try adding as a byte array else try adding as single byte..
-            if (RequestedCommandClass.GetType().Equals(typeof(byte))) { data.Add((byte)RequestedCommandClass); }
-            if (CommandClassVersion.GetType().Equals(typeof(byte))) { data.Add((byte)CommandClassVersion); }
+            if (RequestedCommandClass.GetType().Equals(typeof(byte))) { data.Add(RequestedCommandClass); }
+            if (CommandClassVersion.GetType().Equals(typeof(byte))) { data.Add(CommandClassVersion); }
             CommandClasses.CommandClass cls = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_VERSION);
             CommandClasses.Command cmd = cls.FindCommandByName(CommandClasses.CommandTypes.VERSION_COMMAND_CLASS_REPORT);
             return FillCmd(data.ToArray(), new byte[2] { cls.Key, cmd.Key });
@@ -503,11 +503,11 @@ namespace Pridevex.ZWave
             // sub-version, then application version and sub-version.
             List<byte> data = new List<byte>();
             //If passed try adding as a byte array else try adding as single byte..
-            if (ZWaveLibraryType.GetType().Equals(typeof(byte))) { data.Add((byte)ZWaveLibraryType); }
-            if (ZWaveProtocolVersion.GetType().Equals(typeof(byte))) { data.Add((byte)ZWaveProtocolVersion); }
-            if (ZWaveProtocolSubVersion.GetType().Equals(typeof(byte))) { data.Add((byte)ZWaveProtocolSubVersion); }
-            if (ApplicationVersion.GetType().Equals(typeof(byte))) { data.Add((byte)ApplicationVersion); }
-            if (ApplicationSubVersion.GetType().Equals(typeof(byte))) { data.Add((byte)ApplicationSubVersion); }
+            if (ZWaveLibraryType.GetType().Equals(typeof(byte))) { data.Add(ZWaveLibraryType); }
+            if (ZWaveProtocolVersion.GetType().Equals(typeof(byte))) { data.Add(ZWaveProtocolVersion); }
+            if (ZWaveProtocolSubVersion.GetType().Equals(typeof(byte))) { data.Add(ZWaveProtocolSubVersion); }
+            if (ApplicationVersion.GetType().Equals(typeof(byte))) { data.Add(ApplicationVersion); }
+            if (ApplicationSubVersion.GetType().Equals(typeof(byte))) { data.Add(ApplicationSubVersion); }
             CommandClasses.CommandClass cls = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_VERSION);
             CommandClasses.Command cmd = cls.FindCommandByName(CommandClasses.CommandTypes.VERSION_REPORT);
             return FillCmd(data.ToArray(), new byte[2] { cls.Key, cmd.Key });
@@ -544,11 +544,11 @@ namespace Pridevex.ZWave
             // most significant byte first, 3600 s = 0x000E10 gives 0x00, 0x0E, 0x10.
             List<byte> data = new List<byte>();
             //If passed try adding as a byte array else try adding as single byte..
-            if (Seconds1.GetType().Equals(typeof(byte))) { data.Add((byte)Seconds1); }
-            if (Seconds2.GetType().Equals(typeof(byte))) { data.Add((byte)Seconds2); }
-            if (Seconds3.GetType().Equals(typeof(byte))) { data.Add((byte)Seconds3); }
+            if (Seconds1.GetType().Equals(typeof(byte))) { data.Add(Seconds1); }
+            if (Seconds2.GetType().Equals(typeof(byte))) { data.Add(Seconds2); }
+            if (Seconds3.GetType().Equals(typeof(byte))) { data.Add(Seconds3); }
             // NodeID comes after the three interval bytes.
-            if (NodeID.GetType().Equals(typeof(byte))) { data.Add((byte)NodeID); }
+            if (NodeID.GetType().Equals(typeof(byte))) { data.Add(NodeID); }
             CommandClasses.CommandClass cls = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_WAKE_UP);
             CommandClasses.Command cmd = cls.FindCommandByName(CommandClasses.CommandTypes.WAKE_UP_INTERVAL_REPORT);
             return FillCmd(data.ToArray(), new byte[2] { cls.Key, cmd.Key });
@@ -569,10 +569,10 @@ namespace Pridevex.ZWave
             // Same layout as the interval report: three interval bytes, then NodeID.
             List<byte> data = new List<byte>();
             //If passed try adding as a byte array else try adding as single byte..
-            if (Seconds1.GetType().Equals(typeof(byte))) { data.Add((byte)Seconds1); }
-            if (Seconds2.GetType().Equals(typeof(byte))) { data.Add((byte)Seconds2); }
-            if (Seconds3.GetType().Equals(typeof(byte))) { data.Add((byte)Seconds3); }
-            if (NodeID.GetType().Equals(typeof(byte))) { data.Add((byte)NodeID); }
+            if (Seconds1.GetType().Equals(typeof(byte))) { data.Add(Seconds1); }
+            if (Seconds2.GetType().Equals(typeof(byte))) { data.Add(Seconds2); }
+            if (Seconds3.GetType().Equals(typeof(byte))) { data.Add(Seconds3); }
+            if (NodeID.GetType().Equals(typeof(byte))) { data.Add(NodeID); }
             CommandClasses.CommandClass cls = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_WAKE_UP);
             CommandClasses.Command cmd = cls.FindCommandByName(CommandClasses.CommandTypes.WAKE_UP_INTERVAL_SET);
             return FillCmd(data.ToArray(), new byte[2] { cls.Key, cmd.Key });
@@ -647,18 +647,18 @@ namespace Pridevex.ZWave
             // and step, so there are twelve bytes.
             List<byte> data = new List<byte>();
             //If passed try adding as a byte array else try adding as single byte..
-            if (MinimumWakeUpIntervalSeconds1.GetType().Equals(typeof(byte))) { data.Add((byte)MinimumWakeUpIntervalSeconds1); }
-            if (MinimumWakeUpIntervalSeconds2.GetType().Equals(typeof(byte))) { data.Add((byte)MinimumWakeUpIntervalSeconds2); }
-            if (MinimumWakeUpIntervalSeconds3.GetType().Equals(typeof(byte))) { data.Add((byte)MinimumWakeUpIntervalSeconds3); }
-            if (MaximumWakeUpIntervalSeconds1.GetType().Equals(typeof(byte))) { data.Add((byte)MaximumWakeUpIntervalSeconds1); }
-            if (MaximumWakeUpIntervalSeconds2.GetType().Equals(typeof(byte))) { data.Add((byte)MaximumWakeUpIntervalSeconds2); }
-            if (MaximumWakeUpIntervalSeconds3.GetType().Equals(typeof(byte))) { data.Add((byte)MaximumWakeUpIntervalSeconds3); }
-            if (DefaultWakeUpIntervalSeconds1.GetType().Equals(typeof(byte))) { data.Add((byte)DefaultWakeUpIntervalSeconds1); }
-            if (DefaultWakeUpIntervalSeconds2.GetType().Equals(typeof(byte))) { data.Add((byte)DefaultWakeUpIntervalSeconds2); }
-            if (DefaultWakeUpIntervalSeconds3.GetType().Equals(typeof(byte))) { data.Add((byte)DefaultWakeUpIntervalSeconds3); }
-            if (WakeUpIntervalStepSeconds1.GetType().Equals(typeof(byte))) { data.Add((byte)WakeUpIntervalStepSeconds1); }
-            if (WakeUpIntervalStepSeconds2.GetType().Equals(typeof(byte))) { data.Add((byte)WakeUpIntervalStepSeconds2); }
-            if (WakeUpIntervalStepSeconds3.GetType().Equals(typeof(byte))) { data.Add((byte)WakeUpIntervalStepSeconds3); }
+            if (MinimumWakeUpIntervalSeconds1.GetType().Equals(typeof(byte))) { data.Add(MinimumWakeUpIntervalSeconds1); }
+            if (MinimumWakeUpIntervalSeconds2.GetType().Equals(typeof(byte))) { data.Add(MinimumWakeUpIntervalSeconds2); }
+            if (MinimumWakeUpIntervalSeconds3.GetType().Equals(typeof(byte))) { data.Add(MinimumWakeUpIntervalSeconds3); }
+            if (MaximumWakeUpIntervalSeconds1.GetType().Equals(typeof(byte))) { data.Add(MaximumWakeUpIntervalSeconds1); }
+            if (MaximumWakeUpIntervalSeconds2.GetType().Equals(typeof(byte))) { data.Add(MaximumWakeUpIntervalSeconds2); }
+            if (MaximumWakeUpIntervalSeconds3.GetType().Equals(typeof(byte))) { data.Add(MaximumWakeUpIntervalSeconds3); }
+            if (DefaultWakeUpIntervalSeconds1.GetType().Equals(typeof(byte))) { data.Add(DefaultWakeUpIntervalSeconds1); }
+            if (DefaultWakeUpIntervalSeconds2.GetType().Equals(typeof(byte))) { data.Add(DefaultWakeUpIntervalSeconds2); }
+            if (DefaultWakeUpIntervalSeconds3.GetType().Equals(typeof(byte))) { data.Add(DefaultWakeUpIntervalSeconds3); }
+            if (WakeUpIntervalStepSeconds1.GetType().Equals(typeof(byte))) { data.Add(WakeUpIntervalStepSeconds1); }
+            if (WakeUpIntervalStepSeconds2.GetType().Equals(typeof(byte))) { data.Add(WakeUpIntervalStepSeconds2); }
+            if (WakeUpIntervalStepSeconds3.GetType().Equals(typeof(byte))) { data.Add(WakeUpIntervalStepSeconds3); }
             CommandClasses.CommandClass cls = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_WAKE_UP);
             CommandClasses.Command cmd = cls.FindCommandByName(CommandClasses.CommandTypes.WAKE_UP_INTERVAL_CAPABILITIES_REPORT);
             return FillCmd(data.ToArray(), new byte[2] { cls.Key, cmd.Key });
@@ -681,11 +681,11 @@ namespace Pridevex.ZWave
             // DatagramTag.
             List<byte> data = new List<byte>();
             //If passed try adding as a byte array else try adding as single byte..
-            if (Properties1.GetType().Equals(typeof(byte))) { data.Add((byte)Properties1); }
-            if (DatagramSize2.GetType().Equals(typeof(byte))) { data.Add((byte)DatagramSize2); }
-            if (DatagramTag.GetType().Equals(typeof(byte))) { data.Add((byte)DatagramTag); }
+            if (Properties1.GetType().Equals(typeof(byte))) { data.Add(Properties1); }
+            if (DatagramSize2.GetType().Equals(typeof(byte))) { data.Add(DatagramSize2); }
+            if (DatagramTag.GetType().Equals(typeof(byte))) { data.Add(DatagramTag); }
             // A null Payload gives a fragment with only the three leading bytes after the header.
-            if (Payload != null && Payload.GetType().Equals(typeof(byte[]))) { data.AddRange((byte[])Payload); }
+            if (Payload != null && Payload.GetType().Equals(typeof(byte[]))) { data.AddRange(Payload); }
             // The class and command lookups work the same way as for every other frame; only the
             // names differ.
             CommandClasses.CommandClass cls = CommandClasses.FindByName(CommandClasses.Types.COMMAND_CLASS_ZIP_6LOWPAN);

@@ -568,7 +568,7 @@ namespace Pridevex.ZWave
                     {
                         byte data = payload[parVariant.VariantValue.ParamOffset];
                         byte maskLen = parVariant.VariantValue.SizeMask;
-                        byte offsetLen = (byte)parVariant.VariantValue.SizeOffset;
+                        byte offsetLen = parVariant.VariantValue.SizeOffset;
                         len = (byte)((data & maskLen) >> offsetLen);
                     }
                     break;
@@ -758,7 +758,7 @@ namespace Pridevex.ZWave
                         {
                             byte data = payload[parVariant.VariantValue.ParamOffset];
                             byte maskLen = parVariant.VariantValue.SizeMask;
-                            byte offsetLen = (byte)parVariant.VariantValue.SizeOffset;
+                            byte offsetLen = parVariant.VariantValue.SizeOffset;
                             pValue.ByteLength = (byte)((data & maskLen) >> offsetLen);
                         }
                     }

@@ -32,7 +32,7 @@ namespace Pridevex.ZWave.SerialPortApplication.Devices
             {
                 // Byte 0 is 1 to enter learn mode and 0 to leave it; byte 1 is the session
                 // sequence number.
-                byte[] param = new byte[2] { (byte)Convert.ToByte(learnMode), SessionLayer.SequenceNumber };
+                byte[] param = new byte[2] { Convert.ToByte(learnMode), SessionLayer.SequenceNumber };
                 SessionLayer.ExecuteNonRequest(FuncIdSetLearnMode, param);
             }
 

@@ -156,7 +156,7 @@ namespace Pridevex.ZWave.Devices
             }
             catch (Exception e)
             {
-                System.Console.WriteLine(e.Message.ToString());
+                System.Console.WriteLine(e.Message);
             }
 
         }
@@ -221,7 +221,7 @@ namespace Pridevex.ZWave.Devices
             }
             catch (Exception e)
             {
-                System.Console.WriteLine(e.Message.ToString());
+                System.Console.WriteLine(e.Message);
             }
 
 

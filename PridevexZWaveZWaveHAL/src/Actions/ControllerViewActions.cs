@@ -282,8 +282,8 @@ namespace Pridevex.ZWave.ZWaveHAL.Actions
                             if (firmwareDataIndex > 0 && firmwareData.Count > firmwareDataIndex - 1)
                             {
                                 List<Byte> fwUpdateFragment = new List<byte>(firmwareData[firmwareDataIndex - 1]);
-                                fwUpdateFragment.Insert(0, (byte)COMMAND_CLASS_FIRMWARE_UPDATE_MD_V2.ID);
-                                fwUpdateFragment.Insert(1, (byte)COMMAND_CLASS_FIRMWARE_UPDATE_MD_V2.FIRMWARE_UPDATE_MD_REPORT.ID);
+                                fwUpdateFragment.Insert(0, COMMAND_CLASS_FIRMWARE_UPDATE_MD_V2.ID);
+                                fwUpdateFragment.Insert(1, COMMAND_CLASS_FIRMWARE_UPDATE_MD_V2.FIRMWARE_UPDATE_MD_REPORT.ID);
                                 
                                 // The top bit of the first report-number byte marks the last
                                 // fragment. It is only set when this index is the final entry in
@@ -320,8 +320,8 @@ namespace Pridevex.ZWave.ZWaveHAL.Actions
                         firmwareDataIndex = (short)((fwUpdateGetCmd.properties1.reportNumber1 << 8) + fwUpdateGetCmd.reportNumber2);
                         
                         List<Byte> fwUpdateFragment = new List<byte>(new byte[8]);
-                        fwUpdateFragment.Insert(0, (byte)COMMAND_CLASS_FIRMWARE_UPDATE_MD_V2.ID);
-                        fwUpdateFragment.Insert(1, (byte)COMMAND_CLASS_FIRMWARE_UPDATE_MD_V2.FIRMWARE_UPDATE_MD_REPORT.ID);
+                        fwUpdateFragment.Insert(0, COMMAND_CLASS_FIRMWARE_UPDATE_MD_V2.ID);
+                        fwUpdateFragment.Insert(1, COMMAND_CLASS_FIRMWARE_UPDATE_MD_V2.FIRMWARE_UPDATE_MD_REPORT.ID);
                         fwUpdateFragment.Insert(2, (byte)((firmwareDataIndex >> 8) | 0x80));
                         fwUpdateFragment.Insert(3, (byte)firmwareDataIndex);
                         short crc = CalcCrc16(fwUpdateFragment);

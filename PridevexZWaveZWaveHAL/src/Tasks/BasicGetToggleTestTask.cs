@@ -15,7 +15,7 @@ namespace Pridevex.ZWave.ZWaveHAL.Tasks
     /// </summary>
     public class BasicGetToggleTestTask : ActionBase
     {
-        protected const TransmitOptions TX_OPTIONS = (TransmitOptions)((int)TransmitOptions.Ack | (int)TransmitOptions.AutoRoute | (int)TransmitOptions.Explore);
+        protected const TransmitOptions TX_OPTIONS = TransmitOptions.Ack | TransmitOptions.AutoRoute | TransmitOptions.Explore;
 
         protected IController mController;
         protected LogManager mLogManager;

@@ -16,7 +16,7 @@ namespace Pridevex.ZWave.ZWaveHAL.Threading
     /// </summary>
     public class SendDataPool
     {
-        private const TransmitOptions TX_OPTIONS = (TransmitOptions)((int)TransmitOptions.Ack | (int)TransmitOptions.AutoRoute | (int)TransmitOptions.Explore);
+        private const TransmitOptions TX_OPTIONS = TransmitOptions.Ack | TransmitOptions.AutoRoute | TransmitOptions.Explore;
 
         private SendDataOperation mOperation;
 
