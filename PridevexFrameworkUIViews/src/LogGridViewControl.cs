@@ -161,7 +161,7 @@ namespace Pridevex.Framework.UI.Views
             get { return logGridView; }
         }
 
-        private void toolStripButton1_Click(object sender, EventArgs e)
+        private void btnFilterToggle_Click(object sender, EventArgs e)
         {
             // Handlers run before the filter flips, so they still see the previous Filter value.
             if (_filterClick != null)
@@ -365,7 +365,7 @@ namespace Pridevex.Framework.UI.Views
             this.btnFilterToggle.Name = "btnFilterToggle";
             this.btnFilterToggle.Size = new Size(23, 22);
             this.btnFilterToggle.Text = "Toggle Filter";
-            this.btnFilterToggle.Click += new EventHandler(this.toolStripButton1_Click);
+            this.btnFilterToggle.Click += new EventHandler(this.btnFilterToggle_Click);
             // 
             // logGridView
             // 

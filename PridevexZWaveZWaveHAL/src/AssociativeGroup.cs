@@ -35,8 +35,8 @@ namespace Pridevex.ZWave.ZWaveHAL {
         /// obj must be a non-null AssociativeGroup, or the cast or the GroupId read throws.
         /// </summary>
         public int CompareTo(object obj) {
-            AssociativeGroup cr2 = (AssociativeGroup)obj;
-            return this.GroupId.CompareTo(cr2.GroupId);
+            AssociativeGroup other = (AssociativeGroup)obj;
+            return this.GroupId.CompareTo(other.GroupId);
         }
 
         #endregion

@@ -48,8 +48,8 @@ namespace ZWaveZnifferUI
 		private IAddinManager transportSvcAddin;
 		private CustomAddins customAddins;
 
-		private string mFilter1 = "Zniffer files (*.zlf)|*.zlf|All Files|*.*";
-		private string mFilter2 = "Zniffer v4 files (*.zlf)|*.zlf|Zniffer v3 files (*.zbf)|*.zbf|Zniffer v1 files (*.znf)|*.znf|All Files|*.*";
+		private string mTraceFileFilter = "Zniffer files (*.zlf)|*.zlf|All Files|*.*";
+		private string mTraceFileOpenFilter = "Zniffer v4 files (*.zlf)|*.zlf|Zniffer v3 files (*.zbf)|*.zbf|Zniffer v1 files (*.znf)|*.znf|All Files|*.*";
 
 		private UIStatusObject mUIStatusObject = new UIStatusObject();
 		private XmlSerializer mUISerializer = new XmlSerializer(typeof(UIStatusObject));
@@ -416,14 +416,14 @@ namespace ZWaveZnifferUI
 				    return;
 			}
 
-			Microsoft.Win32.SaveFileDialog saveCsvDialog = new Microsoft.Win32.SaveFileDialog();
-			saveCsvDialog.Filter = mFilter1;
-			saveCsvDialog.AddExtension = true;
-			if (saveCsvDialog.ShowDialog() == true)
+			Microsoft.Win32.SaveFileDialog saveTraceDialog = new Microsoft.Win32.SaveFileDialog();
+			saveTraceDialog.Filter = mTraceFileFilter;
+			saveTraceDialog.AddExtension = true;
+			if (saveTraceDialog.ShowDialog() == true)
 			{
 				mTraceWindow.PauseListener();
 				mTraceWindow.ClearZnifferFrames();
-				AppDocument.CreateNew(saveCsvDialog.FileName);
+				AppDocument.CreateNew(saveTraceDialog.FileName);
 				mTraceWindow.ResumeListener();
 
 				// Only when CreateNew starts a live capture is the port locked and frequency
@@ -474,19 +474,19 @@ namespace ZWaveZnifferUI
 				    return;
 			}
 
-			Microsoft.Win32.OpenFileDialog openCsvDialog = new Microsoft.Win32.OpenFileDialog();
+			Microsoft.Win32.OpenFileDialog openTraceDialog = new Microsoft.Win32.OpenFileDialog();
 			if (AppDocument.IsFileConverterInstalled)
-				openCsvDialog.Filter = mFilter2;
+				openTraceDialog.Filter = mTraceFileOpenFilter;
 			else
-				openCsvDialog.Filter = mFilter1;
+				openTraceDialog.Filter = mTraceFileFilter;
 
-			if (openCsvDialog.ShowDialog() == true)
+			if (openTraceDialog.ShowDialog() == true)
 			{
 				mTraceWindow.PauseListener();
 				mTraceWindow.ClearZnifferFrames();				
 				mTraceWindow.ResumeListener();
 
-				OpenFileInner(openCsvDialog.FileName, isKeepAttached);
+				OpenFileInner(openTraceDialog.FileName, isKeepAttached);
 			}
 		}
 
@@ -502,12 +502,12 @@ namespace ZWaveZnifferUI
 
         private void OnSaveExecute(object sender, ExecutedRoutedEventArgs e)
         {
-			Microsoft.Win32.SaveFileDialog saveCsvDialog = new Microsoft.Win32.SaveFileDialog();
-			saveCsvDialog.Filter = mFilter1;
-			saveCsvDialog.AddExtension = true;
-			if (saveCsvDialog.ShowDialog() == true)
+			Microsoft.Win32.SaveFileDialog saveTraceDialog = new Microsoft.Win32.SaveFileDialog();
+			saveTraceDialog.Filter = mTraceFileFilter;
+			saveTraceDialog.AddExtension = true;
+			if (saveTraceDialog.ShowDialog() == true)
 			{
-				AppDocument.Save(saveCsvDialog.FileName);
+				AppDocument.Save(saveTraceDialog.FileName);
 			}
 
 			e.Handled = true;
@@ -841,14 +841,14 @@ namespace ZWaveZnifferUI
 
 			if (selectPortWindow.ShowDialog() == true) 
 			{
-				Microsoft.Win32.OpenFileDialog openCsvDialog = new Microsoft.Win32.OpenFileDialog();
-				openCsvDialog.Filter = "Zniffer files (*.zbf)|*.zbf|All Files|*.*";
-				if (openCsvDialog.ShowDialog() == true)
+				Microsoft.Win32.OpenFileDialog openTraceDialog = new Microsoft.Win32.OpenFileDialog();
+				openTraceDialog.Filter = "Zniffer files (*.zbf)|*.zbf|All Files|*.*";
+				if (openTraceDialog.ShowDialog() == true)
 				{
 					mTraceWindow.PauseListener();
 					mTraceWindow.ClearZnifferFrames();
 					mTraceWindow.ResumeListener();
-					AppDocument.OpenDiagnostic(openCsvDialog.FileName, (CommunicationPort)valuesDataSource.View.CurrentItem, (BaudRates)baudsDataSource.View.CurrentItem);
+					AppDocument.OpenDiagnostic(openTraceDialog.FileName, (CommunicationPort)valuesDataSource.View.CurrentItem, (BaudRates)baudsDataSource.View.CurrentItem);
 				}
 			}
 			e.Handled = true;
@@ -1106,14 +1106,14 @@ namespace ZWaveZnifferUI
 			if (mTraceWindow.mainTrace.dataGrid1.SelectedItems != null
 				&& mTraceWindow.mainTrace.dataGrid1.SelectedItems.Count > 0)
 			{
-				Microsoft.Win32.SaveFileDialog saveCsvDialog = new Microsoft.Win32.SaveFileDialog();
-				saveCsvDialog.Filter = mFilter1;
-				saveCsvDialog.AddExtension = true;
-				if (saveCsvDialog.ShowDialog() == true)
+				Microsoft.Win32.SaveFileDialog saveTraceDialog = new Microsoft.Win32.SaveFileDialog();
+				saveTraceDialog.Filter = mTraceFileFilter;
+				saveTraceDialog.AddExtension = true;
+				if (saveTraceDialog.ShowDialog() == true)
 				{
 					// Begin, one SaveDataItem per item, then End must stay in this order for the
 					// file to be complete.
-					AppDocument.SaveDataItemsBegin(saveCsvDialog.FileName);
+					AppDocument.SaveDataItemsBegin(saveTraceDialog.FileName);
 					foreach (DataItem item in mTraceWindow.mainTrace.dataGrid1.SelectedItems)
 					{
 						AppDocument.SaveDataItem(item);
@@ -1127,15 +1127,15 @@ namespace ZWaveZnifferUI
 
 		private void OnSaveFilteredExecute(object sender, ExecutedRoutedEventArgs e)
 		{
-            Microsoft.Win32.SaveFileDialog saveCsvDialog = new Microsoft.Win32.SaveFileDialog();
-            saveCsvDialog.Filter = mFilter1;
-            saveCsvDialog.AddExtension = true;
+            Microsoft.Win32.SaveFileDialog saveTraceDialog = new Microsoft.Win32.SaveFileDialog();
+            saveTraceDialog.Filter = mTraceFileFilter;
+            saveTraceDialog.AddExtension = true;
             // Only a ListCollectionView is walked. For any other view nothing is written, though
             // the dialog was already shown.
-            if (saveCsvDialog.ShowDialog() == true && mTraceWindow.mainTrace.CVSource.View is ListCollectionView)
+            if (saveTraceDialog.ShowDialog() == true && mTraceWindow.mainTrace.CVSource.View is ListCollectionView)
 			{
 				var listView = mTraceWindow.mainTrace.CVSource.View as ListCollectionView;
-				AppDocument.SaveDataItemsBegin(saveCsvDialog.FileName);
+				AppDocument.SaveDataItemsBegin(saveTraceDialog.FileName);
 
 				// Walks the view, so only items passing the current filter are saved, in the
 				// displayed sort order. This also moves the view's current item to the last entry.

@@ -167,7 +167,7 @@ namespace Pridevex.ZWave.Devices
             // Only the one mask byte that holds the node's bit is written. For example, node 10
             // gives (10-1)>>3 = byte 1 of the slot's mask.
             uint offset = (uint)(EEP_CLASS_START + index * EEP_BITMASK_LENGTH);
-            uint mNo = (uint)(((nodeId - 1)) >> 3);
+            uint maskByteNo = (uint)(((nodeId - 1)) >> 3);
 
             if (val)
             {
@@ -182,13 +182,13 @@ namespace Pridevex.ZWave.Devices
 
             if (!UsingExternalStorage)
             {
-                mController.Memory.PutByte(offset + mNo, mask);
+                mController.Memory.PutByte(offset + maskByteNo, mask);
             }
             else
             {
                 if (PutExternalStorageBuffer != null)
                 {
-                    PutExternalStorageBuffer(offset + mNo, new Byte[] { mask }, 1);
+                    PutExternalStorageBuffer(offset + maskByteNo, new Byte[] { mask }, 1);
                 }
             }
 

@@ -601,15 +601,15 @@ namespace ZWaveZnifferUI.Controls
 
 
         /// <summary>
-        /// p selects the mode: 0 highlights the source only, 1 the first destination only, and 2
-        /// both. A null frame, a frame without content, or p of 3 or above clears both ids, and a
-        /// negative p reaches the default case, which also clears them. When p is 1 or 2 and the
+        /// mode selects what is highlighted: 0 highlights the source only, 1 the first destination only, and 2
+        /// both. A null frame, a frame without content, or mode of 3 or above clears both ids, and a
+        /// negative mode reaches the default case, which also clears them. When mode is 1 or 2 and the
         /// frame has no destination, the destination id keeps its previous value.
         /// </summary>
-        internal void HighlightFrame(DataItem frame, int p)
+        internal void HighlightFrame(DataItem frame, int mode)
         {
-            if (p < 3 && frame != null && frame.Content != null)
-            switch (p)
+            if (mode < 3 && frame != null && frame.Content != null)
+            switch (mode)
             {
                 case 0:
                     HighlightSourceId = frame.Content.Source;
