@@ -38,9 +38,13 @@ namespace Pridevex.Framework.UI.Controls
             get { return mDataSource; }
             set
             {
-                // Setting a list subscribes to ListChanged, attaches the worker handler and
-                // rebuilds the headers and rows. Setting null only clears the rows and the
-                // currency manager.
+                // The list set before stops being followed. Setting a list subscribes to
+                // ListChanged, attaches the worker handler and rebuilds the headers and rows.
+                // Setting null clears the list, the rows and the currency manager.
+                if (mDataSource != null)
+                {
+                    mDataSource.ListChanged -= new ListChangedEventHandler(mDataSource_ListChanged);
+                }
                 if (value != null)
                 {
                     mDataSource = value;
@@ -54,6 +58,7 @@ namespace Pridevex.Framework.UI.Controls
                 }
                 else
                 {
+                    mDataSource = null;
                     mCurrencyManager = null;
                     Items.Clear();
                 }
@@ -62,6 +67,9 @@ namespace Pridevex.Framework.UI.Controls
 
         private void InitBgWorker() 
         {
+            // Removed first, so a list set again does not attach the handlers twice.
+            afterAddItemWorker.DoWork -= new DoWorkEventHandler(worker_DoWork);
+            afterAddItemWorker.RunWorkerCompleted -= new RunWorkerCompletedEventHandler(afterAddItemWorker_RunWorkerCompleted);
             afterAddItemWorker.DoWork += new DoWorkEventHandler(worker_DoWork);
             afterAddItemWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(afterAddItemWorker_RunWorkerCompleted);
         }
@@ -106,9 +114,11 @@ namespace Pridevex.Framework.UI.Controls
             {
                 lock (this)
                 {
-                    // Only appends are handled. Example: with Count 5, NewIndex 4 adds a row,
-                    // while an insert at index 2 is ignored until a Reset.
-                    if (e.NewIndex == sender.Count-1)
+                    // Only appends are handled: the index is compared with the rows shown, not
+                    // with Count, which has grown again when a posted add runs late. Example: with
+                    // 4 rows, NewIndex 4 adds a row, while an insert at index 2 is ignored until a
+                    // Reset.
+                    if (e.NewIndex >= Items.Count)
                     {
                         ListViewItem lvi = new ListViewItem();
                         lvi.Tag = sender[e.NewIndex];

@@ -57,9 +57,8 @@ namespace Pridevex.Framework.UI.Views
             ImageList.Images.AddRange(new[] { Resources.Input, Resources.Output, Resources.Help, Resources.Information});
 
             _dataTable = new DataTable();
-            // The binding source is bound to this table only once. Assigning the DataTable
-            // property later changes the field but does not rebind the grid, and Clear still acts
-            // on the bound table.
+            // The binding source starts on this empty table. Assigning the DataTable property
+            // binds the grid, and Clear, to the table assigned.
             LogBindingSource.DataSource = DataTable;
         }
 
@@ -68,7 +67,11 @@ namespace Pridevex.Framework.UI.Views
         public System.Data.DataTable DataTable
         {
             get { return _dataTable; }
-            set { _dataTable = value; }
+            set
+            {
+                _dataTable = value;
+                LogBindingSource.DataSource = value;
+            }
         }
 
         private void btnClearClick(object sender, EventArgs e)

@@ -42,8 +42,8 @@ namespace Pridevex.ZWave.ZWaveHAL
                         if (lenData > 0)
                             Array.Copy(buffer, index + 1 + lenStr + 2, data, 0, lenData);
 
-                        // A duplicate key throws here; the callers catch it and log it.
-                        mList.Add(key, data);
+                        // A repeated key keeps the later record's data.
+                        mList[key] = data;
 
                         if (buffer.Length > index + 1 + lenStr + 2 + lenData)
                             Parse(buffer, index + 1 + lenStr + 2 + lenData);
@@ -86,10 +86,9 @@ namespace Pridevex.ZWave.ZWaveHAL
             {
                 try
                 {
-                    // If parsing throws, the exception is logged and ret keeps the earlier empty
-                    // instance, so the returned buffer then lacks both the old entries and the new
-                    // key.
-                    ret = new StoragePerPort(settingsStorage);
+                    // If parsing throws, the exception is logged; ret keeps the records read
+                    // before the damaged one, and the new key is stored with them.
+                    ret.Parse(settingsStorage, 0);
 
                     if (ret.List.ContainsKey(key))
                     {
@@ -103,6 +102,7 @@ namespace Pridevex.ZWave.ZWaveHAL
                 catch (Exception ex)
                 {
                     Tools._writeDebugDiagnosticExceptionMessage(ex.Message);
+                    ret.List[key] = data;
                 }
             }
             else

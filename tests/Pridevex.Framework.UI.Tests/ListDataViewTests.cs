@@ -70,6 +70,45 @@ namespace Pridevex.Framework.UI.Tests
         }
 
         [Fact]
+        public void ItemsAddedOnAnotherThreadEachGetARow()
+        {
+            Ui.Run(form =>
+            {
+                BindingList<Entry> list = new BindingList<Entry>();
+                ListDataView view = Bound(form, list);
+                // Both adds come before the first posted row is built.
+                Thread worker = new Thread(() => { list.Add(new Entry { Name = "a" }); list.Add(new Entry { Name = "b" }); });
+                worker.Start();
+                worker.Join();
+                System.Windows.Forms.Application.DoEvents();
+                Assert.Equal(new[] { "a", "b" }, new[] { view.Items[0].Text, view.Items[1].Text });
+            });
+        }
+
+        [Fact]
+        public void DataSourceSetAgainFollowsOnlyTheListSetLast()
+        {
+            Ui.Run(form =>
+            {
+                BindingList<Entry> list = new BindingList<Entry> { new Entry { Name = "a" } };
+                ListDataView view = Bound(form, list);
+                view.DataSource = list;
+                list.Add(new Entry { Name = "b" });
+                Assert.Equal(2, view.Items.Count);
+
+                view.DataSource = new BindingList<Entry>();
+                list.Add(new Entry { Name = "c" });
+                Assert.Empty(view.Items);
+
+                // After null the old list is neither followed nor changed.
+                view.DataSource = null;
+                list.ResetBindings();
+                view.RemoveItem(new ListViewItem { Tag = list[0] });
+                Assert.Equal(3, list.Count);
+            });
+        }
+
+        [Fact]
         public void AutoScrolledRowsAreLaidOutAsTheyAreAdded()
         {
             Ui.Run(form =>

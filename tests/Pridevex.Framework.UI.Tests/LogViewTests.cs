@@ -157,6 +157,22 @@ namespace Pridevex.Framework.UI.Tests
         }
 
         [Fact]
+        public void AssignedTableIsShownAndCleared()
+        {
+            Ui.Run(form =>
+            {
+                LogGridViewControl grid = Shown(form);
+                DataTable table = grid.DataTable.Clone();
+                table.Rows.Add(true, true, T0, "SEND", "node 5", new byte[] { 0x05 });
+                grid.DataTable = table;
+                Assert.Equal(new[] { "node 5" }, Apps(grid));
+
+                Assert.NotNull(Ui.Answering(DialogResult.OK, Ui.Button(grid, "btnClear").PerformClick));
+                Assert.Empty(table.Rows);
+            });
+        }
+
+        [Fact]
         public void CopyWritesSelectedRowsInGridOrder()
         {
             Ui.Run(form =>

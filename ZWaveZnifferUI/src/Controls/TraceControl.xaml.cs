@@ -254,6 +254,10 @@ namespace ZWaveZnifferUI.Controls
 
             if (this.AppStatusObject.IsColorize && this.ColorSettings != null)
             {
+                // A recycled row drops the colours of its last frame; a row that no rule matches
+                // gets the grid's own colours.
+                e.Row.ClearValue(DataGridRow.BackgroundProperty);
+                e.Row.ClearValue(DataGridRow.ForegroundProperty);
                 // Check background frame colors
                 foreach (var itemFrameColor in this.ColorSettings.FrameBackColors)
                 {
